@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour.
+/// </summary>
+public class OutOfCreditsPopup : MonoBehaviour {
+
+    
+
+}

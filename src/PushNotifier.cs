@@ -1,0 +1,27 @@
+using UnityEngine;
+using pririto.plugins;
+
+public class PushNotifier : MonoBehaviour {
+	[SerializeField] public NotificationType PushType;
+	
+	public void NotifyOn(){
+		Debug.Log("NOTIFY " + PushType + " TURNED ON");
+		
+		// GENERIC switches all local notifications; any other type switches only that one.
+		if(PushType == NotificationType.GENERIC) {
+			LocalNotificationsPlugin.EnableNotifications();
+		} else {
+			LocalNotificationsPlugin.EnableNotification(PushType);
+		}
+	}
+	
+	public void NotifyOff(){
+		Debug.Log("NOTIFY " + PushType + " TURNED OFF");
+		
+		if(PushType == NotificationType.GENERIC) {
+			LocalNotificationsPlugin.DisableNotifications();
+		} else {
+			LocalNotificationsPlugin.DisableNotification(PushType);
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class ResetScrollBar : MonoBehaviour {
+
+	public UIScrollBar bar;
+	public float resetValue;
+	
+	void OnStart() {
+		bar.scrollValue = resetValue;
+	}
+
+	/// <summary>
+	/// Each click returns the bar to resetValue.
+	/// </summary>
+	void OnClick() {
+		bar.scrollValue = resetValue;
+	}
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// A parameterless callback with no result.
+/// </summary>
+public delegate void Task();

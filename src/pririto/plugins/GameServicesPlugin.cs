@@ -1,0 +1,46 @@
+using UnityEngine;
+
+namespace pririto.plugins
+{
+	public class GameServicesPlugin
+	{
+		static AndroidJavaObject plugin = null;
+
+		public static void Init()
+		{
+
+			// In the editor, plugin stays null.
+			if(!Application.isEditor){	
+				// only initialize if we are on inited on device
+				AndroidJavaClass pluginClass = new AndroidJavaClass("com.pririto.plugins.gameservices.GameServicesPlugin");
+				plugin = pluginClass.CallStatic<AndroidJavaObject>("instance", new object[0]);
+			}
+
+			if (plugin == null)
+			{
+				return;
+			}
+
+		}
+
+
+		public static void DisplayAchievements()
+		{
+			// The Java object is created on first use.
+			if (plugin == null) Init();
+			plugin.Call("gsDisplayAchievements");
+		}
+
+
+		public static void UnlockAchievement(string achievementId)
+		{
+			if (plugin == null) Init();
+			// The achievement id is the only argument passed to the Java method.
+			object[] param = new object[1] { achievementId };
+			plugin.Call("gsUnlockAchievement", param);
+		}
+
+
+
+	}
+}
