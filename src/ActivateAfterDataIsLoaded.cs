@@ -14,7 +14,7 @@ public class ActivateAfterDataIsLoaded : MonoBehaviour {
 	/// <summary>
 	/// Every entry in the array must be assigned.
 	/// </summary>
-	void OnPlayerDataLoaded(Notification notification)
+	void OnDataReady(Notification notification)
 	{
 		for(int i = 0; i < enableGameObject.Length; i++)
 		{

@@ -90,7 +90,7 @@ public class CouponChecker : MonoBehaviour {
 		}
 		
 		//Check coupon expiring within 24 hours
-		TimeSpan timeLeft = cCopy[0].ExpirationDate - DateTime.UtcNow;
+		TimeSpan timeLeft = this.expiringCoupon.ExpirationDate - DateTime.UtcNow;
 		
 		// Debug mode forces the popup whatever the time left; the session flag still limits it to
 		// once.

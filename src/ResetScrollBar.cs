@@ -5,7 +5,7 @@ public class ResetScrollBar : MonoBehaviour {
 	public UIScrollBar bar;
 	public float resetValue;
 	
-	void OnStart() {
+	void Start() {
 		bar.scrollValue = resetValue;
 	}
 

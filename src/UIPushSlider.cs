@@ -13,8 +13,10 @@ public class UIPushSlider : MonoBehaviour {
 	
 	private bool isReady = false;
 	
-	public void OnPress()
+	public void OnPress(bool isPressed)
 	{
+		// NGUI sends OnPress(true) on touch and OnPress(false) on release; only the touch toggles.
+		if (!isPressed) return;
 		// Pressing toggles the value: anything below 1 goes to 1, and 1 goes to 0.
 		slider.sliderValue = slider.sliderValue < 1 ? 1 : 0;
 	}
