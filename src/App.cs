@@ -168,7 +168,7 @@ public class App : MonoBehaviour
         dataHandler.getPlayer().isNew = false;
         // Server data is pushed only when no ad took the player out of the app. The store is then
         // initialised again either way.
-        if (AdsWrapper.leavingAppState == AdState.None && Storage != null)
+        if (AdsWrapper.leavingAppState == LeavingAppState.UPDATE_PLAYER_DATA && Storage != null)
             Storage.UpdateServerData();
 
         AdsWrapper.HandleReturnFromPause();

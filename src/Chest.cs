@@ -159,7 +159,7 @@ public class Chest : MonoBehaviour {
 			// Random.Range with ints excludes the top, so this pays 135 to 215 in steps of 5,
 			// doubled during that happy hour.
 			var payback = ((UnityEngine.Random.Range(1,18)+26)*5);
-			if(HappyHourLogic.CheckActive("2x_Scrapbook_Payback"))
+			if(SpecialsManager.IsActive("2x_Scrapbook_Payback"))
 				payback *= 2;
 			player.AddCredits(payback);
 			player.saveState();

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using pririto.social;
 
 public class FacebookComponent : AppComponent 
 {

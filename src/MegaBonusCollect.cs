@@ -98,7 +98,7 @@ public class MegaBonusCollect : MonoBehaviour {
 		
 		int amount = Economy.getPeriodicCreditsBonus() * (player.bonuses_collected % 5 == 0 ? 3 : 1);
         
-        if (HappyHourLogic.CheckActive("2x_Bonus_Collect"))
+        if (SpecialsManager.IsActive(SpecialsManager.double_bonus_collect))
         {
             player.AddCredits(amount * 2);
         }
@@ -124,7 +124,7 @@ public class MegaBonusCollect : MonoBehaviour {
 		data.Add("FeedbackMessage", feedback);				
 		NotificationCenter.DefaultCenter.PostNotification(this, "OnCollectBonus", data);
 		// The reminder fires 5 seconds after the next bonus becomes available.
-		pririto.plugins.LocalNotificationsPlugin.PostNotification(pririto.plugins.NotificationType.BONUS, DateTime.UtcNow.AddSeconds(Economy.getPeriodicIntervalSeconds() + 5));
+		pririto.plugins.LocalNotificationsPlugin.PostNotification(pririto.plugins.NotificationType.BONUS_CREDITS, DateTime.UtcNow.AddSeconds(Economy.getPeriodicIntervalSeconds() + 5));
 		
 		AchievementsManager.UnlockAchievement(AchievementsManager.VPOKER_COLLECT_DAILY_BONUS);
         ClubManager.contribute(ClubManager.ClubPointsEarned_CollectBonus, ContributionCondition.BONUS_COLLECT);
@@ -144,7 +144,7 @@ public class MegaBonusCollect : MonoBehaviour {
 			// Uses amountIndex+1 so the preview matches what collectCredits will pay on the next
 			// collection.
 			rewardAmount = Economy.getPeriodicCreditsBonus() * ((amountIndex+1) % 5 == 0 ? 3 : 1);
-            if (HappyHourLogic.CheckActive("2x_Bonus_Collect"))
+            if (SpecialsManager.IsActive(SpecialsManager.double_bonus_collect))
             {
                 rewardAmount = rewardAmount * 2;
             }

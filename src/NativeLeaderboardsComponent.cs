@@ -1,4 +1,3 @@
-using pririto.social;
 
 public class NativeLeaderboardsComponent : AppComponent {
     public NativeLeaderboardsComponent (string gameName, string gameObjectName) : base (gameName, gameObjectName) {

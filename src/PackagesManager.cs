@@ -48,11 +48,11 @@ public class PackagesManager
     /// </summary>
     static List< Dictionary<string, object> > Bundles = new List< Dictionary<string, object> >
     {
-        new Dictionary<string, object> {{"id", "vpoker_bundle1"}, {"rewards", new Dictionary<string, int> { {"credits", 100}, {"keys", 1}, {"powerups", 0}, {"egss", 0}} }, {"price", 0.0}},
-        new Dictionary<string, object> {{"id", "vpoker_bundle2"}, {"rewards", new Dictionary<string, int> { {"credits", 1000}, {"keys", 3}, {"powerups", 0}, {"egss", 0}} }, {"price", 4.99}},
-        new Dictionary<string, object> {{"id", "vpoker_bundle3"}, {"rewards", new Dictionary<string, int> { {"credits", 6000}, {"keys", 8}, {"powerups", 0}, {"egss", 1}} }, {"price", 9.99}},
-        new Dictionary<string, object> {{"id", "vpoker_bundle4"}, {"rewards", new Dictionary<string, int> { {"credits", 20000}, {"keys", 10}, {"powerups", 0}, {"egss", 3}} }, {"price", 19.99}},
-        new Dictionary<string, object> {{"id", "vpoker_bundle5"}, {"rewards", new Dictionary<string, int> { {"credits", 75000}, {"keys", 20}, {"powerups", 0}, {"egss", 5}} }, {"price", 49.99}}
+        new Dictionary<string, object> {{"id", "vpoker_bundle1"}, {"rewards", new Dictionary<string, int> { {"credits", 100}, {"keys", 1}, {"powerups", 0}, {"eggs", 0}} }, {"price", 0.0}},
+        new Dictionary<string, object> {{"id", "vpoker_bundle2"}, {"rewards", new Dictionary<string, int> { {"credits", 1000}, {"keys", 3}, {"powerups", 0}, {"eggs", 0}} }, {"price", 4.99}},
+        new Dictionary<string, object> {{"id", "vpoker_bundle3"}, {"rewards", new Dictionary<string, int> { {"credits", 6000}, {"keys", 8}, {"powerups", 0}, {"eggs", 1}} }, {"price", 9.99}},
+        new Dictionary<string, object> {{"id", "vpoker_bundle4"}, {"rewards", new Dictionary<string, int> { {"credits", 20000}, {"keys", 10}, {"powerups", 0}, {"eggs", 3}} }, {"price", 19.99}},
+        new Dictionary<string, object> {{"id", "vpoker_bundle5"}, {"rewards", new Dictionary<string, int> { {"credits", 75000}, {"keys", 20}, {"powerups", 0}, {"eggs", 5}} }, {"price", 49.99}}
     };
     static List< Dictionary<string, object> > KeyPackages = new List< Dictionary<string, object> >
     {
@@ -156,9 +156,9 @@ public class PackagesManager
 	
     // Returns the right package list for the current game
     private static List<Dictionary<string, object>> GetListToUseForGame(string packageType) {
-        // Every game other than VPOKER uses the Blue lists, and those hold only credit packs.
+        // Every game other than VideoPoker uses the Blue lists, and those hold only credit packs.
         switch (VPokerApp.getGame()) {
-            case VPokerApp.GameNames.VPOKER:
+            case VPokerApp.GameNames.VideoPoker:
                 return GetListToUseForVPoker(packageType);
             default:
                 return GetListToUseForVPokerBlue(packageType);

@@ -8,7 +8,7 @@ public class PushNotifier : MonoBehaviour {
 		Debug.Log("NOTIFY " + PushType + " TURNED ON");
 		
 		// GENERIC switches all local notifications; any other type switches only that one.
-		if(PushType == NotificationType.GENERIC) {
+		if(PushType == NotificationType.ALL) {
 			LocalNotificationsPlugin.EnableNotifications();
 		} else {
 			LocalNotificationsPlugin.EnableNotification(PushType);
@@ -18,7 +18,7 @@ public class PushNotifier : MonoBehaviour {
 	public void NotifyOff(){
 		Debug.Log("NOTIFY " + PushType + " TURNED OFF");
 		
-		if(PushType == NotificationType.GENERIC) {
+		if(PushType == NotificationType.ALL) {
 			LocalNotificationsPlugin.DisableNotifications();
 		} else {
 			LocalNotificationsPlugin.DisableNotification(PushType);

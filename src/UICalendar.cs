@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using pririto.utils;
 using pririto;
 
 /// <summary>

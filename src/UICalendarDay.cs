@@ -1,5 +1,4 @@
 using UnityEngine;
-using pririto.utils;
 using pririto;
 
 /// <summary>

@@ -60,7 +60,7 @@ public class UICarousel : MonoBehaviour
         // never cleared here.
         if (hingeJoint.transform.hasChanged) {
             for (int i = 0; i < list.Count; i++) {
-                if(UISavedLayoutsManager.Instance.currentLayoutType == SaveLayoutRig.RigTemplateType.NORMAL)
+                if(UISavedLayoutsManager.Instance.currentLayoutType == UISavedLayoutType.Landscape)
                     NGUITools.SetActive(list[i].gameObject, list[i].position.z < hideAtZLandscape ? true : false);
                 else
                     NGUITools.SetActive(list[i].gameObject, list[i].position.z < hideAtZPortrait ? true : false);

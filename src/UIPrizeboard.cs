@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using pririto.utils;
 using UnityEngine;
 using pririto;
 

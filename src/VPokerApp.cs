@@ -145,6 +145,7 @@ public class VPokerApp : App {
 	{
         get
         {
+            if (App.Config != null && !string.IsNullOrEmpty(App.Config.serverUrl)) return App.Config.serverUrl;
             // Always uses the Production server; Staging is never selected here.
             return GetServerURL(VPokerApp.objectContainer.GetComponent<VPokerApp>().game, BuildEnvironment.Production);
         } 
@@ -214,6 +215,7 @@ public class VPokerApp : App {
         LocalNotificationsPlugin.Clear();
 
         NotificationCenter.DefaultCenter.PostNotification(null, EVENT_DATA_READY);
+        BribeCycle.OnDataReady();
 
         // Posts a fixed 2500-credit prize notification when the player data reports the gift.
         if(Data.getPlayer().ReceivedHDGift())

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 
 using pririto.storage.utils;
-using pririto.storage.events;
-using pririto.utils;
 using pririto.plugins;
 
 using UnityEngine;

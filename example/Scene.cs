@@ -1,0 +1,40 @@
+// The lobby scene as the editor holds it: the objects that the game looks up, and AppMain with its inspector settings.
+using System;
+using System.Reflection;
+using UnityEngine;
+
+public static class Scene
+{
+	// The lobby's managers and popups, then AppMain (VPokerApp) with its config; Start runs on the next frame.
+	public static VPokerApp Load(VPokerApp.GameNames game, string serverUrl)
+	{
+		EngineHost.Load<Localization>();
+		EngineHost.Load<SetLangugeFromOS>();
+		EngineHost.Load<SoundManager>();
+		EngineHost.Load<UISavedLayoutsManager>();
+		EngineHost.Load<WindowsManager>();
+		ConnectionlessPopupManager popups = EngineHost.Load<ConnectionlessPopupManager>();
+		Child(popups, EngineHost.Load<UpdateAppPrompt>());
+		Child(popups, EngineHost.Load<ErrorPopup>());
+		EngineHost.Load<FeatureLocker>();
+		EngineHost.Load<GeneralPurchaseWindow>();
+		return EngineHost.Load<VPokerApp>(app =>
+		{
+			app.gameObject.name = VPokerApp.GAME_OBJECT_NAME;
+			app.game = game;
+			ApplicationConfig config = new ApplicationConfig();
+			config.serverUrl = serverUrl;
+			config.purchasePackages = new string[] { "vpoker_credits1", "vpoker_credits2", "vpoker_bundle2" };
+			config.Free_Android.appName = VPokerApp.GameNames.VideoPoker == game ? "Video Poker" : "Video Poker - Jacks or Better";
+			typeof(App).GetField("appConfig", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(app, config);
+			typeof(App).GetField("adjustConfig", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(app, new AdjustConfig());
+		});
+	}
+
+	// A popup window lives, hidden, under its manager.
+	static void Child(Component parent, Component window)
+	{
+		window.transform.parent = parent.transform;
+		window.gameObject.SetActive(false);
+	}
+}

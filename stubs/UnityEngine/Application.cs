@@ -1,0 +1,113 @@
+// Stand-in for the Unity engine: Application, running inside the editor on a Mac (so native plugins take their editor path).
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0,
+		OSXPlayer = 1,
+		WindowsPlayer = 2,
+		WindowsEditor = 7,
+		IPhonePlayer = 8,
+		Android = 11
+	}
+
+	public enum NetworkReachability
+	{
+		NotReachable = 0,
+		ReachableViaCarrierDataNetwork = 1,
+		ReachableViaLocalAreaNetwork = 2
+	}
+
+	public enum SystemLanguage
+	{
+		English = 10,
+		French = 14,
+		German = 15,
+		Italian = 21,
+		Japanese = 22,
+		Portuguese = 28,
+		Russian = 30,
+		Spanish = 34,
+		Unknown = 42
+	}
+
+	public static class Application
+	{
+		static string dataFolder;
+
+		public static RuntimePlatform platform
+		{
+			get { return RuntimePlatform.OSXEditor; }
+		}
+
+		public static bool isEditor
+		{
+			get { return true; }
+		}
+
+		public static bool isPlaying
+		{
+			get { return true; }
+		}
+
+		// The data folder: set by the host (EngineHost.Reset); a temporary folder until then.
+		public static string persistentDataPath
+		{
+			get
+			{
+				if (dataFolder == null) dataFolder = Path.Combine(Path.GetTempPath(), "vpoker-data");
+				return dataFolder;
+			}
+			set { dataFolder = value; }
+		}
+
+		// The project's Assets folder as the editor sees it: the output folder.
+		public static string dataPath
+		{
+			get { return AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar); }
+		}
+
+		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+		public static SystemLanguage systemLanguage = SystemLanguage.English;
+
+		public static int loadedLevel
+		{
+			get { return Runtime.levelIndex; }
+		}
+
+		public static string loadedLevelName
+		{
+			get { return Runtime.levelName; }
+		}
+
+		public static bool quitRequested;
+
+		public static void OpenURL(string url)
+		{
+			Debug.Log("Application.OpenURL: " + url);
+		}
+
+		// Records the request and sends OnApplicationQuit, as a player does when it quits.
+		public static void Quit()
+		{
+			quitRequested = true;
+			Debug.Log("Application.Quit");
+			foreach (MonoBehaviour b in Runtime.ActiveBehaviours())
+				if (!b.engineDestroyed && b.gameObject.activeInHierarchy) Messages.CallEngine(b, "OnApplicationQuit");
+		}
+
+		public static void LoadLevel(string name)
+		{
+			Runtime.LoadLevel(name, Runtime.LevelIndexOf(name));
+		}
+
+		public static void LoadLevel(int index)
+		{
+			Runtime.LoadLevel(Runtime.LevelNameOf(index), index);
+		}
+	}
+}

@@ -1,0 +1,118 @@
+// Stand-in for the Unity engine: particles, audio and animation components, which keep their state only (nothing is drawn or heard).
+namespace UnityEngine
+{
+	public class ParticleSystem : Component
+	{
+		bool playing;
+		int count;
+
+		public bool isPlaying { get { return playing; } }
+		public int particleCount { get { return count; } }
+
+		public void Play()
+		{
+			playing = true;
+		}
+
+		public void Stop()
+		{
+			playing = false;
+		}
+
+		public void Clear()
+		{
+			count = 0;
+		}
+
+		public void Emit(int emitCount)
+		{
+			if (emitCount > 0) count += emitCount;
+		}
+	}
+
+	public class AudioClip : Object
+	{
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+
+		// The last clip asked for, as a sound would have played it.
+		public static AudioClip lastPlayedAtPoint;
+
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		{
+			lastPlayedAtPoint = clip;
+		}
+	}
+
+	public class Animation : Behaviour
+	{
+		bool playing;
+
+		public bool isPlaying { get { return playing; } }
+
+		public bool Play()
+		{
+			playing = true;
+			return true;
+		}
+
+		public void Stop()
+		{
+			playing = false;
+		}
+	}
+
+	public enum KeyCode
+	{
+		None = 0,
+		U = 117
+	}
+
+	// No keyboard or touches reach the game here.
+	public static class Input
+	{
+		public static bool GetKeyUp(KeyCode key)
+		{
+			return false;
+		}
+	}
+
+	public static class SystemInfo
+	{
+		public static string deviceModel { get { return "MacBookPro"; } }
+		public static string operatingSystem { get { return "Mac OS X 10.9"; } }
+		public static string deviceUniqueIdentifier { get { return "editor-device"; } }
+	}
+}
+
+namespace UnityEngine
+{
+	public static class AudioListener
+	{
+		public static float volume = 1f;
+	}
+
+	public static class QualitySettings
+	{
+		static int level = 2;
+
+		public static string[] names
+		{
+			get { return new string[] { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" }; }
+		}
+
+		public static int GetQualityLevel()
+		{
+			return level;
+		}
+
+		public static void SetQualityLevel(int index)
+		{
+			level = Mathf.Clamp(index, 0, names.Length - 1);
+		}
+	}
+}

@@ -1,0 +1,199 @@
+// Stand-in for the Unity engine: the host's part (frames, pause, levels, taps, loading a component as a scene would).
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+
+namespace UnityEngine
+{
+	public static class EngineHost
+	{
+		// Destroys every object and clears all engine state; the data folder (PlayerPrefs, persistentDataPath) becomes the given one.
+		public static void Reset(string persistentDataPath)
+		{
+			Runtime.Reset();
+			Scheduler.Reset();
+			Time.Reset();
+			Screen.Reset();
+			Application.quitRequested = false;
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Application.systemLanguage = SystemLanguage.English;
+			Application.persistentDataPath = persistentDataPath;
+			AudioListener.volume = 1f;
+			AudioSource.lastPlayedAtPoint = null;
+			GUI.skin = null;
+			GUI.color = Color.white;
+			if (!string.IsNullOrEmpty(persistentDataPath)) Directory.CreateDirectory(persistentDataPath);
+			PlayerPrefs.Reset();
+			resumeNextFrame = false;
+		}
+
+		static bool resumeNextFrame;
+
+		// A full-screen view of another party (an ad) covers the game: the app pauses now and resumes on the next frame,
+		// when the player closes it.
+		internal static void CoverWithFullScreenView()
+		{
+			Pause();
+			resumeNextFrame = true;
+		}
+
+		// One frame: Start of the scripts that have not started, Update, invokes and coroutines due, LateUpdate, OnGUI,
+		// end-of-frame coroutines, destroys due, then a level load asked for during the frame.
+		public static void Step(float deltaTime = 1f / 30f)
+		{
+			if (resumeNextFrame)
+			{
+				resumeNextFrame = false;
+				Resume();
+			}
+			Runtime.inFrame = true;
+			try
+			{
+				Time.Advance(deltaTime);
+				foreach (MonoBehaviour b in Runtime.ActiveBehaviours())
+				{
+					if (b.engineStarted || !b.engineAwoken || !b.engineEnabled || b.engineDestroyed || !b.gameObject.activeInHierarchy) continue;
+					b.engineStarted = true;
+					Messages.CallEngine(b, "Start");
+				}
+				RunMessage("Update");
+				Scheduler.RunDueInvokes();
+				Scheduler.RunCoroutines(false);
+				RunMessage("LateUpdate");
+				RunMessage("OnGUI");
+				Scheduler.RunCoroutines(true);
+				Runtime.RunDueDestroys();
+			}
+			finally
+			{
+				Runtime.inFrame = false;
+			}
+			Runtime.RunPendingLevel();
+		}
+
+		static void RunMessage(string name)
+		{
+			foreach (MonoBehaviour b in Runtime.ActiveBehaviours())
+				if (b.engineStarted && b.engineEnabled && !b.engineDestroyed && b.gameObject.activeInHierarchy) Messages.CallEngine(b, name);
+		}
+
+		// Frames of 1/30 s until that much time has passed.
+		public static void Run(float seconds)
+		{
+			float passed = 0f;
+			const float frame = 1f / 30f;
+			while (passed + frame / 2f < seconds)
+			{
+				Step(frame);
+				passed += frame;
+			}
+		}
+
+		// Frames until done() or the real-time timeout; while a coroutine waits on a WWW it sleeps a little between frames.
+		public static bool RunUntil(Func<bool> done, float timeoutSeconds = 10f)
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			while (!done())
+			{
+				if (watch.Elapsed.TotalSeconds > timeoutSeconds) return done();
+				Step();
+				if (WWW.AnyPending || Scheduler.AnyWaitingOnWWW()) Thread.Sleep(5);
+			}
+			return true;
+		}
+
+		public static void Pause()
+		{
+			SendToAll("OnApplicationPause", true);
+		}
+
+		public static void Resume()
+		{
+			SendToAll("OnApplicationPause", false);
+		}
+
+		static void SendToAll(string name, object arg)
+		{
+			foreach (MonoBehaviour b in Runtime.ActiveBehaviours())
+				if (!b.engineDestroyed && b.gameObject.activeInHierarchy) Messages.CallEngine(b, name, arg);
+		}
+
+		// As Application.LoadLevel, right away.
+		public static void LoadLevel(string name)
+		{
+			Runtime.LoadLevel(name, Runtime.LevelIndexOf(name));
+		}
+
+		// A touch on the object as NGUI sends it: OnPress(true), OnPress(false), OnClick (to active objects only).
+		public static void Tap(GameObject go)
+		{
+			if (go == null || !go.activeInHierarchy) return;
+			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			if (go == null || !go.activeInHierarchy) return;
+			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+			if (go == null || !go.activeInHierarchy) return;
+			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		}
+
+		public static T Load<T>(Action<T> inspector = null) where T : Component
+		{
+			return (T)Load(typeof(T), inspector == null ? null : (Action<Component>)(c => inspector((T)c)));
+		}
+
+		// Loads a component as a scene would: its object, the component, a blank placeholder object for each null serialized
+		// reference, the values the inspector would hold (set by `inspector`), then Awake/OnEnable; Start runs on the next Step.
+		public static Component Load(Type t, Action<Component> inspector = null)
+		{
+			GameObject go = new GameObject(t.Name);
+			Component c = Runtime.AddComponent(go, t, false);
+			if (c == null) return null;
+			foreach (Component part in go.engineComponents.ToArray())
+				if (!(part is Transform)) FillReferences(part);
+			if (inspector != null) inspector(c);
+			foreach (Component part in go.engineComponents.ToArray())
+				if (!part.engineDestroyed && go.activeInHierarchy) Runtime.WakeComponent(part);
+			return c;
+		}
+
+		static bool IsReference(Type t)
+		{
+			return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t);
+		}
+
+		static void FillReferences(Component c)
+		{
+			for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsStatic || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
+					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+					Type ft = f.FieldType;
+					if (IsReference(ft))
+					{
+						if ((Object)f.GetValue(c) == null) f.SetValue(c, Placeholder(c, f.Name, ft));
+					}
+					else if (ft.IsArray && IsReference(ft.GetElementType()))
+					{
+						Array a = (Array)f.GetValue(c);
+						if (a == null) continue;
+						for (int i = 0; i < a.Length; i++)
+							if ((Object)a.GetValue(i) == null) a.SetValue(Placeholder(c, f.Name, ft.GetElementType()), i);
+					}
+				}
+		}
+
+		static Object Placeholder(Component engineObject, string fieldName, Type type)
+		{
+			bool transformWill = type.IsAssignableFrom(typeof(Transform));
+			if (type != typeof(GameObject) && !transformWill && type.IsAbstract) return null;
+			GameObject go = new GameObject(fieldName);
+			go.transform.SetParent(engineObject.transform, false);
+			if (type == typeof(GameObject)) return go;
+			if (transformWill) return go.transform;
+			return Runtime.AddComponent(go, type, true);
+		}
+	}
+}

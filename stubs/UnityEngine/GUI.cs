@@ -1,0 +1,79 @@
+// Stand-in for the Unity engine: the immediate-mode GUI (GUI, GUILayout, GUIStyle, GUISkin); there is no renderer,
+// so nothing is laid out or drawn and buttons are never pressed.
+namespace UnityEngine
+{
+	public enum TextAnchor
+	{
+		UpperLeft = 0,
+		UpperCenter = 1,
+		UpperRight = 2,
+		MiddleLeft = 3,
+		MiddleCenter = 4,
+		MiddleRight = 5,
+		LowerLeft = 6,
+		LowerCenter = 7,
+		LowerRight = 8
+	}
+
+	public class GUIStyleState
+	{
+		public Color textColor = Color.black;
+		public Texture2D background;
+	}
+
+	public class GUIStyle
+	{
+		public GUIStyleState normal = new GUIStyleState();
+		public TextAnchor alignment;
+		public int fontSize;
+	}
+
+	public class GUISkin : Object
+	{
+	}
+
+	public sealed class GUILayoutOption
+	{
+		internal readonly string kind;
+		internal readonly float value;
+
+		internal GUILayoutOption(string kind, float value)
+		{
+			this.kind = kind;
+			this.value = value;
+		}
+	}
+
+	public static class GUI
+	{
+		public static GUISkin skin;
+		public static Color color = Color.white;
+	}
+
+	public static class GUILayout
+	{
+		public static GUILayoutOption Width(float width) { return new GUILayoutOption("Width", width); }
+		public static GUILayoutOption Height(float height) { return new GUILayoutOption("Height", height); }
+		public static GUILayoutOption MinWidth(float minWidth) { return new GUILayoutOption("MinWidth", minWidth); }
+		public static GUILayoutOption MinHeight(float minHeight) { return new GUILayoutOption("MinHeight", minHeight); }
+
+		public static void Label(string text, params GUILayoutOption[] options) { }
+		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
+		public static void Box(string text, params GUILayoutOption[] options) { }
+		public static void Box(string text, GUIStyle style, params GUILayoutOption[] options) { }
+		public static bool Button(string text, params GUILayoutOption[] options) { return false; }
+		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return false; }
+		public static void BeginHorizontal(params GUILayoutOption[] options) { }
+		public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { }
+		public static void EndHorizontal() { }
+		public static void BeginVertical(params GUILayoutOption[] options) { }
+		public static void BeginVertical(GUIStyle style, params GUILayoutOption[] options) { }
+		public static void EndVertical() { }
+		public static void BeginArea(Rect screenRect) { }
+		public static void BeginArea(Rect screenRect, GUIStyle style) { }
+		public static void EndArea() { }
+		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
+		public static Vector2 BeginScrollView(Vector2 scrollPosition, GUIStyle style, params GUILayoutOption[] options) { return scrollPosition; }
+		public static void EndScrollView() { }
+	}
+}
