@@ -210,7 +210,7 @@ public class CouponInfo : MonoBehaviour
 		case "keys":
         case "coins": // "acorn" coupons
 			// Non Expired Coupons	
-			break;
+			return;
 		default:
 			// Once the expiry time has passed, redeem is hidden and trash is shown.
 			redeemButton.SetActive(DateTime.Compare(DateTime.UtcNow, expirationDate) > 0 ? false : true);
@@ -229,7 +229,7 @@ public class CouponInfo : MonoBehaviour
 			break;
 		}
 		
-		// This runs for every type, so reward coupons past their date are deleted too.
+		// Reward coupons returned above, so only purchase coupons past their date are deleted.
 		if(DateTime.Compare(DateTime.UtcNow, expirationDate) > 0)
 		{
 			Delete();

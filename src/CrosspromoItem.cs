@@ -40,7 +40,7 @@ public class CrosspromoItem : MonoBehaviour {
 
 		// starting U and V coordinates
 		this._positionX = _xPercentage * (float)column;
-		this._positionY = 1.0f - _yPercentage; 
+		this._positionY = 1.0f - _yPercentage * (float)(row + 1);
 
 		// set up the UV rect itself
 		Rect textureUVRect = new Rect (this._positionX, this._positionY, this._xPercentage, this._yPercentage);

@@ -33,8 +33,8 @@ public class MoreGamesWindow : MonoBehaviour {
         }
 		Texture2D promotionSprite = (Texture2D) getter.assetBundle.mainAsset;
 
-		// Integer division: 6 items give 1 row, and fewer than 4 give 0.
-		int totalRows = data.Count / CrosspromoItem.ROW_LENGTH;
+		// Rounded up: 6 items give 2 rows, and 1 to 4 give 1.
+		int totalRows = (data.Count + CrosspromoItem.ROW_LENGTH - 1) / CrosspromoItem.ROW_LENGTH;
 		foreach(Dictionary<string, object> promotion in data)
 		{
             GameObject newItem = NGUITools.AddChild(grid.gameObject, itemPrefab);

@@ -54,6 +54,8 @@ public class OOCFlow : MonoBehaviour {
 
     void AddCreditsToPlayer(int credits)
     {
+        App.DataHandler.getPlayer().AddCredits(credits);
+        App.DataHandler.savePlayer();
     }
 
     /// <summary>

@@ -85,7 +85,8 @@ namespace UnityEngine
 	{
 		public static string deviceModel { get { return "MacBookPro"; } }
 		public static string operatingSystem { get { return "Mac OS X 10.9"; } }
-		public static string deviceUniqueIdentifier { get { return "editor-device"; } }
+		internal static string deviceId = "editor-device";
+		public static string deviceUniqueIdentifier { get { return deviceId; } }
 	}
 }
 

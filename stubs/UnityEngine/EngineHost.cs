@@ -25,6 +25,8 @@ namespace UnityEngine
 			AudioSource.lastPlayedAtPoint = null;
 			GUI.skin = null;
 			GUI.color = Color.white;
+			GUILayout.clicked = null;
+			SystemInfo.deviceId = "editor-device";
 			if (!string.IsNullOrEmpty(persistentDataPath)) Directory.CreateDirectory(persistentDataPath);
 			PlayerPrefs.Reset();
 			resumeNextFrame = false;
@@ -136,6 +138,26 @@ namespace UnityEngine
 			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			if (go == null || !go.activeInHierarchy) return;
 			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		}
+
+		// A click on the immediate-mode (OnGUI) button with that text, during one frame.
+		public static void Click(string buttonText)
+		{
+			GUILayout.clicked = buttonText;
+			try
+			{
+				Step();
+			}
+			finally
+			{
+				GUILayout.clicked = null;
+			}
+		}
+
+		// The device the game runs on, by its unique id (SystemInfo.deviceUniqueIdentifier); Reset gives the editor's.
+		public static void SetDevice(string deviceUniqueIdentifier)
+		{
+			SystemInfo.deviceId = deviceUniqueIdentifier;
 		}
 
 		public static T Load<T>(Action<T> inspector = null) where T : Component

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the immediate-mode GUI (GUI, GUILayout, GUIStyle, GUISkin); there is no renderer,
-// so nothing is laid out or drawn and buttons are never pressed.
+// so nothing is laid out or drawn and a button is pressed only when the host clicks it (EngineHost.Click).
 namespace UnityEngine
 {
 	public enum TextAnchor
@@ -61,8 +61,11 @@ namespace UnityEngine
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
 		public static void Box(string text, params GUILayoutOption[] options) { }
 		public static void Box(string text, GUIStyle style, params GUILayoutOption[] options) { }
-		public static bool Button(string text, params GUILayoutOption[] options) { return false; }
-		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return false; }
+		// The button the host clicks on this OnGUI pass, by its text.
+		internal static string clicked;
+
+		public static bool Button(string text, params GUILayoutOption[] options) { return clicked != null && text == clicked; }
+		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return clicked != null && text == clicked; }
 		public static void BeginHorizontal(params GUILayoutOption[] options) { }
 		public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { }
 		public static void EndHorizontal() { }

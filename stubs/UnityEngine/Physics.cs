@@ -75,6 +75,8 @@ namespace UnityEngine
 		public bool freeSpin;
 	}
 
+	// A joint needs a Rigidbody on its object, as in the engine.
+	[RequireComponent(typeof(Rigidbody))]
 	public class HingeJoint : Component
 	{
 		public bool useMotor;

@@ -1,0 +1,159 @@
+// Jobs 6 and 7: coupons (grant, list, expiry, reminder, redeem) and server awards (award coupons and their window).
+using System.Collections.Generic;
+using System.Reflection;
+using MiniJSON;
+using pririto.plugins;
+using pririto.storage;
+using pririto.storage.utils;
+using UnityEngine;
+
+public class CouponTests
+{
+	static GameObject Hidden(string name)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+
+	static GameObject Label(string name)
+	{
+		return new GameObject(name).AddComponent<UILabel>().gameObject;
+	}
+
+	// A reply of the game server to the users call, handed to the storage manager as its requester does.
+	static void ServerReplies(string json)
+	{
+		typeof(StorageManager).GetMethod("onRequestResponse", BindingFlags.Instance | BindingFlags.NonPublic)
+			.Invoke(App.Storage, new object[] { "http://127.0.0.1/api/users/" + Launch.Player.id, Json.Deserialize(json) });
+	}
+
+	// The coupon list with its row prefab as the scene holds them (the redeem button's label and background under it),
+	// then its first row after 1.5 seconds.
+	static CouponInfo CouponList()
+	{
+		CouponInfo prefab = EngineHost.Load<CouponInfo>(c =>
+		{
+			c.gameObject.SetActive(false);
+			c.redeemButton = new GameObject("redeemButton");
+			c.redeemButton.transform.parent = c.transform;
+			new GameObject("redeem").AddComponent<UILabel>().transform.parent = c.redeemButton.transform;
+			new GameObject("background").AddComponent<UISprite>().transform.parent = c.redeemButton.transform;
+		});
+		CouponTable table = EngineHost.Load<CouponTable>(t =>
+		{
+			t.couponPrefab = prefab.gameObject;
+			t.couponTable = t;
+			t.scoreContainer = null;
+		});
+		EngineHost.Run(1.5f);
+		return table.GetComponentInChildren<CouponInfo>();
+	}
+
+	[Fact]
+	public void GrantedCouponIsListedWithItsExpiryAndItsPaidRedemptionUsesIt()
+	{
+		Launch.Start();
+		StoreTests.NoHappyHour();
+		PlayerData player = Launch.Player;
+		player.level = 50;
+		int credits = player.credits;
+
+		// A player who never bought gets the first first-time coupon: pack 4 for the price of pack 2, 72 hours.
+		Coupon coupon = App.DataHandler.addCouponToPlayer();
+		Assert.Equal("firstTime", coupon.CouponType);
+		Assert.Equal("2", coupon.Caller);
+		Assert.Equal("4", coupon.Target);
+		Assert.Single(player.Coupons);
+		Assert.Contains(DeviceNotifications.Pending, n => n.type == (int)NotificationType.COUPON_EXPIRATION);
+
+		CouponInfo row = CouponList();
+		Assert.Contains("17500", row.totalAmounLabel.text);
+		Assert.Contains("\n23:59:", row.expirationLabel.text);
+		Assert.True(row.redeemButton.activeSelf);
+
+		// Redeeming buys pack 2; paid, the coupon's pack 4 is credited with the card bonus that the purchase reached.
+		StoreService.PaysPurchases = true;
+		row.Redeem();
+		Assert.Empty(player.Coupons);
+		Assert.Equal(credits + 17500 + 1750, player.credits);
+		Assert.Equal(54.99f, player.TotalPurchase, 2);
+		Assert.Equal("vpoker_credits2", player.MaxItemPurchased);
+	}
+
+	// The reminder with its popup panel, checking one second after it starts.
+	static GameObject Checker(string popupName)
+	{
+		GameObject popup = Hidden(popupName);
+		EngineHost.Load<CouponChecker>(c =>
+		{
+			typeof(CouponChecker).GetField("popupPanel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(c, popup);
+			typeof(CouponChecker).GetField("checkAfterStartupSeconds", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(c, 1f);
+		});
+		return popup;
+	}
+
+	[Fact]
+	public void ReminderLooksAtTheExpiringCouponNotAtAnAward()
+	{
+		Launch.Start();
+		PlayerData player = Launch.Player;
+		player.level = 50;
+		ServerReplies("{\"meta\":{\"versions\":{}},\"user\":{\"awards\":[{\"kind\":\"credits\",\"amount\":500}]}}");
+		App.DataHandler.addCouponToPlayer();
+
+		// The award is the soonest to expire, but the purchase coupon has 72 hours: no reminder.
+		GameObject popup = Checker("popup");
+		EngineHost.Run(2f);
+		Assert.False(popup.activeSelf);
+
+		// A coupon with 10 hours left is reminded of.
+		player.addCoupon(new Coupon(new Dictionary<string, object> { { "id", "bogo_3" }, { "type", "bogo" }, { "caller", "3" }, { "targetPackage", "2" }, { "expiration", "10" } }));
+		GameObject popup2 = Checker("popup2");
+		EngineHost.Run(2f);
+		Assert.True(popup2.activeSelf);
+	}
+
+	[Fact]
+	public void ServerAwardsBecomeCouponsAndTheirWindowPaysOncePerSession()
+	{
+		NewAwardWindow window = null;
+		Launch.Start(scene: () =>
+		{
+			window = EngineHost.Load<NewAwardWindow>(w =>
+			{
+				w.gameObject.SetActive(false);
+				w.couponTitleLabel = Label("title");
+				w.descriptionLabel = Label("description");
+				w.totalAmountLabel = Label("total");
+			});
+			EngineHost.Load<AwardPopupChecker>(a => typeof(AwardPopupChecker).GetField("Window", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(a, window.gameObject));
+		});
+		PlayerData player = Launch.Player;
+		int credits = player.credits, keys = player.keys;
+
+		ServerReplies("{\"meta\":{\"versions\":{}},\"user\":{\"awards\":[{\"kind\":\"credits\",\"amount\":500},{\"kind\":\"keys\",\"amount\":3}]}}");
+		Assert.Equal(2, player.Coupons.Count);
+		EngineHost.Run(0.5f);
+		Assert.True(window.gameObject.activeSelf);
+		Assert.Equal("credits", window.currentCoupon.CouponType);
+		Assert.Contains("500", window.descriptionLabel.GetComponent<UILabel>().text);
+
+		window.SendMessage("Redeem");
+		Assert.False(window.gameObject.activeSelf);
+		Assert.Equal(credits + 500, player.credits);
+		Assert.Single(player.Coupons);
+
+		// The window is not queued again this session; the keys award waits in the coupon list, which keeps it
+		// (awards have no expiry) and pays it on redeem.
+		ServerReplies("{\"meta\":{\"versions\":{}},\"user\":{}}");
+		EngineHost.Run(0.5f);
+		Assert.False(window.gameObject.activeSelf);
+		CouponInfo row = CouponList();
+		Assert.Single(player.Coupons);
+		Assert.True(row.gameObject.activeSelf);
+		row.Redeem();
+		Assert.Equal(keys + 3, player.keys);
+		Assert.Empty(player.Coupons);
+	}
+}
