@@ -12,11 +12,16 @@ public static class Scene
 		EngineHost.Load<SetLangugeFromOS>();
 		EngineHost.Load<SoundManager>();
 		EngineHost.Load<UISavedLayoutsManager>();
-		EngineHost.Load<WindowsManager>();
 		ConnectionlessPopupManager popups = EngineHost.Load<ConnectionlessPopupManager>();
-		Child(popups, EngineHost.Load<UpdateAppPrompt>());
-		Child(popups, EngineHost.Load<ErrorPopup>());
-		EngineHost.Load<FeatureLocker>();
+		Popup<UpdateAppPrompt>(popups);
+		Popup<ErrorPopup>(popups);
+		Popup<OutOfCreditsPopup>(popups);
+		UIBonusBonus bonusBonus = Popup<UIBonusBonus>(popups);
+		EngineHost.Load<WindowsManager>(windows => windows.bonusBonus = bonusBonus);
+		GameObject timelineItem = EngineHost.Load<TimelineItem>().gameObject;
+		timelineItem.SetActive(false);
+		FeatureTimeLine timeline = EngineHost.Load<FeatureTimeLine>(line => line.timeLinePrefab = timelineItem);
+		EngineHost.Load<FeatureLocker>(locker => locker.featureTimeLine = timeline);
 		EngineHost.Load<GeneralPurchaseWindow>();
 		return EngineHost.Load<VPokerApp>(app =>
 		{
@@ -32,9 +37,12 @@ public static class Scene
 	}
 
 	// A popup window lives, hidden, under its manager.
-	static void Child(Component parent, Component window)
+	static T Popup<T>(Component manager) where T : Component
 	{
-		window.transform.parent = parent.transform;
-		window.gameObject.SetActive(false);
+		return EngineHost.Load<T>(window =>
+		{
+			window.transform.parent = manager.transform;
+			window.gameObject.SetActive(false);
+		});
 	}
 }

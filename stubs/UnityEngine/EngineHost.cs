@@ -166,15 +166,23 @@ namespace UnityEngine
 		}
 
 		// Loads a component as a scene would: its object, the component, a blank placeholder object for each null serialized
-		// reference, the values the inspector would hold (set by `inspector`), then Awake/OnEnable; Start runs on the next Step.
+		// reference, the values the inspector would hold (set by `inspector`; a placeholder that it replaces is dropped), then
+		// Awake/OnEnable of the placeholders and the component; Start runs on the next Step.
 		public static Component Load(Type t, Action<Component> inspector = null)
 		{
 			GameObject go = new GameObject(t.Name);
 			Component c = Runtime.AddComponent(go, t, false);
 			if (c == null) return null;
+			List<KeyValuePair<Func<bool>, GameObject>> placeholders = new List<KeyValuePair<Func<bool>, GameObject>>();
 			foreach (Component part in go.engineComponents.ToArray())
-				if (!(part is Transform)) FillReferences(part);
+				if (!(part is Transform)) FillReferences(part, placeholders);
 			if (inspector != null) inspector(c);
+			foreach (KeyValuePair<Func<bool>, GameObject> placeholder in placeholders)
+			{
+				if (!placeholder.Key()) Runtime.DestroyNow(placeholder.Value);
+				else if (placeholder.Value.activeInHierarchy)
+					foreach (Component part in placeholder.Value.engineComponents.ToArray()) Runtime.WakeComponent(part);
+			}
 			foreach (Component part in go.engineComponents.ToArray())
 				if (!part.engineDestroyed && go.activeInHierarchy) Runtime.WakeComponent(part);
 			return c;
@@ -185,7 +193,7 @@ namespace UnityEngine
 			return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t);
 		}
 
-		static void FillReferences(Component c)
+		static void FillReferences(Component c, List<KeyValuePair<Func<bool>, GameObject>> placeholders)
 		{
 			for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -195,16 +203,30 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					if (IsReference(ft))
 					{
-						if ((Object)f.GetValue(c) == null) f.SetValue(c, Placeholder(c, f.Name, ft));
+						if ((Object)f.GetValue(c) != null) continue;
+						Object p = Placeholder(c, f.Name, ft);
+						f.SetValue(c, p);
+						if (p != null) placeholders.Add(new KeyValuePair<Func<bool>, GameObject>(() => (Object)f.GetValue(c) == p, ObjectOf(p)));
 					}
 					else if (ft.IsArray && IsReference(ft.GetElementType()))
 					{
 						Array a = (Array)f.GetValue(c);
 						if (a == null) continue;
 						for (int i = 0; i < a.Length; i++)
-							if ((Object)a.GetValue(i) == null) a.SetValue(Placeholder(c, f.Name, ft.GetElementType()), i);
+						{
+							if ((Object)a.GetValue(i) != null) continue;
+							Object p = Placeholder(c, f.Name, ft.GetElementType());
+							a.SetValue(p, i);
+							int slot = i;
+							if (p != null) placeholders.Add(new KeyValuePair<Func<bool>, GameObject>(() => f.GetValue(c) == a && (Object)a.GetValue(slot) == p, ObjectOf(p)));
+						}
 					}
 				}
+		}
+
+		static GameObject ObjectOf(Object o)
+		{
+			return o as GameObject ?? ((Component)o).gameObject;
 		}
 
 		static Object Placeholder(Component engineObject, string fieldName, Type type)
@@ -215,7 +237,7 @@ namespace UnityEngine
 			go.transform.SetParent(engineObject.transform, false);
 			if (type == typeof(GameObject)) return go;
 			if (transformWill) return go.transform;
-			return Runtime.AddComponent(go, type, true);
+			return Runtime.AddComponent(go, type, false);
 		}
 	}
 }

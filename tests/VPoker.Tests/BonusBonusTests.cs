@@ -11,12 +11,8 @@ public class BonusBonusTests
 	[Fact]
 	public void ClosingTheCollectWindowShowsTheScreenOnceUnlockedAndCollectClearsIt()
 	{
-		UIBonusBonus bonus = null;
-		Launch.Start(scene: () =>
-		{
-			bonus = EngineHost.Load<UIBonusBonus>(b => b.gameObject.SetActive(false));
-			bonus.transform.parent = ConnectionlessPopupManager.Instance.transform;
-		});
+		Launch.Start();
+		UIBonusBonus bonus = ConnectionlessPopupManager.GetWindow<UIBonusBonus>();
 		CollectBonusWindow window = EngineHost.Load<CollectBonusWindow>();
 		EngineHost.Step();
 

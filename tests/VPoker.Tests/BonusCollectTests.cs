@@ -6,16 +6,13 @@ using UnityEngine;
 
 public class BonusCollectTests
 {
-	// The game with the bonus-bonus popup hidden under the popup manager (a collect marks it to show), and the happy hour
-	// of the day when one is given; then the bonus button with its five pips.
+	// The game (its bonus-bonus popup hidden under the popup manager; a collect marks it to show), and the happy hour
+	// of the day (none unless one is given); then the bonus button with its five pips.
 	static MegaBonusCollect Open(string happyHour = null)
 	{
 		Launch.Start(scene: () =>
 		{
-			UIBonusBonus bonus = EngineHost.Load<UIBonusBonus>(b => b.gameObject.SetActive(false));
-			bonus.transform.parent = ConnectionlessPopupManager.Instance.transform;
-			if (happyHour != null)
-				PlayerPrefs.SetString("current_happy_hour", "{\"id\":\"" + happyHour + "\",\"starting\":\"" + DateTime.Now.ToString("o") + "\"}");
+			PlayerPrefs.SetString("current_happy_hour", "{\"id\":\"" + (happyHour ?? "none") + "\",\"starting\":\"" + DateTime.Now.ToString("o") + "\"}");
 		});
 		MegaBonusCollect mega = EngineHost.Load<MegaBonusCollect>(m =>
 		{

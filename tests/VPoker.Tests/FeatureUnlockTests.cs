@@ -37,8 +37,6 @@ public class FeatureUnlockTests
 			locker.milestonePrefab = Prefab<ChestMilestone>();
 			GameObject item = Prefab<TimelineItem>();
 			locker.featureTimeLine = EngineHost.Load<FeatureTimeLine>(t => t.timeLinePrefab = item);
-			OutOfCreditsPopup ooc = EngineHost.Load<OutOfCreditsPopup>(p => p.gameObject.SetActive(false));
-			ooc.transform.parent = ConnectionlessPopupManager.Instance.transform;
 		});
 		return locker;
 	}

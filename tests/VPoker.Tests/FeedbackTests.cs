@@ -19,7 +19,7 @@ public class FeedbackTests
 		return App.DataHandler.getDataForKey("player_credits", null, "n0");
 	}
 
-	// Under the popup manager, as the scene holds them: the out-of-credits popup and the granted-items window, whose
+	// Under the popup manager, beside the scene's out-of-credits popup: the granted-items window, whose
 	// amount labels each sit in their own group.
 	static ItemsGrantedWindow StartWithPopups()
 	{
@@ -27,7 +27,6 @@ public class FeedbackTests
 		Launch.Start(scene: () =>
 		{
 			Transform popups = ConnectionlessPopupManager.Instance.transform;
-			EngineHost.Load<OutOfCreditsPopup>(p => p.gameObject.SetActive(false)).transform.parent = popups;
 			granted = EngineHost.Load<ItemsGrantedWindow>(w =>
 			{
 				foreach (FieldInfo f in typeof(ItemsGrantedWindow).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
