@@ -30,6 +30,9 @@ public static class Scene
 			ApplicationConfig config = new ApplicationConfig();
 			config.serverUrl = serverUrl;
 			config.purchasePackages = new string[] { "vpoker_credits1", "vpoker_credits2", "vpoker_bundle2" };
+			config.noAdsUpgrade = "vpoker_removeads1";
+			config.marketUrl = "market://details?id=com.example.vpoker";
+			config.recommenderUrl = "http://127.0.0.1/vpoker";
 			config.Free_Android.appName = VPokerApp.GameNames.VideoPoker == game ? "Video Poker" : "Video Poker - Jacks or Better";
 			typeof(App).GetField("appConfig", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(app, config);
 			typeof(App).GetField("adjustConfig", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(app, new AdjustConfig());

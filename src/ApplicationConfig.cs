@@ -13,22 +13,22 @@ public class ApplicationConfig {
     // set, VPokerApp.ServerURL returns it instead of the built-in address.
     public string serverUrl = "";
 
-    public string recommenderUrl = "Link placed in invite texts";
+    public string recommenderUrl = "";
     // Package tags (the game's product ids, e.g. "vpoker_credits1") queried from the store at start.
     public string[] purchasePackages = new string[0];
 
     // The settings that Key(name) serves by their field name.
-    public string marketUrl = "Store page of the game";
-    public string noAdsUpgrade = "Product id of the no-ads upgrade";
-    public string applovinSdkKey = "AppLovin SDK key";
-    public string chartboostAppId = "Chartboost app id";
-    public string chartboostAppSignature = "Chartboost app signature";
-    public string tapjoyKey = "Tapjoy key";
-    public string tapjoySecret = "Tapjoy secret";
-    public string burstlyAppId = "Burstly app id";
-    public string burstlyOfferwallZoneId = "Burstly offerwall zone id";
-    public string burstlyVideoZoneId = "Burstly video zone id";
-    public string burstlyCurrency = "Burstly currency";
+    public string marketUrl = "";
+    public string noAdsUpgrade = "";
+    public string applovinSdkKey = "";
+    public string chartboostAppId = "";
+    public string chartboostAppSignature = "";
+    public string tapjoyKey = "";
+    public string tapjoySecret = "";
+    public string burstlyAppId = "";
+    public string burstlyOfferwallZoneId = "";
+    public string burstlyVideoZoneId = "";
+    public string burstlyCurrency = "";
 
     // The product the build is made from; its name is used on every platform.
     public AndroidConfig Free_Android = new AndroidConfig();

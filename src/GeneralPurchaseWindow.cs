@@ -96,7 +96,6 @@ public class GeneralPurchaseWindow : MonoBehaviour
 		// Closed from anywhere (its close button, the windows manager, CloseBuyWindow).
 		if (!shown && wasShown)
 		{
-			App.Tracker.track(Events.STORE_CLOSED, "StoreClosed");
 			context = CALLER_CONTEXT.Store;
 			pendingTab = -1;
 		}
@@ -117,23 +116,6 @@ public class GeneralPurchaseWindow : MonoBehaviour
 		}
 
 		Debug.Log("GeneralPurchaseWindow: opening the store on " + tab + " for " + context + (null != caller ? " (" + caller.name + ")" : string.Empty));
-
-		if (tab == PackagesManager.KEYS)
-		{
-			App.Tracker.track(Events.STORE_OPENED_KEYS, context.ToString());
-		}
-		else if (tab == PackagesManager.EGGS)
-		{
-			App.Tracker.track(Events.STORE_OPENED_EGGS, context.ToString());
-		}
-		else if (context == CALLER_CONTEXT.OutOfCredits)
-		{
-			App.Tracker.track(Events.STORE_OPENED_CREDITS, context.ToString());
-		}
-		else
-		{
-			App.Tracker.track(Events.STORE_OPENED, context.ToString());
-		}
 
 		int tabIndex = System.Array.IndexOf(tabNames, tab);
 		if (tabIndex >= 0)

@@ -12,7 +12,6 @@ public class NoAdsTests
 		RemoveAdsReceipt receipt = null;
 		Launch.Start(scene: () =>
 		{
-			App.Config.noAdsUpgrade = "vpoker_removeads1";
 			EngineHost.Load<NoAdsPurchaseManager>();
 			adObject = EngineHost.Load<DisableOnNoAds>();
 			noAdObject = EngineHost.Load<EnableOnNoAds>();
