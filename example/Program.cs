@@ -13,7 +13,7 @@ public static class Program
 		string data = args.Length > 2 ? args[2] : Path.Combine(Path.GetTempPath(), "vpoker-" + game);
 		EngineHost.Reset(data);
 		Scene.Load(game, server);
-		EngineHost.Run(1f);
+		Wait(1f);
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -25,7 +25,7 @@ public static class Program
 				case "open": Open(arg); break;
 				case "tap": EngineHost.Tap(Find(arg)); EngineHost.Step(); break;
 				case "show": Show(Find(arg), ""); break;
-				case "wait": EngineHost.RunUntil(() => false, float.Parse(arg)); break;
+				case "wait": Wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
 				case "pause": EngineHost.Pause(); EngineHost.Step(); break;
 				case "resume": EngineHost.Resume(); EngineHost.Step(); break;
 				case "level": EngineHost.LoadLevel(arg); EngineHost.Step(); break;
@@ -35,6 +35,16 @@ public static class Program
 			}
 		}
 		return 0;
+	}
+
+	// Frames at 30 a second of real time, as a device runs them (the server's answers take real time).
+	static void Wait(float seconds)
+	{
+		for (int frame = 0; frame < seconds * 30; frame++)
+		{
+			EngineHost.Step();
+			System.Threading.Thread.Sleep(33);
+		}
 	}
 
 	static void Open(string typeName)

@@ -7,7 +7,7 @@ public class PushNotifier : MonoBehaviour {
 	public void NotifyOn(){
 		Debug.Log("NOTIFY " + PushType + " TURNED ON");
 		
-		// GENERIC switches all local notifications; any other type switches only that one.
+		// ALL switches all local notifications; any other type switches only that one.
 		if(PushType == NotificationType.ALL) {
 			LocalNotificationsPlugin.EnableNotifications();
 		} else {
