@@ -5,17 +5,10 @@ namespace com.adjust.sdk
 	{
 		public enum Environment
 		{
-			Sandbox,
-			Production
 		}
 
 		public enum LogLevel
 		{
-			Verbose,
-			Debug,
-			Info,
-			Warn,
-			Error
 		}
 	}
 }

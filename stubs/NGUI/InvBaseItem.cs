@@ -10,8 +10,6 @@ public class InvBaseItem
 		None,
 		Head,
 		Body,
-		Hands,
-		Feet,
 	}
 
 	/// <summary>

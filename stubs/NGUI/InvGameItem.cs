@@ -24,21 +24,11 @@ public class InvGameItem
 	public Quality quality = Quality.Grade0;
 	public int itemLevel = 1;
 
-	int mBaseItemID;
 	InvBaseItem mBaseItem;
 
 	public InvGameItem(int id, InvBaseItem bi)
 	{
-		mBaseItemID = id;
 		mBaseItem = bi;
-	}
-
-	/// <summary>
-	/// The id the item was made with.
-	/// </summary>
-	public int baseItemID
-	{
-		get { return mBaseItemID; }
 	}
 
 	/// <summary>

@@ -13,11 +13,6 @@ public class UIButton : MonoBehaviour
 			Collider col = collider;
 			return col == null || col.enabled;
 		}
-		set
-		{
-			Collider col = collider;
-			if (col != null) col.enabled = value;
-		}
 	}
 
 	/// <summary>

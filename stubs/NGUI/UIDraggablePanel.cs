@@ -22,7 +22,6 @@ public class UIDraggablePanel : MonoBehaviour
 	bool mHaveStart;
 	Vector3 mStartPosition;
 	Vector4 mStartClip;
-	Vector2 mDragAmount;
 
 	/// <summary>
 	/// The clipped panel on this object.
@@ -51,11 +50,10 @@ public class UIDraggablePanel : MonoBehaviour
 
 	/// <summary>
 	/// Where the content should be scrolled to, 0 to 1 on each axis. There is no content size to scroll over, so the
-	/// amount is kept and the panel does not move.
+	/// panel does not move.
 	/// </summary>
 	public void SetDragAmount(float x, float y, bool updateScrollbars)
 	{
-		mDragAmount = new Vector2(x, y);
 	}
 
 	/// <summary>

@@ -8,19 +8,13 @@ namespace UnityEngine
 	[StructLayout(LayoutKind.Explicit)]
 	public struct jvalue
 	{
-		[FieldOffset(0)] public bool z;
-		[FieldOffset(0)] public int i;
-		[FieldOffset(0)] public long j;
 		[FieldOffset(0)] public IntPtr l;
 	}
 
 	public class AndroidJavaObject : IDisposable
 	{
-		internal readonly string className;
-
 		public AndroidJavaObject(string className, params object[] args)
 		{
-			this.className = className;
 		}
 
 		public void Call(string methodName, params object[] args)
@@ -32,21 +26,7 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public void CallStatic(string methodName, params object[] args)
-		{
-		}
-
 		public T CallStatic<T>(string methodName, params object[] args)
-		{
-			return default(T);
-		}
-
-		public T Get<T>(string fieldName)
-		{
-			return default(T);
-		}
-
-		public T GetStatic<T>(string fieldName)
 		{
 			return default(T);
 		}

@@ -7,9 +7,6 @@ namespace UnityEngine
 	public enum RuntimePlatform
 	{
 		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
 		IPhonePlayer = 8,
 		Android = 11
 	}
@@ -17,7 +14,6 @@ namespace UnityEngine
 	public enum NetworkReachability
 	{
 		NotReachable = 0,
-		ReachableViaCarrierDataNetwork = 1,
 		ReachableViaLocalAreaNetwork = 2
 	}
 
@@ -31,7 +27,6 @@ namespace UnityEngine
 		Portuguese = 28,
 		Russian = 30,
 		Spanish = 34,
-		Unknown = 42
 	}
 
 	public static class Application
@@ -74,11 +69,6 @@ namespace UnityEngine
 
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 
-		public static int loadedLevel
-		{
-			get { return Runtime.levelIndex; }
-		}
-
 		public static string loadedLevelName
 		{
 			get { return Runtime.levelName; }
@@ -103,11 +93,6 @@ namespace UnityEngine
 		public static void LoadLevel(string name)
 		{
 			Runtime.LoadLevel(name, Runtime.LevelIndexOf(name));
-		}
-
-		public static void LoadLevel(int index)
-		{
-			Runtime.LoadLevel(Runtime.LevelNameOf(index), index);
 		}
 	}
 }

@@ -46,11 +46,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static T Load<T>(string path) where T : Object
-		{
-			return Load(path, typeof(T)) as T;
-		}
-
 		// Every live object of the type, inactive ones included.
 		public static Object[] FindObjectsOfTypeAll(Type type)
 		{
@@ -84,59 +79,25 @@ namespace UnityEngine
 				return Encoding.UTF8.GetString(data, start, data.Length - start);
 			}
 		}
-
-		public byte[] bytes
-		{
-			get { return data; }
-		}
 	}
 
 	public class Texture : Object
 	{
-		internal int w;
-		internal int h;
-
-		public virtual int width
-		{
-			get { return w; }
-			set { w = value; }
-		}
-
-		public virtual int height
-		{
-			get { return h; }
-			set { h = value; }
-		}
 	}
 
-	// Keeps the image bytes it was given; the size comes from a PNG header when there is one.
+	// Accepts PNG and JPEG bytes (it keeps nothing: nothing is drawn).
 	public class Texture2D : Texture
 	{
-		byte[] data = new byte[0];
-
 		public Texture2D(int width, int height)
 		{
-			w = width;
-			h = height;
 		}
 
 		public bool LoadImage(byte[] data)
 		{
 			if (data == null) return false;
-			this.data = (byte[])data.Clone();
-			if (data.Length >= 24 && data[0] == 0x89 && data[1] == (byte)'P' && data[2] == (byte)'N' && data[3] == (byte)'G')
-			{
-				w = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
-				h = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
-				return true;
-			}
+			if (data.Length >= 24 && data[0] == 0x89 && data[1] == (byte)'P' && data[2] == (byte)'N' && data[3] == (byte)'G') return true;
 			if (data.Length >= 4 && data[0] == 0xFF && data[1] == 0xD8) return true;
 			return false;
-		}
-
-		public byte[] EncodeToPNG()
-		{
-			return (byte[])data.Clone();
 		}
 	}
 }

@@ -33,22 +33,6 @@ namespace UnityEngine
 			get { return engineObject.GetComponent<Rigidbody>(); }
 		}
 
-		public Camera camera
-		{
-			get { return engineObject.GetComponent<Camera>(); }
-		}
-
-		public Animation animation
-		{
-			get { return engineObject.GetComponent<Animation>(); }
-		}
-
-		public string tag
-		{
-			get { return engineObject.tag; }
-			set { engineObject.tag = value; }
-		}
-
 		public Component GetComponent(Type type)
 		{
 			return engineObject.GetComponent(type);
@@ -59,29 +43,9 @@ namespace UnityEngine
 			return engineObject.GetComponent<T>();
 		}
 
-		public Component GetComponent(string type)
-		{
-			return engineObject.GetComponent(type);
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			return engineObject.GetComponents(type);
-		}
-
 		public T[] GetComponents<T>() where T : Component
 		{
 			return engineObject.GetComponents<T>();
-		}
-
-		public Component GetComponentInChildren(Type type)
-		{
-			return engineObject.GetComponentInChildren(type);
-		}
-
-		public Component GetComponentInChildren(Type type, bool includeInactive)
-		{
-			return engineObject.GetComponentInChildren(type, includeInactive);
 		}
 
 		public T GetComponentInChildren<T>() where T : Component
@@ -92,16 +56,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive) where T : Component
 		{
 			return engineObject.GetComponentInChildren<T>(includeInactive);
-		}
-
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return engineObject.GetComponentsInChildren(type);
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			return engineObject.GetComponentsInChildren(type, includeInactive);
 		}
 
 		public T[] GetComponentsInChildren<T>() where T : Component
@@ -134,44 +88,9 @@ namespace UnityEngine
 			engineObject.SendMessage(methodName, value, options);
 		}
 
-		public void BroadcastMessage(string methodName)
-		{
-			engineObject.BroadcastMessage(methodName);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			engineObject.BroadcastMessage(methodName, parameter);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			engineObject.BroadcastMessage(methodName, options);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			engineObject.BroadcastMessage(methodName, parameter, options);
-		}
-
 		public void SendMessageUpwards(string methodName)
 		{
 			engineObject.SendMessageUpwards(methodName);
-		}
-
-		public void SendMessageUpwards(string methodName, object value)
-		{
-			engineObject.SendMessageUpwards(methodName, value);
-		}
-
-		public void SendMessageUpwards(string methodName, SendMessageOptions options)
-		{
-			engineObject.SendMessageUpwards(methodName, options);
-		}
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			engineObject.SendMessageUpwards(methodName, value, options);
 		}
 	}
 

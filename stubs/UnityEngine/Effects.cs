@@ -3,20 +3,16 @@ namespace UnityEngine
 {
 	public class ParticleSystem : Component
 	{
-		bool playing;
 		int count;
 
-		public bool isPlaying { get { return playing; } }
 		public int particleCount { get { return count; } }
 
 		public void Play()
 		{
-			playing = true;
 		}
 
 		public void Stop()
 		{
-			playing = false;
 		}
 
 		public void Clear()
@@ -36,9 +32,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public float volume = 1f;
-
 		// The last clip asked for, as a sound would have played it.
 		public static AudioClip lastPlayedAtPoint;
 
@@ -50,25 +43,18 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		bool playing;
-
-		public bool isPlaying { get { return playing; } }
-
 		public bool Play()
 		{
-			playing = true;
 			return true;
 		}
 
 		public void Stop()
 		{
-			playing = false;
 		}
 	}
 
 	public enum KeyCode
 	{
-		None = 0,
 		U = 117
 	}
 

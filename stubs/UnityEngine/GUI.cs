@@ -4,15 +4,9 @@ namespace UnityEngine
 {
 	public enum TextAnchor
 	{
-		UpperLeft = 0,
 		UpperCenter = 1,
-		UpperRight = 2,
 		MiddleLeft = 3,
-		MiddleCenter = 4,
 		MiddleRight = 5,
-		LowerLeft = 6,
-		LowerCenter = 7,
-		LowerRight = 8
 	}
 
 	public class GUIStyleState
@@ -34,13 +28,8 @@ namespace UnityEngine
 
 	public sealed class GUILayoutOption
 	{
-		internal readonly string kind;
-		internal readonly float value;
-
 		internal GUILayoutOption(string kind, float value)
 		{
-			this.kind = kind;
-			this.value = value;
 		}
 	}
 
@@ -60,23 +49,18 @@ namespace UnityEngine
 		public static void Label(string text, params GUILayoutOption[] options) { }
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
 		public static void Box(string text, params GUILayoutOption[] options) { }
-		public static void Box(string text, GUIStyle style, params GUILayoutOption[] options) { }
 		// The button the host clicks on this OnGUI pass, by its text.
 		internal static string clicked;
 
 		public static bool Button(string text, params GUILayoutOption[] options) { return clicked != null && text == clicked; }
-		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return clicked != null && text == clicked; }
 		public static void BeginHorizontal(params GUILayoutOption[] options) { }
 		public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { }
 		public static void EndHorizontal() { }
-		public static void BeginVertical(params GUILayoutOption[] options) { }
 		public static void BeginVertical(GUIStyle style, params GUILayoutOption[] options) { }
 		public static void EndVertical() { }
 		public static void BeginArea(Rect screenRect) { }
-		public static void BeginArea(Rect screenRect, GUIStyle style) { }
 		public static void EndArea() { }
 		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
-		public static Vector2 BeginScrollView(Vector2 scrollPosition, GUIStyle style, params GUILayoutOption[] options) { return scrollPosition; }
 		public static void EndScrollView() { }
 	}
 }

@@ -53,16 +53,6 @@ namespace UnityEngine
 			get { return GetComponent<Collider>(); }
 		}
 
-		public Rigidbody rigidbody
-		{
-			get { return GetComponent<Rigidbody>(); }
-		}
-
-		public Camera camera
-		{
-			get { return GetComponent<Camera>(); }
-		}
-
 		public Animation animation
 		{
 			get { return GetComponent<Animation>(); }
@@ -122,21 +112,6 @@ namespace UnityEngine
 			return (T)GetComponent(typeof(T));
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in engineComponents)
-				if (!c.engineDestroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
-			return null;
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			foreach (Component c in engineComponents)
-				if (!c.engineDestroyed && type.IsInstanceOfType(c)) list.Add(c);
-			return (Component[])Runtime.TypedArray(type, list);
-		}
-
 		public T[] GetComponents<T>() where T : Component
 		{
 			List<T> list = new List<T>();
@@ -182,11 +157,6 @@ namespace UnityEngine
 				child.gameObject.CollectInChildren(type, includeInactive, into);
 		}
 
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return GetComponentsInChildren(type, false);
-		}
-
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
 		{
 			List<Component> list = new List<Component>();
@@ -228,21 +198,6 @@ namespace UnityEngine
 			Messages.Send(this, methodName, value, options);
 		}
 
-		public void BroadcastMessage(string methodName)
-		{
-			Messages.Broadcast(this, methodName, Messages.NoArgument, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			Messages.Broadcast(this, methodName, parameter, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			Messages.Broadcast(this, methodName, Messages.NoArgument, options);
-		}
-
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
 		{
 			Messages.Broadcast(this, methodName, parameter, options);
@@ -251,21 +206,6 @@ namespace UnityEngine
 		public void SendMessageUpwards(string methodName)
 		{
 			Messages.Upwards(this, methodName, Messages.NoArgument, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessageUpwards(string methodName, object value)
-		{
-			Messages.Upwards(this, methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessageUpwards(string methodName, SendMessageOptions options)
-		{
-			Messages.Upwards(this, methodName, Messages.NoArgument, options);
-		}
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			Messages.Upwards(this, methodName, value, options);
 		}
 
 		public static GameObject Find(string name)

@@ -104,22 +104,6 @@ namespace UnityEngine
 			Call(target, name, arg);
 		}
 
-		internal static IEnumerator CallForEnumerator(MonoBehaviour target, string name, object arg)
-		{
-			object[] args;
-			MethodInfo m = Pick(target.GetType(), name, arg, out args);
-			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType)) return null;
-			try
-			{
-				return (IEnumerator)m.Invoke(target, args);
-			}
-			catch (TargetInvocationException e)
-			{
-				Debug.LogException(e.InnerException ?? e);
-				return null;
-			}
-		}
-
 		static bool SendTo(GameObject go, string name, object arg)
 		{
 			bool any = false;

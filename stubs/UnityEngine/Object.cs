@@ -81,11 +81,6 @@ namespace UnityEngine
 			Runtime.DestroyNow(obj);
 		}
 
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-		{
-			DestroyImmediate(obj);
-		}
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			if (IsNull(target)) return;
@@ -97,11 +92,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original)
 		{
 			return Cloner.Clone(original, null, null);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Cloner.Clone(original, position, rotation);
 		}
 
 		public static Object FindObjectOfType(Type type)

@@ -4,22 +4,18 @@ namespace UnityEngine
 	public enum Space
 	{
 		World = 0,
-		Self = 1
 	}
 
 	public struct Bounds
 	{
-		Vector3 boundsCenter;
 		Vector3 boundsExtents;
 
 		public Bounds(Vector3 center, Vector3 size)
 		{
-			boundsCenter = center;
 			boundsExtents = size * 0.5f;
 		}
 
-		public Vector3 center { get { return boundsCenter; } set { boundsCenter = value; } }
-		public Vector3 size { get { return boundsExtents * 2f; } set { boundsExtents = value * 0.5f; } }
+		public Vector3 size { get { return boundsExtents * 2f; } }
 	}
 
 	public class Collider : Component

@@ -138,11 +138,5 @@ namespace UnityEngine
 		{
 			if (Values.Remove(key)) Save();
 		}
-
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			Save();
-		}
 	}
 }

@@ -54,7 +54,6 @@ namespace UnityEngine
 				double ez = Math.Atan2(r10, r11);
 				return new Vector3(Deg(ex), Deg(ey), Deg(ez));
 			}
-			set { this = Euler(value); }
 		}
 
 		static float Deg(double radians)

@@ -28,9 +28,6 @@ namespace UnityEngine
 			this.height = height;
 		}
 
-		public Vector2 center { get { return new Vector2(x + width / 2f, y + height / 2f); } }
-		public Vector2 size { get { return new Vector2(width, height); } }
-
 		public static bool operator ==(Rect a, Rect b) { return a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height; }
 		public static bool operator !=(Rect a, Rect b) { return !(a == b); }
 		public override bool Equals(object other) { return other is Rect && this == (Rect)other; }

@@ -10,9 +10,7 @@ namespace UnityEngine
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, int> levels = new Dictionary<string, int>();
-		internal static int levelIndex;
 		internal static string levelName = "";
-		internal static float levelLoadTime;
 		internal static bool inFrame;
 		static string pendingLevel;
 		static int pendingLevelIndex;
@@ -27,9 +25,7 @@ namespace UnityEngine
 			objects.Clear();
 			pendingDestroys.Clear();
 			levels.Clear();
-			levelIndex = 0;
 			levelName = "";
-			levelLoadTime = 0f;
 			inFrame = false;
 			pendingLevel = null;
 		}
@@ -79,7 +75,7 @@ namespace UnityEngine
 				return null;
 			}
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type t in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+				foreach (Type t in new Type[] { req.m_Type0 })
 					if (t != null && go.GetComponent(t) == null && t != type) AddComponent(go, t, wake);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			Attach(go, c);
@@ -303,15 +299,6 @@ namespace UnityEngine
 			return index;
 		}
 
-		internal static string LevelNameOf(int index)
-		{
-			foreach (KeyValuePair<string, int> kv in levels)
-				if (kv.Value == index) return kv.Key;
-			string name = "Level" + index;
-			levels[name] = index;
-			return name;
-		}
-
 		// From game code inside a frame the load happens at the end of that frame, as the engine does.
 		internal static void LoadLevel(string name, int index)
 		{
@@ -338,9 +325,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				if (!go.engineDestroyed && go.transform.engineParent == null && !go.engineKeep) DestroyNow(go);
 			pendingDestroys.RemoveAll(p => p.Key.engineDestroyed);
-			levelIndex = index;
 			levelName = name;
-			levelLoadTime = Time.time;
 			foreach (MonoBehaviour b in ActiveBehaviours())
 				if (!b.engineDestroyed && b.gameObject.activeInHierarchy) Messages.CallEngine(b, "OnLevelWasLoaded", index);
 		}

@@ -47,13 +47,6 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.cancelled);
 		}
 
-		internal static bool IsInvoking(MonoBehaviour target, string method)
-		{
-			foreach (Invocation i in invokes)
-				if (!i.cancelled && i.target == target && (method == null || i.method == method)) return true;
-			return false;
-		}
-
 		internal static void Forget(MonoBehaviour target)
 		{
 			CancelInvoke(target, null);

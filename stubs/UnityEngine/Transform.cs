@@ -66,9 +66,6 @@ namespace UnityEngine
 			get { return engineParent == null ? localScl : Vector3.Scale(engineParent.lossyScale, localScl); }
 		}
 
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-
 		public Transform parent
 		{
 			get { return engineParent; }

@@ -13,12 +13,9 @@ namespace UnityEngine
 		static readonly HttpClient client = new HttpClient();
 		static int pending;
 
-		readonly string requestUrl;
 		volatile bool finished;
 		string failure;
 		byte[] body = new byte[0];
-		Dictionary<string, string> headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-		Texture2D image;
 
 		internal static bool AnyPending
 		{
@@ -31,7 +28,6 @@ namespace UnityEngine
 
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
-			requestUrl = url;
 			HttpRequestMessage request;
 			try
 			{
@@ -66,12 +62,7 @@ namespace UnityEngine
 				using (HttpResponseMessage response = await client.SendAsync(request).ConfigureAwait(false))
 				{
 					byte[] data = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-					Dictionary<string, string> got = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-					foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers) got[h.Key] = string.Join(", ", h.Value);
-					foreach (KeyValuePair<string, IEnumerable<string>> h in response.Content.Headers) got[h.Key] = string.Join(", ", h.Value);
-					got["STATUS"] = "HTTP/1.1 " + (int)response.StatusCode + " " + response.ReasonPhrase;
 					body = data;
-					headers = got;
 					if (!response.IsSuccessStatusCode) failure = (int)response.StatusCode + " " + response.ReasonPhrase;
 				}
 			}
@@ -92,11 +83,6 @@ namespace UnityEngine
 			get { return finished; }
 		}
 
-		public float progress
-		{
-			get { return finished ? 1f : 0f; }
-		}
-
 		public string error
 		{
 			get { return finished ? failure : null; }
@@ -110,20 +96,6 @@ namespace UnityEngine
 		public string text
 		{
 			get { return finished ? Encoding.UTF8.GetString(body) : ""; }
-		}
-
-		public Texture2D texture
-		{
-			get
-			{
-				if (!finished) return null;
-				if (image == null)
-				{
-					image = new Texture2D(2, 2);
-					image.LoadImage(body);
-				}
-				return image;
-			}
 		}
 
 		public AssetBundle assetBundle

@@ -21,10 +21,6 @@ namespace UnityEngine
 	{
 	}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction
-	{
-	}
-
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour engineObject;

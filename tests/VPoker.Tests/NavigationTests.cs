@@ -1,4 +1,6 @@
-// Job 35: scene navigation, quit and the drop-down list (LoadSceneButton, QuitGameButton, DropDownButtonList).
+// Job 35: scene navigation, quit, the drop-down list and a fired message (LoadSceneButton, QuitGameButton,
+// DropDownButtonList, GenericMessageScript).
+using System.Reflection;
 using UnityEngine;
 
 public class NavigationTests
@@ -50,5 +52,22 @@ public class NavigationTests
 		Assert.Equal(-30f, list.table.transform.Find("B").localPosition.y);
 		Assert.Equal(-30f, list.scaleNode.transform.localPosition.y);
 		Assert.Equal(80f, list.background.transform.localScale.y, 3);
+	}
+
+	[Fact]
+	public void FiredMessageCarriesItsNumberToTheReceiver()
+	{
+		Launch.Start();
+		StoreTests.NoHappyHour();
+		StoreService.PaysPurchases = true;
+		int credits = Launch.Player.credits;
+		// As the inspector wires it: the store window buys credit pack 1 (1000, and the card's 10%).
+		GenericMessageScript message = EngineHost.Load<GenericMessageScript>(m =>
+		{
+			foreach (var setting in new (string, object)[] { ("eventReceiver", GeneralPurchaseWindow.Instance.gameObject), ("methodName", "PurchaseMiniWindow"), ("argumentValue", "1"), ("argumentIsInt", true) })
+				typeof(GenericMessageScript).GetField(setting.Item1, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(m, setting.Item2);
+		});
+		message.Fire();
+		Assert.Equal(credits + 1100, Launch.Player.credits);
 	}
 }
