@@ -11,7 +11,7 @@ public class CameraOperator : MonoBehaviour
   public float closeDelay = .1f;
 
   /// <summary>
-  /// Looks up the camera on every enable, before Start uses it.
+  /// Looks up the camera and isolates it on every enable.
   /// </summary>
   void OnEnable()
   {
@@ -23,13 +23,10 @@ public class CameraOperator : MonoBehaviour
     {
       camera = CameraManager.Instance.GetCameraInTransform(this.transform);
     }
+    Isolate();
   }
 
-  /// <summary>
-  /// Start runs only once per object, so isolation happens on first activation only, not on later
-  /// re-enables.
-  /// </summary>
-  void Start()
+  void Isolate()
   {
     if(CameraManager.Instance == null)
     {

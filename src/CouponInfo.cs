@@ -218,9 +218,9 @@ public class CouponInfo : MonoBehaviour
 			TimeSpan ts = expirationDate - DateTime.UtcNow;
 			if(ts.TotalSeconds > 0)
 			{
-				// Only hours, minutes and seconds are shown, so whole days drop out: 1 day 2 h 5
-				// min shows as 02:05:00.
-				expirationLabel.text = Localization.Localize("expires_in") + "\n" + ts.Hours.ToString("00") + ":" + ts.Minutes.ToString("00") + ":" + ts.Seconds.ToString("00") + string.Empty;
+				// Hours, minutes and seconds are shown, whole days counted in the hours: 1 day 2 h 5
+				// min shows as 26:05:00.
+				expirationLabel.text = Localization.Localize("expires_in") + "\n" + ((int)ts.TotalHours).ToString("00") + ":" + ts.Minutes.ToString("00") + ":" + ts.Seconds.ToString("00") + string.Empty;
 			}
 			else
 			{

@@ -86,6 +86,7 @@ public class UIProfile : MonoBehaviour
     public void OnSubmit(string newName)
     {
         App.DataHandler.getPlayer().profile_name = newName;
+        leaderboard.PlayerName = newName;
     }
 
     public void SetAvatarSprite(string mName, bool makePixelPerfect)

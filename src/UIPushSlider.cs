@@ -53,7 +53,7 @@ public class UIPushSlider : MonoBehaviour {
 			// Sets every slider, including this one, to the value of the All slider.
 			SetAllSliderValues(slider.sliderValue);
 			
-			return;
+			break;
 		case PushNotificationSliders.UI_PUSH_TYPE.BONUS_CREDITS:
 			if(lightVal)
 				LocalNotificationsPlugin.EnableNotification(NotificationType.BONUS_CREDITS);
@@ -62,8 +62,10 @@ public class UIPushSlider : MonoBehaviour {
 			
 			break;
 		case PushNotificationSliders.UI_PUSH_TYPE.BRIBE_CYCLE:
-			// Bribe cycle, scrapbook and happy hour change only the light; the plugin is not
-			// called for them.
+			if(lightVal)
+				LocalNotificationsPlugin.EnableNotification(NotificationType.BRIBE_CYCLE);
+			else
+				LocalNotificationsPlugin.DisableNotification(NotificationType.BRIBE_CYCLE);
 			break;
 		case PushNotificationSliders.UI_PUSH_TYPE.COUPON_EXPIRATION:
 			if(lightVal)
@@ -80,8 +82,16 @@ public class UIPushSlider : MonoBehaviour {
 			
 			break;
 		case PushNotificationSliders.UI_PUSH_TYPE.NEW_SCRAPBOOK:
+			if(lightVal)
+				LocalNotificationsPlugin.EnableNotification(NotificationType.NEW_SCRAPBOOK);
+			else
+				LocalNotificationsPlugin.DisableNotification(NotificationType.NEW_SCRAPBOOK);
 			break;	
 		case PushNotificationSliders.UI_PUSH_TYPE.HAPPY_HOUR:
+			if(lightVal)
+				LocalNotificationsPlugin.EnableNotification(NotificationType.HAPPY_HOUR);
+			else
+				LocalNotificationsPlugin.DisableNotification(NotificationType.HAPPY_HOUR);
 			break;	
 		}
 		light.SetActive(lightVal);

@@ -65,11 +65,12 @@ public class CouponTests
 		Assert.Equal("2", coupon.Caller);
 		Assert.Equal("4", coupon.Target);
 		Assert.Single(player.Coupons);
-		Assert.Contains(DeviceNotifications.Pending, n => n.type == (int)NotificationType.COUPON_EXPIRATION);
+		// Two reminders, both before the expiry.
+		Assert.Equal(2, DeviceNotifications.Pending.FindAll(n => n.type == (int)NotificationType.COUPON_EXPIRATION && n.fireUtc < coupon.ExpirationDate).Count);
 
 		CouponInfo row = CouponList();
 		Assert.Contains("17500", row.totalAmounLabel.text);
-		Assert.Contains("\n23:59:", row.expirationLabel.text);
+		Assert.Contains("\n71:59:", row.expirationLabel.text);
 		Assert.True(row.redeemButton.activeSelf);
 
 		// Redeeming buys pack 2; paid, the coupon's pack 4 is credited with the card bonus that the purchase reached.

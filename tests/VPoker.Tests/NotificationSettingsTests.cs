@@ -23,7 +23,7 @@ public class NotificationSettingsTests
 		{
 			p.grid = p.gameObject.AddComponent<UIGrid>();
 			p.prefab = row.gameObject;
-			p.pushList.AddRange(new[] { UI_PUSH_TYPE.ALL, UI_PUSH_TYPE.BONUS_CREDITS, UI_PUSH_TYPE.COUPON_EXPIRATION, UI_PUSH_TYPE.EGG_HATCH });
+			p.pushList.AddRange(new[] { UI_PUSH_TYPE.ALL, UI_PUSH_TYPE.BONUS_CREDITS, UI_PUSH_TYPE.COUPON_EXPIRATION, UI_PUSH_TYPE.EGG_HATCH, UI_PUSH_TYPE.HAPPY_HOUR });
 		});
 		EngineHost.Step();
 		EngineHost.Step();
@@ -59,12 +59,15 @@ public class NotificationSettingsTests
 		Assert.False(LocalNotificationsPlugin.IsNotificationEnabled(NotificationType.COUPON_EXPIRATION));
 		Assert.False(Schedules(NotificationType.COUPON_EXPIRATION));
 		Assert.True(Schedules(NotificationType.EGG_HATCH));
+		EngineHost.Tap(Row(screen, UI_PUSH_TYPE.HAPPY_HOUR).gameObject);
+		Assert.False(Schedules(NotificationType.HAPPY_HOUR));
 
 		// Kept: the next launch's sliders and a notification switch show it off.
 		Launch.Start(folder: folder);
 		screen = OpenSettings();
 		Assert.Equal(0f, Row(screen, UI_PUSH_TYPE.COUPON_EXPIRATION).slider.sliderValue);
 		Assert.Equal(1f, Row(screen, UI_PUSH_TYPE.EGG_HATCH).slider.sliderValue);
+		Assert.Equal(0f, Row(screen, UI_PUSH_TYPE.HAPPY_HOUR).slider.sliderValue);
 		Assert.Equal(0f, Row(screen, UI_PUSH_TYPE.ALL).slider.sliderValue);
 		ToggleableButton toggle = EngineHost.Load<ToggleableButton>(t => t.gameObject.AddComponent<PushNotifier>().PushType = NotificationType.COUPON_EXPIRATION);
 		EngineHost.Step();
@@ -78,6 +81,7 @@ public class NotificationSettingsTests
 		Assert.True(Schedules(NotificationType.COUPON_EXPIRATION));
 		EngineHost.Tap(Row(screen, UI_PUSH_TYPE.ALL).gameObject);
 		Assert.True(screen.SliderList.All(s => s.slider.sliderValue == 0f));
+		Assert.False(Row(screen, UI_PUSH_TYPE.ALL).light.activeSelf);
 		Assert.Empty(DeviceNotifications.Pending);
 		Assert.False(Schedules(NotificationType.BONUS_CREDITS));
 	}

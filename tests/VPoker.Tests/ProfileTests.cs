@@ -46,6 +46,8 @@ public class ProfileTests
 		EngineHost.Tap(button);
 		Assert.Equal("EDIT\nNAME", buttonText.text);
 		Assert.Equal("Lucky Ann", Launch.Player.profile_name);
+		profile.OpenProfile();
+		Assert.Equal("Lucky Ann", profile.nameLabel.text);
 
 		AvatarSlot slot = EngineHost.Load<AvatarSlot>(s => s.icon.spriteName = "owl");
 		EngineHost.Tap(slot.gameObject);

@@ -73,6 +73,11 @@ public class WindowQueueTests
 		Assert.True(lobby.enabled);
 		EngineHost.Run(0.5f);
 		Assert.False(overlay.gameObject.activeSelf);
+
+		// Opened again, it hides them again.
+		EngineHost.Tap(open.gameObject);
+		EngineHost.Run(1f);
+		Assert.False(lobby.enabled);
 	}
 
 	[Fact]

@@ -708,13 +708,12 @@ namespace pririto.storage {
 				Coupon coup = addCoupon( couponId );
 
 				// Hours left until expiry, rounded down, plus one. Above 10 hours, two reminders
-				// are scheduled: at half the remaining time and at 4/3 of it. The second one falls
-				// after the expiry time.
+				// are scheduled: at half the remaining time and at 3/4 of it.
 				int hours = ( int )( coup.ExpirationDate - DateTime.UtcNow ).TotalHours + 1;
 
 				if( hours > 10 ) {
 					LocalNotificationsPlugin.PostNotification( NotificationType.COUPON_EXPIRATION, DateTime.UtcNow.AddSeconds( ( ( coup.ExpirationDate - DateTime.UtcNow ).TotalSeconds / 2 ) ) );
-					LocalNotificationsPlugin.PostNotification( NotificationType.COUPON_EXPIRATION, DateTime.UtcNow.AddSeconds( ( ( coup.ExpirationDate - DateTime.UtcNow ).TotalSeconds * 4f / 3f ) ) );
+					LocalNotificationsPlugin.PostNotification( NotificationType.COUPON_EXPIRATION, DateTime.UtcNow.AddSeconds( ( ( coup.ExpirationDate - DateTime.UtcNow ).TotalSeconds * 3f / 4f ) ) );
 				} else {
 					LocalNotificationsPlugin.PostNotification( NotificationType.COUPON_EXPIRATION, DateTime.UtcNow.AddSeconds( ( ( coup.ExpirationDate - DateTime.UtcNow ).TotalSeconds / 2 ) ) );
 				}
