@@ -27,6 +27,12 @@ public class GeneralPurchaseWindow : MonoBehaviour
 	[SerializeField]
 	private string[] tabNames = new string[] { PackagesManager.CREDITS, PackagesManager.KEYS, PackagesManager.EGGS, PackagesManager.POWERUPS };
 
+	// The rows of the keys and eggs tabs, one per pack in PackagesManager's order.
+	[SerializeField]
+	private PurchaseItem[] keyItems = new PurchaseItem[0];
+	[SerializeField]
+	private PurchaseItem[] eggItems = new PurchaseItem[0];
+
 	/// <summary>
 	/// Set by the caller before ShowBuyWindow; it holds for that one opening and goes back to Store
 	/// when the window closes.
@@ -79,6 +85,8 @@ public class GeneralPurchaseWindow : MonoBehaviour
 		{
 			App.DataHandler.setPurchaseCallbacks(OnPurchaseSucceeded, OnPurchaseCancelled);
 		}
+		SetupItems(keyItems, PackagesManager.KEYS);
+		SetupItems(eggItems, PackagesManager.EGGS);
 	}
 
 	void Update()
@@ -157,7 +165,12 @@ public class GeneralPurchaseWindow : MonoBehaviour
 	/// </summary>
 	public void PurchaseMiniWindow(int packageNumber)
 	{
-		string packageId = PackagesManager.GetIdByIndex(PackagesManager.CREDITS, packageNumber - 1);
+		PurchasePackage(PackagesManager.GetIdByIndex(PackagesManager.CREDITS, packageNumber - 1));
+	}
+
+	// Buys the pack with that id; the keys and eggs rows hand it back on a click.
+	private void PurchasePackage(string packageId)
+	{
 		App.Tracker.track(Events.STORE_PACK_SELECTED, packageId);
 		App.Purchases.Purchase(packageId);
 	}
@@ -181,6 +194,14 @@ public class GeneralPurchaseWindow : MonoBehaviour
 			return BLUE_SPRITE_SUFFIX;
 		}
 		return string.Empty;
+	}
+
+	private void SetupItems(PurchaseItem[] items, string packageType)
+	{
+		for (int i = 0; i < items.Length; i++)
+		{
+			items[i].Setup(PackagesManager.GetPriceByIndex(packageType, i), PackagesManager.GetCreditsAmountByIndex(packageType, i), PackagesManager.GetIdByIndex(packageType, i), PurchasePackage);
+		}
 	}
 
 	private void SelectTab(int index)

@@ -1,9 +1,15 @@
 // Job 8: store and purchases (InAppPurchasesManager, GeneralPurchaseWindow, ScalePurchaseOnShow, BuyItem, PackagesManager).
+using System.Linq;
 using pririto.storage;
 using UnityEngine;
 
 public class StoreTests
 {
+	static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
+	}
+
 	// The store window's bundle table, as the scene holds it: three rows, the free bundle skipped.
 	static ScalePurchaseOnShow Table(bool bundles)
 	{
@@ -83,5 +89,38 @@ public class StoreTests
 		App.Purchases.Purchase("vpoker_keys2");
 		Assert.Equal(keys + 33, player.keys);
 		Assert.Equal(credits + 2750, player.credits);
+	}
+
+	[Fact]
+	public void KeysTabRowsOfferTheKeyPacksAndATapBuysOne()
+	{
+		ItemViewKeys view = null;
+		PurchaseItem[] rows = null;
+		Launch.Start(scene: () =>
+		{
+			// The store window as the scene holds it: four tabs, the keys tab holding its keys view and a row per key pack.
+			GeneralPurchaseWindow store = GeneralPurchaseWindow.Instance;
+			Transform window = store.GetComponentsInChildren<Transform>(true).First(t => t.name == "buyWindow");
+			GameObject ring = EngineHost.Load<SpringPosition>().gameObject;
+			view = EngineHost.Load<ItemViewKeys>(v => { v.transform.parent = window; v.GetComponent<storeKeys>().keyRing = ring; });
+			EngineHost.Load<TabWindowManager>(m => { m.transform.parent = window; Set(m, "tabWindows", new[] { new GameObject(), view.gameObject, new GameObject(), new GameObject() }); });
+			rows = Enumerable.Range(0, 4).Select(i => EngineHost.Load<PurchaseItem>(r => r.transform.parent = view.transform)).ToArray();
+			Set(store, "keyItems", rows);
+		});
+		NoHappyHour();
+		int keys = Launch.Player.keys;
+
+		// As a chest without keys does; the rows show each pack's keys with its bonus, and its price.
+		GeneralPurchaseWindow.Instance.ShowBuyWindow("keys");
+		EngineHost.Run(0.2f);
+		Assert.True(view.gameObject.activeInHierarchy);
+		Assert.Equal(new[] { "11", "33", "66", "220" }, rows.Select(r => r.amountLabel.text));
+		Assert.Equal(new[] { "$4.99", "$9.99", "$19.99", "$49.99" }, rows.Select(r => r.priceLabel.text));
+
+		// The store pays: the second row's pack is bought and granted, and the keys view drops its three rings.
+		StoreService.PaysPurchases = true;
+		EngineHost.Tap(rows[1].gameObject);
+		Assert.Equal(keys + 33, Launch.Player.keys);
+		Assert.Equal(3, view.GetComponent<storeKeys>().keysRoot.childCount);
 	}
 }
