@@ -29,9 +29,10 @@ public static class Program
 				case "pause": EngineHost.Pause(); EngineHost.Step(); break;
 				case "resume": EngineHost.Resume(); EngineHost.Step(); break;
 				case "level": EngineHost.LoadLevel(arg); EngineHost.Step(); break;
+				case "install": EngineHost.InstalledPackages.Add(arg); break;
 				case "quit": return 0;
 				case "": break;
-				default: Console.WriteLine("commands: open Type, tap Name, show Name, wait N, pause, resume, level Name, quit"); break;
+				default: Console.WriteLine("commands: open Type, tap Name, show Name, wait N, pause, resume, level Name, install Package, quit"); break;
 			}
 		}
 		return 0;

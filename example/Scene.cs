@@ -23,6 +23,7 @@ public static class Scene
 		FeatureTimeLine timeline = EngineHost.Load<FeatureTimeLine>(line => line.timeLinePrefab = timelineItem);
 		EngineHost.Load<FeatureLocker>(locker => locker.featureTimeLine = timeline);
 		EngineHost.Load<GeneralPurchaseWindow>();
+		EngineHost.Load<NativeCallbacks>();
 		return EngineHost.Load<VPokerApp>(app =>
 		{
 			app.gameObject.name = VPokerApp.GAME_OBJECT_NAME;

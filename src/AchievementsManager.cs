@@ -3,7 +3,7 @@ using pririto.plugins;
 
 /// <summary>
 /// Unlocks and shows achievements on the platform's service: Game Center on iOS, GameCircle on a
-/// Kindle build, Google Play Games on other Android builds, and the editor's service in the editor.
+/// Kindle build, Google Play Games on other Android builds.
 /// </summary>
 public static class AchievementsManager
 {
@@ -14,11 +14,6 @@ public static class AchievementsManager
 
 	public static void UnlockAchievement(string achievementId)
 	{
-		if (Application.isEditor)
-		{
-			DeviceAchievements.Unlock(achievementId);
-			return;
-		}
 #if UNITY_IPHONE
 		GameCenterPlugin.UnlockAchievement(achievementId);
 #else
@@ -35,11 +30,6 @@ public static class AchievementsManager
 
 	public static void DisplayAchievements()
 	{
-		if (Application.isEditor)
-		{
-			DeviceAchievements.Display();
-			return;
-		}
 #if UNITY_IPHONE
 		GameCenterPlugin.DisplayAchievements();
 #else

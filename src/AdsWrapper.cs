@@ -17,7 +17,6 @@ public static class AdsWrapper
 	private const int NO_ADS_PURCHASED = 2;
 
 	private static bool initialized = false;
-	private static bool videoShowing = false;
 
 	private static void Init()
 	{
@@ -29,7 +28,7 @@ public static class AdsWrapper
 
 		AppLovinWrapper.Init(NATIVE_CALLBACKS);
 
-		// The keys are used on devices only; in the editor the constructor just marks Chartboost ready.
+		// Chartboost is set up with the config's keys (none before AppMain is loaded).
 		ApplicationConfig config = Object.FindObjectOfType(typeof(App)) != null ? App.Config : null;
 		string appId = config != null ? config.Key("chartboostAppId") : string.Empty;
 		string appSignature = config != null ? config.Key("chartboostAppSignature") : string.Empty;
@@ -37,19 +36,12 @@ public static class AdsWrapper
 	}
 
 	/// <summary>
-	/// Called on every resume. An ad that took the player out is over now; a rewarded video that was
-	/// playing has closed, so the wrapper loads the next one and "OnVideoFinished" is posted.
+	/// Called on every resume: an ad that took the player out is over now. A closed video's own
+	/// event (NativeCallbacks) loads the next one.
 	/// </summary>
 	public static void HandleReturnFromPause()
 	{
 		leavingAppState = LeavingAppState.UPDATE_PLAYER_DATA;
-
-		if (videoShowing)
-		{
-			videoShowing = false;
-			AppLovinWrapper.HiddenInterstitial();
-			NotificationCenter.DefaultCenter.PostNotification(null, "OnVideoFinished");
-		}
 	}
 
 	/// <summary>
@@ -88,12 +80,11 @@ public static class AdsWrapper
 	}
 
 	/// <summary>
-	/// The video plays outside the app; it counts as finished when the app resumes.
+	/// The video plays outside the app; AppLovin tells NativeCallbacks when it closes.
 	/// </summary>
 	public static void showVideoRewards()
 	{
 		Init();
-		videoShowing = true;
 		leavingAppState = LeavingAppState.KEEP_PLAYER_DATA;
 		AppLovinWrapper.ShowIncentivizedVideoAd();
 	}

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Events go to the listener object's method "onAppLovinEventReceived(string)", one word each:
-/// "LOADED" (interstitial preloaded), "LOADEDREWARDED" (rewarded video loaded), "DISPLAYED", "REWARDAPPROVED"
-/// (rewarded video watched to the end) and "HIDDEN" (ad closed). The stand-in's ads always load and play to the end.
+/// Events go to the listener object's method "onAppLovinEventReceived(string)", with the plugin's names:
+/// "LOADEDINTER" (interstitial preloaded), "LOADEDREWARDED" (rewarded video loaded), "DISPLAYEDINTER", and
+/// "HIDDENINTER" / "HIDDENREWARDED" when the player closes the ad. The stand-in's ads always load and play to the end.
 /// </summary>
 public static class AppLovin
 {
@@ -33,6 +33,7 @@ public static class AppLovin
 	public static void SetUnityAdListener(string gameObjectName)
 	{
 		ListenerName = gameObjectName;
+		Debug.Log("[AppLovin] listener " + gameObjectName);
 	}
 
 	public static bool HasPreloadedInterstitial()
@@ -43,34 +44,33 @@ public static class AppLovin
 	public static void PreloadInterstitial()
 	{
 		InterstitialPreloaded = true;
-		Send("LOADED");
+		Send("LOADEDINTER");
 	}
 
 	public static void LoadRewardedInterstitial()
 	{
+		Debug.Log("[AppLovin] rewarded video asked for");
 		Send("LOADEDREWARDED");
 	}
 
-	/// <summary>Shows an interstitial over the app (it pauses until the next frame): DISPLAYED, then HIDDEN.</summary>
+	/// <summary>Shows an interstitial over the app: DISPLAYEDINTER; the player closes it on the next frame (the app resumes):
+	/// HIDDENINTER.</summary>
 	public static void ShowInterstitial()
 	{
 		InterstitialsShown++;
 		InterstitialPreloaded = false;
 		Debug.Log("[AppLovin] interstitial shown");
-		EngineHost.CoverWithFullScreenView();
-		Send("DISPLAYED");
-		Send("HIDDEN");
+		EngineHost.CoverWithFullScreenView(() => Send("HIDDENINTER"));
+		Send("DISPLAYEDINTER");
 	}
 
-	/// <summary>Plays a rewarded video over the app (it pauses until the next frame): DISPLAYED, REWARDAPPROVED, HIDDEN.</summary>
+	/// <summary>Plays a rewarded video over the app, watched to the end and closed on the next frame (the app resumes):
+	/// HIDDENREWARDED.</summary>
 	public static void ShowRewardedInterstitial()
 	{
 		RewardedShown++;
 		Debug.Log("[AppLovin] rewarded video shown");
-		EngineHost.CoverWithFullScreenView();
-		Send("DISPLAYED");
-		Send("REWARDAPPROVED");
-		Send("HIDDEN");
+		EngineHost.CoverWithFullScreenView(() => Send("HIDDENREWARDED"));
 	}
 
 	private static void Send(string ev)

@@ -22,6 +22,7 @@ namespace Chartboost
 		public static void cacheInterstitial(string location)
 		{
 			Cached.Add(location);
+			UnityEngine.Debug.Log("[Chartboost] caching " + location);
 			CBManager.RaiseCached(location);
 		}
 

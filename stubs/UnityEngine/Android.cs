@@ -1,6 +1,10 @@
-// Stand-in for the Unity engine: the Android bridge (AndroidJavaObject/Class, AndroidJNI, AndroidJNIHelper, jvalue).
-// The project reaches these only on an Android device; in the editor the calls do nothing and answer default values.
+// Stand-in for the Unity engine: the Android bridge (AndroidJavaObject/Class, AndroidJNI, AndroidJNIHelper, jvalue) and the
+// Java side of the maker's plugins on the phone. `CallStatic<AndroidJavaObject>("instance")` gives the plugin's object; each
+// Call is written to the log and answers the type's default value, except the installed-apps check reached through raw JNI,
+// which answers from the phone's installed packages (EngineHost.InstalledPackages).
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 namespace UnityEngine
@@ -13,32 +17,39 @@ namespace UnityEngine
 
 	public class AndroidJavaObject : IDisposable
 	{
+		internal readonly string className;
+
 		public AndroidJavaObject(string className, params object[] args)
 		{
+			this.className = className;
 		}
 
 		public void Call(string methodName, params object[] args)
 		{
+			Debug.Log("[Android] " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
 		}
 
 		public T Call<T>(string methodName, params object[] args)
 		{
+			Call(methodName, args);
 			return default(T);
 		}
 
 		public T CallStatic<T>(string methodName, params object[] args)
 		{
+			if (methodName == "instance" && typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(className);
+			Call(methodName, args);
 			return default(T);
 		}
 
 		public IntPtr GetRawObject()
 		{
-			return IntPtr.Zero;
+			return AndroidJNI.Handle(this);
 		}
 
 		public IntPtr GetRawClass()
 		{
-			return IntPtr.Zero;
+			return AndroidJNI.Handle(className);
 		}
 
 		public void Dispose()
@@ -55,9 +66,28 @@ namespace UnityEngine
 
 	public static class AndroidJNI
 	{
+		// JNI references: a handle is 1 + the index of the Java value it refers to.
+		static readonly List<object> references = new List<object>();
+
+		internal static IntPtr Handle(object value)
+		{
+			references.Add(value);
+			return new IntPtr(references.Count);
+		}
+
+		internal static object Value(IntPtr handle)
+		{
+			return references[handle.ToInt32() - 1];
+		}
+
+		// The plugins' only object method reached through raw JNI: checkInstalledApps(String[]) gives a boolean[].
 		public static IntPtr CallObjectMethod(IntPtr obj, IntPtr methodID, jvalue[] args)
 		{
-			return IntPtr.Zero;
+			AndroidJavaObject plugin = (AndroidJavaObject)Value(obj);
+			string method = (string)Value(methodID);
+			Debug.Log("[Android] " + plugin.className + "." + method + "(...)");
+			if (method != "checkInstalledApps") return IntPtr.Zero;
+			return Handle(((string[])Value(args[0].l)).Select(p => EngineHost.InstalledPackages.Contains(p)).ToArray());
 		}
 	}
 
@@ -65,17 +95,17 @@ namespace UnityEngine
 	{
 		public static IntPtr ConvertToJNIArray(Array array)
 		{
-			return IntPtr.Zero;
+			return AndroidJNI.Handle(array);
 		}
 
 		public static ArrayType ConvertFromJNIArray<ArrayType>(IntPtr array)
 		{
-			return default(ArrayType);
+			return (ArrayType)AndroidJNI.Value(array);
 		}
 
 		public static IntPtr GetMethodID(IntPtr javaClass, string methodName)
 		{
-			return IntPtr.Zero;
+			return AndroidJNI.Handle(methodName);
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Application, running inside the editor on a Mac (so native plugins take their editor path).
+// Stand-in for the Unity engine: Application, running as the game's Android player on a phone.
 using System;
 using System.IO;
 
@@ -35,12 +35,12 @@ namespace UnityEngine
 
 		public static RuntimePlatform platform
 		{
-			get { return RuntimePlatform.OSXEditor; }
+			get { return RuntimePlatform.Android; }
 		}
 
 		public static bool isEditor
 		{
-			get { return true; }
+			get { return false; }
 		}
 
 		public static bool isPlaying

@@ -69,9 +69,9 @@ namespace UnityEngine
 
 	public static class SystemInfo
 	{
-		public static string deviceModel { get { return "MacBookPro"; } }
-		public static string operatingSystem { get { return "Mac OS X 10.9"; } }
-		internal static string deviceId = "editor-device";
+		public static string deviceModel { get { return "Android Phone"; } }
+		public static string operatingSystem { get { return "Android OS 4.4.2 / API-19"; } }
+		internal static string deviceId = "phone-device";
 		public static string deviceUniqueIdentifier { get { return deviceId; } }
 	}
 }

@@ -26,20 +26,28 @@ namespace UnityEngine
 			GUI.skin = null;
 			GUI.color = Color.white;
 			GUILayout.clicked = null;
-			SystemInfo.deviceId = "editor-device";
+			SystemInfo.deviceId = "phone-device";
+			InstalledPackages.Clear();
 			if (!string.IsNullOrEmpty(persistentDataPath)) Directory.CreateDirectory(persistentDataPath);
 			PlayerPrefs.Reset();
 			resumeNextFrame = false;
+			closeView = null;
 		}
 
 		static bool resumeNextFrame;
 
+		// The Android packages installed on the phone (empty on a new phone); the installed-apps check answers from it.
+		public static readonly List<string> InstalledPackages = new List<string>();
+
+		static Action closeView;
+
 		// A full-screen view of another party (an ad) covers the game: the app pauses now and resumes on the next frame,
-		// when the player closes it.
-		internal static void CoverWithFullScreenView()
+		// when the player closes it (then `closed` runs).
+		internal static void CoverWithFullScreenView(Action closed = null)
 		{
 			Pause();
 			resumeNextFrame = true;
+			closeView = closed;
 		}
 
 		// One frame: Start of the scripts that have not started, Update, invokes and coroutines due, LateUpdate, OnGUI,
@@ -50,6 +58,9 @@ namespace UnityEngine
 			{
 				resumeNextFrame = false;
 				Resume();
+				Action closed = closeView;
+				closeView = null;
+				if (closed != null) closed();
 			}
 			Runtime.inFrame = true;
 			try
@@ -154,7 +165,7 @@ namespace UnityEngine
 			}
 		}
 
-		// The device the game runs on, by its unique id (SystemInfo.deviceUniqueIdentifier); Reset gives the editor's.
+		// The device the game runs on, by its unique id (SystemInfo.deviceUniqueIdentifier); Reset gives the phone's.
 		public static void SetDevice(string deviceUniqueIdentifier)
 		{
 			SystemInfo.deviceId = deviceUniqueIdentifier;

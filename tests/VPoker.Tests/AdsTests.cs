@@ -21,21 +21,33 @@ public class AdsTests
 		EngineHost.Step();
 		Assert.Equal(2, AppLovin.InterstitialsShown);
 
-		// The rewarded video: the button is wired to videoClicked; in the editor the video is AppLovin's native
-		// (Android) call, so the player's return is the pause and resume that the device would cause.
+		// AppLovin answers NativeCallbacks: the rewarded video loaded at start is offered by the window; the button is
+		// wired to videoClicked; the player watches it and closes it on the next frame, which re-enables the window and
+		// asks for the next video.
 		EarnMoreWindow window = EngineHost.Load<EarnMoreWindow>(w =>
 		{
 			foreach (string button in new[] { "offerWallButton", "videoButton_enabled" })
 				((GameObject)Field(button).GetValue(w)).AddComponent<BoxCollider>();
 		});
 		EngineHost.Step();
-		Collider video = ((GameObject)Field("videoButton_enabled").GetValue(window)).collider;
+		GameObject videoButton = (GameObject)Field("videoButton_enabled").GetValue(window);
+		Assert.True(videoButton.activeSelf);
+		Assert.False(((GameObject)Field("videoButton_disabled").GetValue(window)).activeSelf);
+		AppLovin.Sent.Clear();
 		window.SendMessage("videoClicked");
-		Assert.False(video.enabled);
-		EngineHost.Pause();
-		EngineHost.Resume();
-		Assert.True(video.enabled);
+		Assert.False(videoButton.collider.enabled);
+		Assert.False(AdsWrapper.videoRewardsAvailable());
+		EngineHost.Step();
+		Assert.Equal(new[] { "HIDDENREWARDED", "LOADEDREWARDED" }, AppLovin.Sent);
+		Assert.True(videoButton.collider.enabled);
+		Assert.True(AdsWrapper.videoRewardsAvailable());
 		Assert.Equal(LeavingAppState.UPDATE_PLAYER_DATA, AdsWrapper.leavingAppState);
+
+		// An interstitial of the game's main loop, closed by the player, counts towards the cap.
+		AdsWrapper.ShowInterstitial(InterstitialContext.MAIN_LOOP);
+		Assert.Equal(0, PlayerPrefs.GetInt("applovin_currentadcount"));
+		EngineHost.Step();
+		Assert.Equal(1, PlayerPrefs.GetInt("applovin_currentadcount"));
 	}
 
 	[Fact]

@@ -1,18 +1,22 @@
 // Job 5: partner-install bonus (UIBonusBonus, UIGameTitle).
 using System;
 using System.IO;
-using pririto.plugins;
+using System.Linq;
 using UnityEngine;
 
 public class BonusBonusTests
 {
-	// In the editor the installed-apps plugin has no device object, so the screen's check of the partner games throws
-	// before the list is built; this follows the editor path.
+	// A phone with two of the four partner games installed: the list shows them with their reward, the others with an
+	// install button, and Collect pays 50 for each installed one.
 	[Fact]
-	public void ClosingTheCollectWindowShowsTheScreenOnceUnlockedAndCollectClearsIt()
+	public void ClosingTheCollectWindowShowsTheScreenOnceUnlockedAndCollectPaysPerInstalledGame()
 	{
 		Launch.Start();
+		EngineHost.InstalledPackages.Add("com.pririto.heaven.slots");
+		EngineHost.InstalledPackages.Add("com.fenvitia.solitaire");
 		UIBonusBonus bonus = ConnectionlessPopupManager.GetWindow<UIBonusBonus>();
+		bonus.prefab = Title().gameObject;
+		bonus.prefab.SetActive(false);
 		CollectBonusWindow window = EngineHost.Load<CollectBonusWindow>();
 		EngineHost.Step();
 
@@ -31,12 +35,16 @@ public class BonusBonusTests
 		Assert.True(bonus.gameObject.activeSelf);
 		EngineHost.Step();
 		Assert.Equal("Get 50", bonus.DetailLabel.text);
+		UIGameTitle[] rows = bonus.grid.GetComponentsInChildren<UIGameTitle>();
+		Assert.Equal(new[] { "Bingo", "Slots Heaven", "Black Jack 21", "Solitaire" }, rows.Select(r => r.gameName.text));
+		Assert.Equal(new[] { false, true, false, true }, rows.Select(r => r.IsInstalled));
+		Assert.Equal(new[] { true, false, true, false }, rows.Select(r => r.installButton.activeSelf));
+		Assert.Equal("COLLECT", bonus.collectButtonLabel.text);
 
-		// No partner game can be found in the editor, so the first Collect pays nothing and clears the mark; the second closes.
-		Assert.Throws<NullReferenceException>(() => InstalledAppsPlugin.GetInstalledApps(new[] { "com.pririto.heaven.bingo" }));
+		// The first Collect pays and clears the mark; the second closes.
 		int credits = Launch.Player.credits;
 		bonus.Collect();
-		Assert.Equal(credits, Launch.Player.credits);
+		Assert.Equal(credits + 100, Launch.Player.credits);
 		Assert.Equal(0, PlayerPrefs.GetInt("CanShowBonusBonus"));
 		Assert.False(bonus.CanShow);
 		Assert.True(bonus.gameObject.activeSelf);
@@ -44,16 +52,22 @@ public class BonusBonusTests
 		Assert.False(bonus.gameObject.activeSelf);
 	}
 
-	[Fact]
-	public void AGameTitleShowsTheRewardWhenInstalledOrTheInstallButtonThatOpensItsStorePage()
+	// A partner-game row as the scene holds it: its reward label inside the reward group.
+	static UIGameTitle Title()
 	{
-		Launch.Start();
-		UIGameTitle title = EngineHost.Load<UIGameTitle>(t =>
+		return EngineHost.Load<UIGameTitle>(t =>
 		{
 			GameObject group = new GameObject("reward");
 			group.transform.parent = t.transform;
 			t.amount.transform.parent = group.transform;
 		});
+	}
+
+	[Fact]
+	public void AGameTitleShowsTheRewardWhenInstalledOrTheInstallButtonThatOpensItsStorePage()
+	{
+		Launch.Start();
+		UIGameTitle title = Title();
 		title.SetParams(0, "Bingo", 1500, true, "https://play.google.com/store/apps/details?id=com.pririto.heaven.bingo");
 		Assert.Equal("+1,500", title.amount.text);
 		Assert.False(title.installButton.activeSelf);

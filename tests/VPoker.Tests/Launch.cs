@@ -62,6 +62,17 @@ public static class Launch
 		return screen;
 	}
 
+	// What the game writes to the log while `action` runs.
+	public static string Logged(Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try { action(); }
+		finally { Console.SetOut(console); }
+		return log.ToString();
+	}
+
 	public static PlayerData Player
 	{
 		get { return App.DataHandler.getPlayer(); }

@@ -19,14 +19,17 @@ public class SocialTests
 		Assert.Equal("I think you'll like this game: " + App.Config.recommenderUrl, share[2]);
 		Assert.Equal("Here's the link if you'd like to try it: Video Poker " + App.Config.recommenderUrl, share[4]);
 
-		// The achievements button shows its group and opens the platform's list (the editor's service here).
+		// The achievements button shows its group and opens the platform's list (Google Play Games on the phone).
 		UIAchievementButton achievements = EngineHost.Load<UIAchievementButton>(b => b.buttonGroup.SetActive(false));
 		EngineHost.Step();
 		Assert.True(achievements.buttonGroup.activeSelf);
-		achievements.SendMessage("ButtonClicked");
-		Assert.Equal(1, DeviceAchievements.Displayed);
-		AchievementsManager.UnlockAchievement(AchievementsManager.VPOKER_COLLECT_DAILY_BONUS);
-		Assert.Equal(new[] { AchievementsManager.VPOKER_COLLECT_DAILY_BONUS }, DeviceAchievements.Unlocked);
+		string log = Launch.Logged(() =>
+		{
+			achievements.SendMessage("ButtonClicked");
+			AchievementsManager.UnlockAchievement(AchievementsManager.VPOKER_COLLECT_DAILY_BONUS);
+		});
+		Assert.Contains("GameServicesPlugin.gsDisplayAchievements()", log);
+		Assert.Contains("GameServicesPlugin.gsUnlockAchievement(" + AchievementsManager.VPOKER_COLLECT_DAILY_BONUS + ")", log);
 	}
 
 	[Fact]
