@@ -21,7 +21,22 @@ public static class Scene
 		GameObject timelineItem = EngineHost.Load<TimelineItem>().gameObject;
 		timelineItem.SetActive(false);
 		FeatureTimeLine timeline = EngineHost.Load<FeatureTimeLine>(line => line.timeLinePrefab = timelineItem);
-		EngineHost.Load<FeatureLocker>(locker => locker.featureTimeLine = timeline);
+		EngineHost.Load<FeatureLocker>(locker =>
+		{
+			locker.featureTimeLine = timeline;
+			// The features that the code asks for by name, at the levels that the code defaults to; those that can be locked
+			// (above level 1) show on the timeline.
+			locker.featureList.AddRange(new[]
+			{
+				new FeatureLocker.LockedFeature { featureName = "HAPPY HOUR", unlockLevel = 1 },
+				new FeatureLocker.LockedFeature { featureName = "ADS", unlockLevel = 1 },
+				new FeatureLocker.LockedFeature { featureName = "BONUS BONUS", unlockLevel = 3, onTimeLine = true },
+				new FeatureLocker.LockedFeature { featureName = "RATING PROMPT", unlockLevel = 8, onTimeLine = true },
+				new FeatureLocker.LockedFeature { featureName = "GOOGLE PLUS ONE", unlockLevel = 11, onTimeLine = true },
+				new FeatureLocker.LockedFeature { featureName = "CLUBS", unlockLevel = 11, onTimeLine = true },
+				new FeatureLocker.LockedFeature { featureName = "INVITER PROMPT", unlockLevel = 13, onTimeLine = true },
+			});
+		});
 		EngineHost.Load<GeneralPurchaseWindow>();
 		return EngineHost.Load<VPokerApp>(app =>
 		{

@@ -4,8 +4,8 @@ using UnityEngine;
 public static class NGUITools
 {
 	/// <summary>
-	/// Activating turns on the object and every object below it; deactivating turns off only the object itself
-	/// (which hides everything below it).
+	/// Activating turns on the object and goes down into its children only when none of them is on (children hidden
+	/// while a sibling is on stay hidden); deactivating turns off only the object itself (which hides everything below it).
 	/// </summary>
 	public static void SetActive(GameObject go, bool state)
 	{
@@ -17,6 +17,8 @@ public static class NGUITools
 	static void Activate(Transform t)
 	{
 		t.gameObject.SetActive(true);
+		for (int i = 0; i < t.childCount; ++i)
+			if (t.GetChild(i).gameObject.activeSelf) return;
 		for (int i = 0; i < t.childCount; ++i) Activate(t.GetChild(i));
 	}
 

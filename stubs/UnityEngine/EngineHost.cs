@@ -165,9 +165,10 @@ namespace UnityEngine
 			return (T)Load(typeof(T), inspector == null ? null : (Action<Component>)(c => inspector((T)c)));
 		}
 
-		// Loads a component as a scene would: its object, the component, a blank placeholder object for each null serialized
-		// reference, the values the inspector would hold (set by `inspector`; a placeholder that it replaces is dropped), then
-		// Awake/OnEnable of the placeholders and the component; Start runs on the next Step.
+		// Loads a component as a scene would: its object, the component, an empty array or list for each null serialized one
+		// and a blank placeholder object for each null serialized reference, the values the inspector would hold (set by
+		// `inspector`; a placeholder that it replaces is dropped), then Awake/OnEnable of the placeholders and the component;
+		// Start runs on the next Step.
 		public static Component Load(Type t, Action<Component> inspector = null)
 		{
 			GameObject go = new GameObject(t.Name);
@@ -201,6 +202,8 @@ namespace UnityEngine
 					if (f.IsStatic || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
 					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
 					Type ft = f.FieldType;
+					if (f.GetValue(c) == null && (ft.IsArray || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
+						f.SetValue(c, Activator.CreateInstance(ft, 0));
 					if (IsReference(ft))
 					{
 						if ((Object)f.GetValue(c) != null) continue;

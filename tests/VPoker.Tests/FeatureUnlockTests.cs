@@ -54,6 +54,14 @@ public class FeatureUnlockTests
 	}
 
 	[Fact]
+	public void TheLobbysTimelineShowsANewPlayerTheFeaturesStillLocked()
+	{
+		Launch.Start();
+		Assert.Equal(new[] { "3 BONUS BONUS", "8 RATING PROMPT" }, Timeline(FeatureLocker.Instance).Take(2));
+		Assert.Equal("", FeatureLocker.Instance.featureTimeLine.completeLabel.text);
+	}
+
+	[Fact]
 	public void ALevelUpShowsReachedCreepersQueuesTheUnlockPopUpAndFillsTheTimeline()
 	{
 		FeatureLocker locker = Open(false);
@@ -75,6 +83,13 @@ public class FeatureUnlockTests
 		Assert.Equal(132, windows.FindWindowAttributeFromObject(popUp.gameObject).priorityIndex);
 		Assert.Equal("Go to COUPONS", popUp.buttonLabel.text);
 		Assert.Equal("coupons", popUp.featureIcon.spriteName);
+
+		// Once the level-up window is closed it shows its message; the warning and options that SetUp hid stay hidden.
+		EngineHost.Step();
+		((FeedbackOverlay)Object.FindObjectOfType(typeof(FeedbackOverlay))).levelUpPopup.gameObject.SetActive(false);
+		EngineHost.Run(0.1f);
+		Assert.True(popUp.gameObject.activeSelf && popUp.mainMessage.activeSelf);
+		Assert.False(popUp.warningMessage.activeSelf || popUp.optionGroup.activeSelf);
 	}
 
 	[Fact]

@@ -97,6 +97,7 @@ public class LeaderboardTests
 			win = EngineHost.Load<UIRankWin>(w =>
 			{
 				w.rankPlates = new[] { new GameObject("hourly"), new GameObject("daily"), new GameObject("weekly") };
+				foreach (GameObject plate in w.rankPlates) plate.transform.parent = w.transform;
 				w.rewardLabels = w.rankPlates.Select(p => p.AddComponent<UILabel>()).ToArray();
 				w.rankLabels = w.rankPlates.Select(p => new GameObject("rank").AddComponent<UILabel>()).ToArray();
 			});
@@ -106,7 +107,7 @@ public class LeaderboardTests
 		EngineHost.Step();
 		Assert.True(win.gameObject.activeSelf);
 		Assert.True(win.rankPlates[0].activeSelf);
-		Assert.False(win.rankPlates[1].activeSelf);
+		Assert.False(win.rankPlates[1].activeSelf || win.rankPlates[2].activeSelf);
 		Assert.Equal("1", win.rankLabels[0].text);
 		Assert.Equal("5000", win.rewardLabels[0].text);
 		Assert.Equal(0, Launch.Player.PLAYER_STATS["hourly_leaderboard_amount"]);

@@ -22,6 +22,8 @@ public class ScrapbookTests
 			c.gameObject.AddComponent<BoxCollider>();
 			c.chestTween = c.gameObject.AddComponent<TweenScale>();
 			c.scrap = chestScraps[i];
+			c.popUp.SetActive(false);
+			c.completePopUp.SetActive(false);
 		})).ToList();
 		for (int i = 0; i < 3; i++)
 		{
@@ -68,20 +70,24 @@ public class ScrapbookTests
 		while (Launch.Player.GetPlayerScrapsForScrapbook(book).Count < 8 && opened < 90)
 		{
 			int pieces = Launch.Player.GetPlayerScrapsForScrapbook(book).Count, credits = Launch.Player.credits;
+			chest.popUp.SetActive(false); // the player closed the last sell-back pop-up
 			EngineHost.Tap(chest.gameObject);
 			opened++;
 			Assert.Equal(100 - opened, Launch.Player.keys);
 			int gained = Launch.Player.credits - credits;
-			if (Launch.Player.GetPlayerScrapsForScrapbook(book).Count == pieces)
+			bool sold = Launch.Player.GetPlayerScrapsForScrapbook(book).Count == pieces;
+			if (sold)
 			{
 				Assert.InRange(gained, 135, 215);
 				Assert.Equal(gained.ToString(), chest.popUpLabel.text);
-				Assert.True(chest.popUp.activeSelf);
 			}
 			else
 				Assert.Equal(pieces == 7 ? 1000 : 0, gained);
 			EngineHost.Run(4f);
+			// The restored chest shows only the pop-up of this opening; the hidden one stays hidden.
 			Assert.True(chest.gameObject.activeSelf);
+			Assert.Equal(sold, chest.popUp.activeSelf);
+			Assert.Equal(!sold && pieces == 7, chest.completePopUp.activeSelf);
 		}
 		Assert.Equal(8, Launch.Player.GetPlayerScrapsForScrapbook(book).Count);
 		Assert.Equal("1000", chest.completePopUpLabel.text);
