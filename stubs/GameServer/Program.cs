@@ -10,25 +10,21 @@ namespace GameServer
 {
 	public static class Program
 	{
-		static ServerData serverData;
-		static Users users;
-		static Clubs clubs;
-		static Events events;
-
-		// Usage: GameServer [port]   (default 8765). Runs until killed.
+		// Usage: GameServer [port [data folder]]   (default 8765 and its own data/). Runs until killed.
 		public static int Main(string[] args)
 		{
 			int port = 8765;
 			if (args.Length > 0 && !int.TryParse(args[0], out port))
 			{
-				Console.Error.WriteLine("usage: GameServer [port]");
+				Console.Error.WriteLine("usage: GameServer [port [data folder]]");
 				return 2;
 			}
 
-			serverData = new ServerData(Path.Combine(AppContext.BaseDirectory, "data"));
-			users = new Users(serverData);
-			clubs = new Clubs();
-			events = new Events();
+			// Each run keeps its own stores, so one process can run several servers (the tests do).
+			ServerData serverData = new ServerData(args.Length > 1 ? args[1] : Path.Combine(AppContext.BaseDirectory, "data"));
+			Users users = new Users(serverData);
+			Clubs clubs = new Clubs();
+			Events events = new Events();
 
 			HttpListener listener = new HttpListener();
 			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -55,12 +51,12 @@ namespace GameServer
 				{
 					break;
 				}
-				Handle(context);
+				Handle(context, users, clubs, events);
 			}
 			return 0;
 		}
 
-		static void Handle(HttpListenerContext context)
+		static void Handle(HttpListenerContext context, Users users, Clubs clubs, Events events)
 		{
 			HttpListenerRequest request = context.Request;
 			string method = request.HttpMethod;

@@ -1,4 +1,4 @@
-// Stand-in for the game's server: its own data files (scrapbooks, specials, knobs), their versions, and the "meta"/"data" parts of a user answer.
+// Stand-in for the game's server: its own data files (scrapbooks, specials, knobs, awards), their versions, and the "meta"/"data" parts of a user answer.
 using System;
 using System.Globalization;
 using System.IO;
@@ -16,6 +16,9 @@ namespace GameServer
 		int days;
 		JsonArray rotation;
 
+		// The pending awards ({"kind": "credits"|"keys"|"coins", "amount": n}) that each user gets once.
+		public readonly JsonArray Awards;
+
 		public ServerData(string folder)
 		{
 			JsonObject scrapbookFile = Load(Path.Combine(folder, "scrapbooks.json"));
@@ -30,6 +33,8 @@ namespace GameServer
 			JsonObject knobsFile = Load(Path.Combine(folder, "knobs.json"));
 			knobsVersion = knobsFile["version"].GetValue<int>();
 			knobs = knobsFile["knobs"].AsObject();
+
+			Awards = Load(Path.Combine(folder, "awards.json"))["awards"].AsArray();
 		}
 
 		static JsonObject Load(string file)

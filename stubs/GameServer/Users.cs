@@ -15,6 +15,7 @@ namespace GameServer
 			public string bucket;
 			public string fbAuid;
 			public JsonNode deviceProperties;
+			public bool awarded;
 			// The player record as the app last sent it (coins, credits, level, experience, keys, no_ads, ...).
 			public JsonObject progress = new JsonObject();
 		}
@@ -102,7 +103,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// {"meta":{"versions":{...}}, "data":{...}, "user":{"id", "support", and the fields last sent}}.
+		/// {"meta":{"versions":{...}}, "data":{...}, "user":{"id", "support", the fields last sent, and in the user's first
+		/// answer the pending awards}}. The app never acknowledges an award, so each is sent once.
 		/// </summary>
 		JsonObject Answer(User user, JsonObject clientVersions)
 		{
@@ -113,6 +115,11 @@ namespace GameServer
 			foreach (KeyValuePair<string, JsonNode> field in user.progress)
 			{
 				answerUser[field.Key] = field.Value == null ? null : field.Value.DeepClone();
+			}
+			if (!user.awarded)
+			{
+				answerUser["awards"] = serverData.Awards.DeepClone();
+				user.awarded = true;
 			}
 			return new JsonObject
 			{

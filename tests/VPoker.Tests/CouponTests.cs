@@ -1,7 +1,8 @@
 // Jobs 6 and 7: coupons (grant, list, expiry, reminder, redeem) and server awards (award coupons and their window).
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
-using MiniJSON;
 using pririto.plugins;
 using pririto.storage;
 using pririto.storage.utils;
@@ -21,11 +22,15 @@ public class CouponTests
 		return new GameObject(name).AddComponent<UILabel>().gameObject;
 	}
 
-	// A reply of the game server to the users call, handed to the storage manager as its requester does.
-	static void ServerReplies(string json)
+	// A stand-in game server of its own, whose data folder holds these pending awards beside the bundled files.
+	static string AwardServer(string awards)
 	{
-		typeof(StorageManager).GetMethod("onRequestResponse", BindingFlags.Instance | BindingFlags.NonPublic)
-			.Invoke(App.Storage, new object[] { "http://127.0.0.1/api/users/" + Launch.Player.id, Json.Deserialize(json) });
+		string data = Path.Combine(Path.GetTempPath(), "vpoker-tests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(data);
+		foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data")))
+			File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+		File.WriteAllText(Path.Combine(data, "awards.json"), "{\"awards\":" + awards + "}");
+		return Launch.NewServer(data);
 	}
 
 	// The coupon list with its row prefab as the scene holds them (the redeem button's label and background under it),
@@ -96,10 +101,10 @@ public class CouponTests
 	[Fact]
 	public void ReminderLooksAtTheExpiringCouponNotAtAnAward()
 	{
-		Launch.Start();
+		Launch.Start(serverUrl: AwardServer("[{\"kind\":\"credits\",\"amount\":500}]"));
 		PlayerData player = Launch.Player;
 		player.level = 50;
-		ServerReplies("{\"meta\":{\"versions\":{}},\"user\":{\"awards\":[{\"kind\":\"credits\",\"amount\":500}]}}");
+		Assert.True(EngineHost.RunUntil(() => player.Coupons.Count == 1));
 		App.DataHandler.addCouponToPlayer();
 
 		// The award is the soonest to expire, but the purchase coupon has 72 hours: no reminder.
@@ -118,7 +123,7 @@ public class CouponTests
 	public void ServerAwardsBecomeCouponsAndTheirWindowPaysOncePerSession()
 	{
 		NewAwardWindow window = null;
-		Launch.Start(scene: () =>
+		Launch.Start(serverUrl: AwardServer("[{\"kind\":\"credits\",\"amount\":500},{\"kind\":\"keys\",\"amount\":3}]"), scene: () =>
 		{
 			window = EngineHost.Load<NewAwardWindow>(w =>
 			{
@@ -132,10 +137,9 @@ public class CouponTests
 		PlayerData player = Launch.Player;
 		int credits = player.credits, keys = player.keys;
 
-		ServerReplies("{\"meta\":{\"versions\":{}},\"user\":{\"awards\":[{\"kind\":\"credits\",\"amount\":500},{\"kind\":\"keys\",\"amount\":3}]}}");
+		// The new player's first answer carries both awards.
+		Assert.True(EngineHost.RunUntil(() => window.gameObject.activeSelf));
 		Assert.Equal(2, player.Coupons.Count);
-		EngineHost.Run(0.5f);
-		Assert.True(window.gameObject.activeSelf);
 		Assert.Equal("credits", window.currentCoupon.CouponType);
 		Assert.Contains("500", window.descriptionLabel.GetComponent<UILabel>().text);
 
@@ -144,9 +148,12 @@ public class CouponTests
 		Assert.Equal(credits + 500, player.credits);
 		Assert.Single(player.Coupons);
 
-		// The window is not queued again this session; the keys award waits in the coupon list, which keeps it
-		// (awards have no expiry) and pays it on redeem.
-		ServerReplies("{\"meta\":{\"versions\":{}},\"user\":{}}");
+		// The next answer sends no award again, and the window is not queued again this session; the keys award waits
+		// in the coupon list, which keeps it (awards have no expiry) and pays it on redeem.
+		int answers = DeviceNotifications.ClearedCount;
+		EngineHost.Pause();
+		EngineHost.Resume();
+		Assert.True(EngineHost.RunUntil(() => DeviceNotifications.ClearedCount > answers));
 		EngineHost.Run(0.5f);
 		Assert.False(window.gameObject.activeSelf);
 		CouponInfo row = CouponList();

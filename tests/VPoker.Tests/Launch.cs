@@ -28,18 +28,22 @@ public static class Launch
 	{
 		get
 		{
-			if (server == null)
-			{
-				TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-				probe.Start();
-				int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-				probe.Stop();
-				new Thread(() => GameServer.Program.Main(new[] { port.ToString() })) { IsBackground = true }.Start();
-				Thread.Sleep(300);
-				server = "http://127.0.0.1:" + port;
-			}
+			if (server == null) server = NewServer();
 			return server;
 		}
+	}
+
+	// One more stand-in game server in this process on a free port, reading its data files from `data` when given.
+	public static string NewServer(string data = null)
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		string[] args = data == null ? new[] { port.ToString() } : new[] { port.ToString(), data };
+		new Thread(() => GameServer.Program.Main(args)) { IsBackground = true }.Start();
+		Thread.Sleep(300);
+		return "http://127.0.0.1:" + port;
 	}
 
 	// The app as on a new device (or on the same device again when `folder` is given), with the scene's other objects
