@@ -59,7 +59,7 @@ namespace UnityEngine
 			set { dataFolder = value; }
 		}
 
-		// The project's Assets folder as the editor sees it: the output folder.
+		// The app's data folder: the output folder.
 		public static string dataPath
 		{
 			get { return AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar); }

@@ -1,6 +1,4 @@
 // Job 5: partner-install bonus (UIBonusBonus, UIGameTitle).
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 
@@ -76,11 +74,6 @@ public class BonusBonusTests
 		title.SetParams(0, "Bingo", 50, false, "https://play.google.com/store/apps/details?id=com.pririto.heaven.bingo");
 		Assert.True(title.installButton.activeSelf);
 		Assert.False(title.amount.transform.parent.gameObject.activeSelf);
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try { title.InstallGame(); }
-		finally { Console.SetOut(console); }
-		Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details?id=com.pririto.heaven.bingo", log.ToString());
+		Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details?id=com.pririto.heaven.bingo", Launch.Logged(title.InstallGame));
 	}
 }
