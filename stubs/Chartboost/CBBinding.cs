@@ -26,12 +26,12 @@ namespace Chartboost
 			CBManager.RaiseCached(location);
 		}
 
-		/// <summary>The ad covers the app (it pauses) and raises didShowInterstitialEvent now; the ad is closed on the next
+		/// <summary>The ad covers the app (it pauses) and raises didShowInterstitialEvent now; the player closes it on the next
 		/// frame (the app resumes; didDismissInterstitialEvent, then didCloseInterstitialEvent).</summary>
 		public static void showInterstitial(string location)
 		{
 			Shown.Add(location);
-			UnityEngine.EngineHost.CoverWithFullScreenView();
+			UnityEngine.EngineHost.CoverWithFullScreenView(() => CBManager.RaiseClosed(location));
 			CBManager.RaiseShown(location);
 		}
 	}

@@ -1,6 +1,5 @@
-// Stand-in for the Chartboost SDK's CBManager: the events the SDK raises, and an object that closes a shown ad a frame later.
+// Stand-in for the Chartboost SDK's CBManager: the events the SDK raises.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Chartboost
@@ -25,9 +24,6 @@ namespace Chartboost
 		public static event Action didCacheMoreAppsEvent;
 		public static event Action didShowMoreAppsEvent;
 
-		private static CBManager instance;
-		private List<string> open = new List<string>();
-
 		internal static void RaiseCached(string location)
 		{
 			if (didCacheInterstitialEvent != null)
@@ -42,38 +38,18 @@ namespace Chartboost
 			{
 				didShowInterstitialEvent(location);
 			}
-			if (didDismissInterstitialEvent == null && didCloseInterstitialEvent == null)
-			{
-				return;
-			}
-			if (instance == null)
-			{
-				GameObject go = new GameObject("CBManager");
-				DontDestroyOnLoad(go);
-				instance = go.AddComponent<CBManager>();
-			}
-			instance.open.Add(location);
 		}
 
-		// The player closes every open ad on the frame after it was shown.
-		void Update()
+		// The player closed the ad.
+		internal static void RaiseClosed(string location)
 		{
-			if (open.Count == 0)
+			if (didDismissInterstitialEvent != null)
 			{
-				return;
+				didDismissInterstitialEvent(location);
 			}
-			List<string> closing = open;
-			open = new List<string>();
-			foreach (string location in closing)
+			if (didCloseInterstitialEvent != null)
 			{
-				if (didDismissInterstitialEvent != null)
-				{
-					didDismissInterstitialEvent(location);
-				}
-				if (didCloseInterstitialEvent != null)
-				{
-					didCloseInterstitialEvent(location);
-				}
+				didCloseInterstitialEvent(location);
 			}
 		}
 	}

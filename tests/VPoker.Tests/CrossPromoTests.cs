@@ -1,7 +1,5 @@
 // Job 32: cross-promotion ("more games"): the promotions become tiles cut from one sprite sheet; a tile opens its link.
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 
@@ -35,18 +33,7 @@ public class CrossPromoTests
 		Assert.True(new Rect(0.25f, 0f, 0.25f, 0.5f) == tiles[5].uiTexture.uvRect);
 		Assert.True(background.activeSelf);
 
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try
-		{
-			EngineHost.Tap(tiles[5].gameObject);
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.Contains("Application.OpenURL: market://details?id=game5", log.ToString());
+		Assert.Contains("Application.OpenURL: market://details?id=game5", Launch.Logged(() => EngineHost.Tap(tiles[5].gameObject)));
 		Assert.False(window.gameObject.activeSelf);
 		Assert.False(background.activeSelf);
 	}

@@ -1,6 +1,5 @@
 // Job 23: ratings, recommend and update prompts (RatingsFlow, AppRaterComponent, VPokerAppRaterComponent, UpdatePrompt, UpdateAppPrompt).
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 
@@ -76,12 +75,7 @@ public class RatingsTests
 		Assert.Equal("Version 1.10 is out", Child(prompt, "message").GetComponent<UILabel>().text);
 		Assert.Equal("Get it", Child(prompt, "clickButton").GetComponent<UILabel>().text);
 
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try { prompt.SendMessage("updateClicked"); }
-		finally { Console.SetOut(console); }
-		Assert.Contains("Application.OpenURL: http://store.example/vpoker", log.ToString());
+		Assert.Contains("Application.OpenURL: http://store.example/vpoker", Launch.Logged(() => prompt.SendMessage("updateClicked")));
 		Assert.False(prompt.gameObject.activeSelf);
 
 		// The running client (1.0) is not older than 1.0: no prompt after the server's answer.
