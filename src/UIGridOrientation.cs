@@ -17,13 +17,17 @@ public class UIGridOrientation : MonoBehaviour {
 	public float widthLandscape = 0f;
 	public float heightLandscape = 0f;
 	public bool autoResetPositionOnDragPanel = true;
+	private UISavedLayoutsManager manager;
 
 	private void Start(){
 
-		// The subscription is never removed, so the manager keeps a reference to this component
-		// after it is destroyed.
-		UISavedLayoutsManager.Instance.OnLayoutChanged += OnLayoutChange;
+		manager = UISavedLayoutsManager.Instance;
+		manager.OnLayoutChanged += OnLayoutChange;
 		OnLayoutChange ();
+	}
+
+	private void OnDestroy(){
+		if (manager != null) manager.OnLayoutChanged -= OnLayoutChange;
 	}
 
 	/// <summary>

@@ -6,6 +6,7 @@ using UnityEngine;
 public class UISavedLayout : MonoBehaviour {
 
   bool firstEnable = true;
+  UISavedLayoutsManager manager;
     protected UISavedLayoutType currentLayoutType;
   
 
@@ -20,7 +21,12 @@ public class UISavedLayout : MonoBehaviour {
      }
       return;
     }
-    UISavedLayoutsManager.Instance.OnLayoutChanged += OnLayoutChanged;
+    manager = UISavedLayoutsManager.Instance;
+    manager.OnLayoutChanged += OnLayoutChanged;
+  }
+
+  protected virtual void OnDestroy() {
+    if (manager != null) manager.OnLayoutChanged -= OnLayoutChanged;
   }
   
   protected virtual void OnEnable() {

@@ -97,6 +97,26 @@ public class LayoutTests
 	}
 
 	[Fact]
+	public void DestroyedLayoutsNoLongerFollowTheScreen()
+	{
+		Launch.Start(scene: () => Shape(768, 1024));
+		Transform portraitHolder = new GameObject("portrait").transform;
+		UISavedLayoutParent moved = EngineHost.Load<UISavedLayoutParent>(l => { l.portraitParent = portraitHolder; l.landscapeParent = new GameObject("landscape").transform; });
+		UIGridOrientation list = EngineHost.Load<UIGridOrientation>(g => g.landscapeView = UIGrid.Arrangement.Horizontal);
+		EngineHost.Step();
+		GameObject movedObject = moved.gameObject;
+		UIGrid grid = list.grid;
+		Object.Destroy(moved);
+		Object.Destroy(list);
+		EngineHost.Step();
+
+		Shape(1024, 768);
+		EngineHost.Step();
+		Assert.Same(portraitHolder, movedObject.transform.parent);
+		Assert.Equal(UIGrid.Arrangement.Vertical, grid.arrangement);
+	}
+
+	[Fact]
 	public void CarouselShowsTheFrontCardsForTheLayoutAndItsArrowSpinsTheHinge()
 	{
 		Launch.Start();
