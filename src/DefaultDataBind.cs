@@ -34,7 +34,7 @@ public class DefaultDataBind : MonoBehaviour
 			currentFrame++;
 			// Refreshes once every frameSkipper frames, which is 30. The counter is reset after
 			// each refresh.
-			if(currentFrame%frameSkipper == 0){
+			if(currentFrame%frameSkipper == 0 && App.DataHandler != null){
 				label.text = App.DataHandler.getDataForKey(key,index,innerIndex);
 				currentFrame = 0;
 			}

@@ -122,10 +122,10 @@ public class LanguageRadioButtons : MonoBehaviour
     /// </summary>
     public void TweenAndClose()
     {
-        closeTween.Play(false);
+        if (closeTween != null) closeTween.Play(false);
 
         CancelInvoke();
-        // The close fires 0.1 s after the tween ends. A 0.5 s tween closes at 0.6 s.
-        Invoke("Close", closeTween.duration + 0.1f);
+        // The close fires 0.1 s after the tween ends (0.1 s with no tween). A 0.5 s tween closes at 0.6 s.
+        Invoke("Close", (closeTween != null ? closeTween.duration : 0f) + 0.1f);
     }
 }

@@ -16,8 +16,8 @@ public static class UIButtonLogManager
     private static Tracker _tracker = null;
 
     /// <summary>
-    /// Replays every queued button; the list is kept and holds references to buttons that may since
-    /// have been destroyed.
+    /// Replays every queued button that still exists; the list is kept and holds references to
+    /// buttons that may since have been destroyed.
     /// </summary>
     public static void Init(Tracker tracker)
     {
@@ -25,7 +25,7 @@ public static class UIButtonLogManager
         _tracker = tracker;
         foreach (UIButtonLog eachButton in _preRegistrationButtons)
         {
-            RegisterEvent(eachButton);
+            if (eachButton != null) RegisterEvent(eachButton);
         }
     }
 

@@ -24,13 +24,13 @@ public class UICalendarBlock : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The name starts with order so the grid, when it sorts by name, can list events in that
-	/// order.
+	/// The name starts with order, zero-padded, so the grid, when it sorts by name, can list events
+	/// in that order.
 	/// </summary>
 	public void CreateCalendarEvent (int order, string details, string time, string day, bool expired)
 	{
 		GameObject child = NGUITools.AddChild(grid.transform.gameObject, prefab);
-		child.name = order + "_CalendarEvent";
+		child.name = order.ToString("D10") + "_CalendarEvent";
 		UICalendarEvent uiCalevent = child.GetComponent<UICalendarEvent>();
 		uiCalevent.SetDetails (details);
 		uiCalevent.SetTime (time);

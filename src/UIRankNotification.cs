@@ -99,7 +99,7 @@ public class UIRankNotification : MonoBehaviour
             {"from",previousAmount}, 
             {"to", currentAmount},
             {"time", progressMaxDelta},
-            {"eastype", iTween.EaseType.linear},
+            {"easetype", iTween.EaseType.linear},
             {"ignoretimescale",true},
             {"onupdate","SetRankAmount"},
             {"onupdateparams",mStart},

@@ -26,7 +26,7 @@ public class UISavedLayoutParent : UISavedLayout {
     this.transform.parent = landscapeParent;
   }
 // Only a UITable directly on the new parent is repositioned; other parents are left as they are.
-if (SendRepositionMessage) {
+if (SendRepositionMessage && this.transform.parent != null) {
    UITable table = this.transform.parent.GetComponent<UITable>();
    if (table != null) {
      table.Reposition();

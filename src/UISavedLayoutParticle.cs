@@ -27,7 +27,8 @@ public class UISavedLayoutParticle : UISavedLayout {
   
   ParticleSystem particles;
   
-  void Awake() {
+  protected override void Awake() {
+    base.Awake();
     particles = GetComponent<ParticleSystem>();
   }
     
