@@ -2,7 +2,7 @@ using UnityEngine;
 using pririto.storage;
 
 /// <summary>
-/// Deactivates this object at startup when the Android flag is set.
+/// Deactivates this object at startup when the flag of the platform it runs on is set.
 /// </summary>
 public class HideByPlatform : MonoBehaviour 
 {
@@ -16,8 +16,13 @@ public class HideByPlatform : MonoBehaviour
 	void Start () 
 	{
 		
-		// Only the Android flag is read here.
-		if(hideOnAndroid)
+		// A Kindle build is an Android one, so the Android flag hides the object there too.
+		RuntimePlatform platform = Application.platform;
+		if((hideOnIphone && platform == RuntimePlatform.IPhonePlayer)
+			|| (hideOnAndroid && platform == RuntimePlatform.Android)
+			|| (hideOnKindle && platform == RuntimePlatform.Android && App.Config.Free_Android.androidPlatform == "kindle")
+			|| (hideInEditor && Application.isEditor)
+			|| (hideInWebPlayer && (platform == RuntimePlatform.OSXWebPlayer || platform == RuntimePlatform.WindowsWebPlayer)))
 		{
 			NGUITools.SetActive(gameObject, false);
 		}

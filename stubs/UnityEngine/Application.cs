@@ -7,6 +7,8 @@ namespace UnityEngine
 	public enum RuntimePlatform
 	{
 		OSXEditor = 0,
+		OSXWebPlayer = 3,
+		WindowsWebPlayer = 5,
 		IPhonePlayer = 8,
 		Android = 11
 	}

@@ -5,14 +5,19 @@ using UnityEngine;
 public class VisibilityTests
 {
 	[Fact]
-	public void OnlyTheAndroidSettingsHideObjects()
+	public void ObjectsHideOnlyOnTheirPlatformAndAKindleBuildIsAndroid()
 	{
 		Launch.Start();
+		App.Config.Free_Android.androidPlatform = "kindle";
+		HideByPlatform kindle = EngineHost.Load<HideByPlatform>(h => { h.hideOnIphone = false; h.hideOnKindle = true; });
+		DisableObjectOnPlatform amazon = EngineHost.Load<DisableObjectOnPlatform>(d => d.platformsToDisable = new[] { DisableObjectOnPlatform.Platform.KINDLE });
 		HideByPlatform android = EngineHost.Load<HideByPlatform>(h => h.hideOnAndroid = true);
 		HideByPlatform iphone = EngineHost.Load<HideByPlatform>(h => { h.hideOnIphone = true; h.hideInEditor = true; });
 		DisableObjectOnPlatform off = EngineHost.Load<DisableObjectOnPlatform>(d => d.platformsToDisable = new[] { DisableObjectOnPlatform.Platform.ANDROID });
 		DisableObjectOnPlatform ios = EngineHost.Load<DisableObjectOnPlatform>(d => d.platformsToDisable = new[] { DisableObjectOnPlatform.Platform.IOS, DisableObjectOnPlatform.Platform.DESKTOP });
 		EngineHost.Step();
+		Assert.False(kindle.gameObject.activeSelf);
+		Assert.False(amazon.gameObject.activeSelf);
 		Assert.False(android.gameObject.activeSelf);
 		Assert.True(iphone.gameObject.activeSelf);
 		Assert.False(off.gameObject.activeSelf);
