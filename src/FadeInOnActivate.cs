@@ -15,13 +15,6 @@ public class FadeInOnActivate : MonoBehaviour {
 		
 		if( runOnce && ranAlready ) return;
 		
-		if( delay == 0 ){
-			FadeIt();
-		}else{
-			// Drops a fade scheduled by an earlier enable, so only one stays pending.
-			CancelInvoke();
-			Invoke("FadeIt", delay);
-		}
 		widget = gameObject.GetComponent<UIWidget>();
 		if( widget != null){
 			widget.alpha = 0;
@@ -31,6 +24,13 @@ public class FadeInOnActivate : MonoBehaviour {
 				panel.alpha = 0;
 			}
 		}	
+		if( delay == 0 ){
+			FadeIt();
+		}else{
+			// Drops a fade scheduled by an earlier enable, so only one stays pending.
+			CancelInvoke();
+			Invoke("FadeIt", delay);
+		}
 	}
 	
 	/// <summary>

@@ -44,7 +44,7 @@ public class FadeOutWhenTriggered : MonoBehaviour {
 		
 		UIWidget widget = gameObject.GetComponent<UIWidget>();
 		if( widget != null){
-			widget.alpha = 0;
+			widget.alpha = 1;
 		}
 		
 		TweenAlpha tween = TweenAlpha.Begin( this.gameObject, fadeTime, fadeToAlpha );

@@ -14,8 +14,11 @@ public class FadeTests
 			f.runOnce = true;
 		});
 		UISprite sprite = fade.GetComponent<UISprite>();
+		// Without a delay the fade starts at once, from hidden.
+		UISprite now = EngineHost.Load<FadeInOnActivate>(f => f.gameObject.AddComponent<UISprite>()).GetComponent<UISprite>();
 		EngineHost.Run(0.4f);
 		Assert.Equal(0f, sprite.alpha);
+		Assert.InRange(now.alpha, 0.2f, 0.6f);
 		EngineHost.Run(1.3f);
 		Assert.Equal(1f, sprite.alpha);
 		fade.gameObject.SetActive(false);
@@ -37,8 +40,8 @@ public class FadeTests
 			f.fadeOutThenFadeBackIn = true;
 		});
 		back.FadeOut();
-		EngineHost.Step();
-		Assert.Equal(0f, back.GetComponent<UISprite>().alpha);
+		EngineHost.Run(0.25f);
+		Assert.InRange(back.GetComponent<UISprite>().alpha, 0.25f, 0.75f);
 		EngineHost.Run(0.6f);
 		Assert.False(hide.gameObject.activeSelf);
 		Assert.True(back.gameObject.activeSelf);
