@@ -219,9 +219,8 @@ public class ItemsGrantedWindow : MonoBehaviour {
 			} else {			
 				NGUITools.SetActive(_ClubsLabel.transform.parent.gameObject, true);
 				_ClubsLabel.text = "+" + _ClubsAmount;
-				// Clubs use the same default index as powerups, so with both shown they get the
-				// same slot.
-				_ClubsLabel.transform.parent.localPosition = GroupPositions[GetFirstUnoccupiedIndex(3)];
+				// Clubs come after powerups, so with both shown they take the next slot.
+				_ClubsLabel.transform.parent.localPosition = GroupPositions[GetFirstUnoccupiedIndex(4)];
 			}
 		}
 	}

@@ -31,7 +31,7 @@ public class FeedbackTests
 			{
 				foreach (FieldInfo f in typeof(ItemsGrantedWindow).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
 				{
-					if (f.Name == "GroupPositions") f.SetValue(w, new Vector3[4]);
+					if (f.Name == "GroupPositions") f.SetValue(w, new[] { Vector3.zero, new Vector3(1f, 0f, 0f), new Vector3(2f, 0f, 0f), new Vector3(3f, 0f, 0f), new Vector3(4f, 0f, 0f) });
 					if (f.Name == "Window") ((GameObject)f.GetValue(w)).SetActive(false);
 					if (f.FieldType != typeof(UILabel) || f.Name == "_MessageLabel") continue;
 					GameObject group = new GameObject(f.Name + "Group");
@@ -111,5 +111,11 @@ public class FeedbackTests
 		award.SendMessage("OnFinished");
 		Assert.Equal(0, PlayerStatsUIDeductibles.credits);
 		Assert.False(award.gameObject.activeSelf);
+
+		// Powerups and clubs granted together take the first two slots.
+		ItemsGrantedWindow.Show("Club prize", 0, 0, 0, 3, 4);
+		labels = granted.GetComponentsInChildren<UILabel>(true);
+		Assert.Equal(Vector3.zero, System.Array.Find(labels, l => l.text == "+3").transform.parent.localPosition);
+		Assert.Equal(new Vector3(1f, 0f, 0f), System.Array.Find(labels, l => l.text == "+4").transform.parent.localPosition);
 	}
 }
