@@ -220,7 +220,8 @@ public class UIPlayerCard : MonoBehaviour
         }
         
         //HANFLE MATCHING BACKGROUND
-        if(currentBonus != null) currentBonus.text = bonusPercents[GetIndexFromSliderValue(val)].ToString() + "%";
+        // The small card's slot 0 holds the bonus of the level the player is in.
+        if(currentBonus != null) currentBonus.text = bonusPercents[isSmall ? 0 : GetIndexFromSliderValue(val)].ToString() + "%";
         MatchForegroud();
     }
     

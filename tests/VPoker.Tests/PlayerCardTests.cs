@@ -27,6 +27,7 @@ public class PlayerCardTests
 		Assert.Equal(new[] { "25%", "50%" }, System.Array.ConvertAll(card.percentLabels, l => l.text));
 		Assert.Equal(0.2f, card.progressBar.sliderValue, 2);
 		Assert.Equal("$120", card.totalSpentLabel.text);
+		Assert.Equal("25%", card.currentBonus.text);
 
 		// The bonus window names what is still to spend for the next tier, and the top tier once it is reached.
 		BonusImpulseWindow window = EngineHost.Load<BonusImpulseWindow>(w =>
