@@ -55,8 +55,8 @@ public class UICenterOnTarget : MonoBehaviour
         offset.x += clip.x;
         offset.y += clip.y;
 
-        //As panel has half of its width to the right of its center, we offset the point right by dividing by two
-        if (halfOffset) offset = dpt.parent.TransformPoint(offset) / 2f;
+        //As panel has half of its width to the right of its center, we offset the point right by half the clip width
+        if (halfOffset) offset = dpt.parent.TransformPoint(offset + new Vector3(clip.z / 2f, 0f, 0f));
         // The clip region should be visible in its entirety
         else offset = dpt.parent.TransformPoint(offset);
 

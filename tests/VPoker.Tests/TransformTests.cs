@@ -71,7 +71,7 @@ public class TransformTests
 		GameObject item = new GameObject("item");
 		item.transform.parent = list.transform;
 		item.transform.localPosition = new Vector3(300f, 40f, 0f);
-		UICenterOnTarget center = EngineHost.Load<UICenterOnTarget>();
+		UICenterOnTarget center = EngineHost.Load<UICenterOnTarget>(c => c.halfOffset = false);
 		center.transform.parent = list.transform;
 		center.RecenterOnGameObject(item);
 		EngineHost.Run(2f);
@@ -79,6 +79,12 @@ public class TransformTests
 		Assert.Equal(-300f, list.transform.localPosition.x, 1);
 		Assert.Equal(0f, list.transform.localPosition.y);
 		Assert.Equal(300f, list.GetComponent<UIPanel>().clipRange.x, 1);
+
+		// With the half offset (the default) the target goes half the clip's width right of its center.
+		center.halfOffset = true;
+		center.RecenterOnGameObject(item);
+		EngineHost.Run(2f);
+		Assert.Equal(-200f, list.transform.localPosition.x, 1);
 
 		UICenterOnTarget loose = EngineHost.Load<UICenterOnTarget>();
 		loose.RecenterOnGameObject(item);
