@@ -17,7 +17,11 @@ public class GenericMessageScript : MonoBehaviour {
 	public void Fire() {
 		
 		// Both flags may be set, in which case the method receives two messages, float first. On a
-		// failed parse the value is 0.
+		// failed parse the value is 0. With neither flag the value goes as it is, as text.
+		if ( !argumentIsFloat && !argumentIsInt ) {
+			eventReceiver.SendMessage(methodName,argumentValue,messageOptions);
+		}
+		
 		if ( argumentIsFloat ) {
 			float.TryParse(argumentValue,out fparse);
 			Debug.Log(fparse);

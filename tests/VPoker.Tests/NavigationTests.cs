@@ -54,6 +54,15 @@ public class NavigationTests
 		Assert.Equal(80f, list.background.transform.localScale.y, 3);
 	}
 
+	static GenericMessageScript Message(params (string, object)[] settings)
+	{
+		return EngineHost.Load<GenericMessageScript>(m =>
+		{
+			foreach (var setting in settings)
+				typeof(GenericMessageScript).GetField(setting.Item1, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(m, setting.Item2);
+		});
+	}
+
 	[Fact]
 	public void FiredMessageCarriesItsNumberToTheReceiver()
 	{
@@ -62,12 +71,13 @@ public class NavigationTests
 		StoreService.PaysPurchases = true;
 		int credits = Launch.Player.credits;
 		// As the inspector wires it: the store window buys credit pack 1 (1000, and the card's 10%).
-		GenericMessageScript message = EngineHost.Load<GenericMessageScript>(m =>
-		{
-			foreach (var setting in new (string, object)[] { ("eventReceiver", GeneralPurchaseWindow.Instance.gameObject), ("methodName", "PurchaseMiniWindow"), ("argumentValue", "1"), ("argumentIsInt", true) })
-				typeof(GenericMessageScript).GetField(setting.Item1, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(m, setting.Item2);
-		});
-		message.Fire();
+		Message(("eventReceiver", GeneralPurchaseWindow.Instance.gameObject), ("methodName", "PurchaseMiniWindow"), ("argumentValue", "1"), ("argumentIsInt", true)).Fire();
 		Assert.Equal(credits + 1100, Launch.Player.credits);
+
+		// With no number flag (the default) the message still goes: here to a list that hides its items.
+		GameObject item = new GameObject("item");
+		DisableItems items = EngineHost.Load<DisableItems>(d => d.List = new System.Collections.Generic.List<GameObject> { item });
+		Message(("eventReceiver", items.gameObject), ("methodName", "Disable")).Fire();
+		Assert.False(item.activeSelf);
 	}
 }
