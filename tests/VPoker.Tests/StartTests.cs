@@ -1,5 +1,9 @@
 // Job 1: the start and the bundled data, both editions.
+using System;
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using MiniJSON;
 using pririto.storage;
 using UnityEngine;
 
@@ -36,5 +40,44 @@ public class StartTests
 			EngineHost.Load<ActivateAfterDataIsLoaded>(a => a.enableGameObject = new[] { hidden });
 		});
 		Assert.True(hidden.activeSelf);
+	}
+
+	[Fact]
+	public void TheDataTheLastSyncSavedIsLoadedOnTheNextStart()
+	{
+		string folder = Path.Combine(Path.GetTempPath(), "vpoker-tests", Guid.NewGuid().ToString("N"));
+		Launch.Start(serverUrl: Launch.Server, folder: folder);
+		Assert.True(EngineHost.RunUntil(() => Launch.Player.id != " "));
+		string specials = Json.Serialize(App.Storage.getData(VPokerApp.SPECIALS).getPersistentData());
+		string scrapbooks = Json.Serialize(App.Storage.getData(VPokerApp.SCRAPBOOKS).getPersistentData());
+		Assert.NotEqual("0", App.Storage.getData(VPokerApp.SPECIALS).getVersion());
+
+		// Offline on the next start, the models are those the sync saved on the device, not the bundled ones.
+		Launch.Start(folder: folder);
+		Assert.Equal(specials, Json.Serialize(App.Storage.getData(VPokerApp.SPECIALS).getPersistentData()));
+		Assert.Equal(scrapbooks, Json.Serialize(App.Storage.getData(VPokerApp.SCRAPBOOKS).getPersistentData()));
+	}
+
+	[Fact]
+	public void TheProfileLoadsAfterTheDeviceLocaleChanged()
+	{
+		string folder = Path.Combine(Path.GetTempPath(), "vpoker-tests", Guid.NewGuid().ToString("N"));
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try
+		{
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			Launch.Start(folder: folder);
+			DateTime created = Launch.Player.created_at, daily = Launch.Player.last_daily_credits, egg = Launch.Player.Eggs.Values.Single();
+
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			Launch.Start(folder: folder);
+			Assert.Equal(created, Launch.Player.created_at, TimeSpan.FromSeconds(1));
+			Assert.Equal(daily, Launch.Player.last_daily_credits, TimeSpan.FromSeconds(1));
+			Assert.Equal(egg, Launch.Player.Eggs.Values.Single(), TimeSpan.FromSeconds(1));
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
+using System.Globalization;
 
 using MiniJSON;
 using UnityEngine;
@@ -447,6 +448,20 @@ namespace pririto.storage {
 		}
 		
 		/// <summary>
+		/// The scrapbooks with their "available" dates as invariant-culture strings, as
+		/// parseScrapbooks reads them.
+		/// </summary>
+		private Dictionary<string, object> encodeScrapbooks() {
+			Dictionary<string, object> output = new Dictionary<string, object>();
+			foreach (KeyValuePair<string, Dictionary<string, object>> pair in scrapbooks) {
+				Dictionary<string, object> scrapbookData = new Dictionary<string, object>(pair.Value);
+				scrapbookData["available"] = ((DateTime)pair.Value["available"]).ToString(CultureInfo.InvariantCulture);
+				output.Add(pair.Key, scrapbookData);
+			}
+			return output;
+		}
+		
+		/// <summary>
 		/// Scrapbook dates come back from JSON as strings and are parsed into DateTime here,
 		/// because GetAvailableScrapbooks and GetCurrentScrapbook cast "available" straight to
 		/// DateTime.
@@ -457,7 +472,7 @@ namespace pririto.storage {
 				string id = pair.Key;
 				List<int> scraps = new List<int>();
 				Dictionary<string, object> scrapbookData = new Dictionary<string, object>();
-				DateTime availableDate = DateTime.Parse((pair.Value as IDictionary)["available"].ToString());
+				DateTime availableDate = DateTime.Parse((pair.Value as IDictionary)["available"].ToString(), CultureInfo.InvariantCulture);
 				scrapbookData.Add("scraps", scraps);
 				scrapbookData.Add("available", availableDate);
 				IList scrapData = (pair.Value as IDictionary)["scraps"] as IList;
@@ -533,11 +548,22 @@ namespace pririto.storage {
 			return id;
 		}
 		
+		/// <summary>
+		/// The hatch dates as invariant-culture strings, as parseEggs reads them.
+		/// </summary>
+		private Dictionary<int, string> encodeEggs() {
+			Dictionary<int, string> output = new Dictionary<int, string>();
+			foreach (KeyValuePair<int, DateTime> pair in eggs) {
+				output.Add(pair.Key, pair.Value.ToString(CultureInfo.InvariantCulture));
+			}
+			return output;
+		}
+		
 		private void parseEggs(IDictionary objects) {
 			eggs = new Dictionary<int, DateTime>();
 			foreach (KeyValuePair<string, object> pair in objects as Dictionary<string, object>) {
 				int id = int.Parse(pair.Key);
-				DateTime availableBy = DateTime.Parse(pair.Value.ToString());
+				DateTime availableBy = DateTime.Parse(pair.Value.ToString(), CultureInfo.InvariantCulture);
 				eggs.Add(id, availableBy);
 			}
 		}
@@ -569,18 +595,18 @@ namespace pririto.storage {
 			dauber = PlayerPrefs.GetString("player_dauber");
 			daubers = Json.Deserialize(PlayerPrefs.GetString("player_daubers")) as IList;
 			uuid = PlayerPrefs.GetString("player_uuid");
-			// These date strings were written with DateTime.ToString() in the current culture, so
-			// parsing relies on the same culture being active when the profile is loaded.
-			last_daily_credits = DateTime.Parse(PlayerPrefs.GetString("player_last_daily_credits"));
-			created_at = DateTime.Parse(PlayerPrefs.GetString("player_created_at"));
+			// These date strings are written in the invariant culture, so a profile saved under one
+			// device locale loads under another.
+			last_daily_credits = DateTime.Parse(PlayerPrefs.GetString("player_last_daily_credits"), CultureInfo.InvariantCulture);
+			created_at = DateTime.Parse(PlayerPrefs.GetString("player_created_at"), CultureInfo.InvariantCulture);
 			clientCreated = PlayerPrefs.GetInt("player_client_created");
 			coupons = createCoupons(PlayerPrefs.GetString("player_coupons"));
-			last_coupon = DateTime.SpecifyKind(DateTime.Parse(PlayerPrefs.GetString("player_last_coupon")), DateTimeKind.Utc);
+			last_coupon = DateTime.SpecifyKind(DateTime.Parse(PlayerPrefs.GetString("player_last_coupon"), CultureInfo.InvariantCulture), DateTimeKind.Utc);
 			fresh_player_coupon = PlayerPrefs.GetString("player_fresh_coupon");
-			last_fresh_player_coupon = DateTime.Parse(PlayerPrefs.GetString("player_last_fresh_coupon"));
+			last_fresh_player_coupon = DateTime.Parse(PlayerPrefs.GetString("player_last_fresh_coupon"), CultureInfo.InvariantCulture);
 			last_used_coupon = PlayerPrefs.GetString("player_last_used_coupon", last_used_coupon);
 			_bribe = createBribe(PlayerPrefs.GetString("player_bribe"));
-			last_purchase = DateTime.Parse(PlayerPrefs.GetString("player_last_purchase"));
+			last_purchase = DateTime.Parse(PlayerPrefs.GetString("player_last_purchase"), CultureInfo.InvariantCulture);
 			max_item_purchased = PlayerPrefs.GetString("player_max_item_purchased");
 			total_purchased = PlayerPrefs.GetFloat("player_total_purchased");
 			num_purchase = PlayerPrefs.GetInt("player_num_purchase");
@@ -678,21 +704,21 @@ namespace pririto.storage {
 			PlayerPrefs.SetString("player_daubers", Json.Serialize(daubers));
 			PlayerPrefs.SetInt("player_client_created", clientCreated);
 			PlayerPrefs.SetString("player_uuid", uuid);
-			PlayerPrefs.SetString("player_created_at", created_at.ToString());
-			PlayerPrefs.SetString("player_last_daily_credits", last_daily_credits.ToString());
+			PlayerPrefs.SetString("player_created_at", created_at.ToString(CultureInfo.InvariantCulture));
+			PlayerPrefs.SetString("player_last_daily_credits", last_daily_credits.ToString(CultureInfo.InvariantCulture));
 			PlayerPrefs.SetString("player_coupons", encodeCoupons());
-			PlayerPrefs.SetString("player_last_coupon", last_coupon.ToString());
+			PlayerPrefs.SetString("player_last_coupon", last_coupon.ToString(CultureInfo.InvariantCulture));
 			PlayerPrefs.SetString("player_fresh_coupon", fresh_player_coupon);
-			PlayerPrefs.SetString("player_last_fresh_coupon", last_fresh_player_coupon.ToString());
+			PlayerPrefs.SetString("player_last_fresh_coupon", last_fresh_player_coupon.ToString(CultureInfo.InvariantCulture));
 			PlayerPrefs.SetString("player_last_used_coupon", last_used_coupon);
 			PlayerPrefs.SetString("player_bribe", encodeBribe());
-			PlayerPrefs.SetString("player_last_purchase", last_purchase.ToString());
+			PlayerPrefs.SetString("player_last_purchase", last_purchase.ToString(CultureInfo.InvariantCulture));
 			PlayerPrefs.SetString("player_max_item_purchased", max_item_purchased);
 			PlayerPrefs.SetFloat("player_total_purchased", total_purchased);
 			PlayerPrefs.SetInt("player_num_purchase", num_purchase);
 			PlayerPrefs.SetString("player_purchase_log", Json.Serialize(PurchaseLog));
-			PlayerPrefs.SetString("player_scrapbooks", Json.Serialize(Scrapbooks));
-			PlayerPrefs.SetString("player_eggs", Json.Serialize(Eggs));
+			PlayerPrefs.SetString("player_scrapbooks", Json.Serialize(encodeScrapbooks()));
+			PlayerPrefs.SetString("player_eggs", Json.Serialize(encodeEggs()));
 			PlayerPrefs.SetInt("player_openCoop", openCoop);
 			PlayerPrefs.SetInt("player_levelGift", levelGift);
 			PlayerPrefs.SetString("player_stats", Json.Serialize(playerStats));

@@ -177,14 +177,15 @@ namespace pririto.storage
                 Debug.LogError("NOT AN ERROR --> Couldn't read data from local but everything is fine " + e.StackTrace);
             }
 
-            // Static and dynamic models are built from the same resource paths used for seeding.
+            // Static models are built from the resources; dynamic models from the device files seeded above
+            // and rewritten by saveAllData.
             foreach(KeyValuePair<string, Type> kvp in staticDataPaths){
                 IDictionary current = dataStorer.LoadFromResources( resourcesPath != string.Empty ? resourcesPath + "/" + kvp.Key : kvp.Key );
                 DataModel mod = ModelFactory.getNewModel( kvp.Key, current );
                 staticModels.Add(kvp.Key, mod);
             }
             foreach(KeyValuePair<string, Type> kvp in dynamicDataPaths){
-                IDictionary current = dataStorer.LoadFromResources( resourcesPath != string.Empty ? resourcesPath + "/" + kvp.Key : kvp.Key );
+                IDictionary current = dataStorer.LoadData( kvp.Key );
                 DataModel dataModel = ModelFactory.getNewModel( kvp.Key, current );
                 dynamicModels.Add(kvp.Key, dataModel);
             }

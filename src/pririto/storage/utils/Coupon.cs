@@ -120,9 +120,9 @@ namespace pririto.storage.utils
             spriteName = coupon["spriteName"].ToString();
             amount = int.Parse(coupon["amount"].ToString());
             description = coupon["description"].ToString();
-            // Encode writes this with DateTime.ToString, so the round trip depends on the same
-            // culture on both sides.
-            expirationDate = DateTime.Parse(coupon["expiration"].ToString());
+            // Encode writes this in the invariant culture, so the round trip holds across device
+            // locales.
+            expirationDate = DateTime.Parse(coupon["expiration"].ToString(), CultureInfo.InvariantCulture);
         }
         /// <summary>
         /// The expired flag is not written, so a decoded coupon is judged only by its date.
@@ -138,7 +138,7 @@ namespace pririto.storage.utils
             {"spriteName", spriteName}, 
             {"description", description}, 
             {"targetPackage", targetPackage}, 
-            {"expiration", expirationDate.ToString()} 
+            {"expiration", expirationDate.ToString(CultureInfo.InvariantCulture)} 
             };
         }
 
