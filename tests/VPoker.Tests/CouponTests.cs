@@ -1,6 +1,7 @@
 // Jobs 6 and 7: coupons (grant, list, expiry, reminder, redeem) and server awards (award coupons and their window).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using pririto.plugins;
@@ -85,6 +86,43 @@ public class CouponTests
 		Assert.Equal(credits + 17500 + 1750, player.credits);
 		Assert.Equal(54.99f, player.TotalPurchase, 2);
 		Assert.Equal("vpoker_credits2", player.MaxItemPurchased);
+	}
+
+	[Fact]
+	public void ACouponAmountIsTheSameUnderACommaLocale()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try
+		{
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			Launch.Start();
+			Launch.Player.level = 50;
+			App.DataHandler.addCouponToPlayer();
+			Assert.Contains("(17500 ", CouponList().totalAmounLabel.text);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
+	}
+
+	[Fact]
+	public void ARowWhoseCouponIsGoneRedeemsAsAPlainPurchase()
+	{
+		Launch.Start();
+		StoreTests.NoHappyHour();
+		PlayerData player = Launch.Player;
+		player.level = 50;
+		Coupon coupon = App.DataHandler.addCouponToPlayer();
+		CouponInfo row = CouponList();
+		int credits = player.credits;
+
+		// The coupon is gone (used or expired elsewhere) while the list still shows it: pack 2 is bought as it is.
+		player.deleteCoupon(coupon.Id);
+		StoreService.PaysPurchases = true;
+		row.Redeem();
+		Assert.Equal("vpoker_credits2", player.MaxItemPurchased);
+		Assert.Equal(credits + 2500 + 250, player.credits);
 	}
 
 	// The reminder with its popup panel, checking one second after it starts.

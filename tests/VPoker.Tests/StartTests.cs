@@ -67,6 +67,8 @@ public class StartTests
 		{
 			CultureInfo.CurrentCulture = new CultureInfo("en-US");
 			Launch.Start(folder: folder);
+			StoreService.PaysPurchases = true;
+			App.Purchases.Purchase("vpoker_credits2");
 			DateTime created = Launch.Player.created_at, daily = Launch.Player.last_daily_credits, egg = Launch.Player.Eggs.Values.Single();
 
 			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
@@ -74,6 +76,7 @@ public class StartTests
 			Assert.Equal(created, Launch.Player.created_at, TimeSpan.FromSeconds(1));
 			Assert.Equal(daily, Launch.Player.last_daily_credits, TimeSpan.FromSeconds(1));
 			Assert.Equal(egg, Launch.Player.Eggs.Values.Single(), TimeSpan.FromSeconds(1));
+			Assert.Equal(1, Launch.Player.PurchaseLog[4.99f]);
 		}
 		finally
 		{

@@ -816,8 +816,11 @@ namespace pririto.storage {
 				Debug.Log("New current coupon is " + coup.Id);
 			}
 			currentCoupon = new CurrentCoupon();
-			// coup is used here even when findCoupon returned null; only the log line above checks
-			// for null.
+			// A coupon the player no longer has leaves no current coupon, so the purchase is a
+			// regular one.
+			if ( coup == null ) {
+				return;
+			}
 			currentCoupon.CouponId = coup.Id;
 			currentCoupon.ExpirationTime = coup.ExpirationDate;
 			currentCoupon.usgTime = DateTime.UtcNow;
@@ -1216,7 +1219,7 @@ namespace pririto.storage {
 					couponIndex = targetPackage - 1;
 
 					int cCaller = int.Parse(caller);
-					int discountPercentage = ( int )Math.Round( ( float.Parse( getPackage( cCaller - 1 ).getString( "price", string.Empty ) ) / float.Parse( getPackage( targetPackage - 1 ).getString( "price", string.Empty ) ) * 100 ) );
+					int discountPercentage = ( int )Math.Round( ( float.Parse( getPackage( cCaller - 1 ).getString( "price", string.Empty ), System.Globalization.CultureInfo.InvariantCulture ) / float.Parse( getPackage( targetPackage - 1 ).getString( "price", string.Empty ), System.Globalization.CultureInfo.InvariantCulture ) * 100 ) );
 					couponDescription = string.Format( couponByType.getString( "description", string.Empty ), discountPercentage, getPackage( targetPackage - 1 ).getString( "price", string.Empty ) );
 					break;
 				}
@@ -1291,7 +1294,7 @@ namespace pririto.storage {
 					break;
 				}
 				case COUPON_DISCOUNT: {
-					perc =  ( ( int )Math.Round( ( float.Parse( getPackage( int.Parse( coup.Caller ) - 1 ).getString( "price", string.Empty ) ) / float.Parse( getPackage( int.Parse( coup.Target ) - 1 ).getString( "price", string.Empty ) ) * 100 ) ) ).ToString();
+					perc =  ( ( int )Math.Round( ( float.Parse( getPackage( int.Parse( coup.Caller ) - 1 ).getString( "price", string.Empty ), System.Globalization.CultureInfo.InvariantCulture ) / float.Parse( getPackage( int.Parse( coup.Target ) - 1 ).getString( "price", string.Empty ), System.Globalization.CultureInfo.InvariantCulture ) * 100 ) ) ).ToString();
 					amount = getPackage( int.Parse( coup.Target ) - 1 ).getString( "price", string.Empty );
 					break;
 				}
@@ -1317,7 +1320,7 @@ namespace pririto.storage {
 				bonus = "0" + bonus;
 			}
 			
-			float bon = float.Parse(  "1." + bonus );
+			float bon = float.Parse(  "1." + bonus, System.Globalization.CultureInfo.InvariantCulture );
 			// Rounds amount * multiplier to the nearest whole number. A package with no "amount"
 			// counts as 100.
 			return ( int )Math.Round( package.getInt( "amount", 100 ) * bon );

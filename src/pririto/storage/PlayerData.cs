@@ -569,13 +569,24 @@ namespace pririto.storage {
 		}
 		
 		/// <summary>
+		/// The log with its price keys as invariant-culture strings, as parsePurchaseLog reads them.
+		/// </summary>
+		private Dictionary<string, int> encodePurchaseLog() {
+			Dictionary<string, int> output = new Dictionary<string, int>();
+			foreach (KeyValuePair<float, int> pair in purchase_log) {
+				output.Add(pair.Key.ToString(CultureInfo.InvariantCulture), pair.Value);
+			}
+			return output;
+		}
+		
+		/// <summary>
 		/// Price keys are stored as JSON strings and parsed back to float; ActualTotalPurchase
 		/// multiplies each price by its count.
 		/// </summary>
 		private void parsePurchaseLog(IDictionary objects) {
 			purchase_log = new Dictionary<float, int>();
 			foreach (KeyValuePair<string, object> pair in objects as Dictionary<string, object>) {
-				float price = float.Parse(pair.Key);
+				float price = float.Parse(pair.Key, CultureInfo.InvariantCulture);
 				int amount = int.Parse(pair.Value.ToString());
 				purchase_log.Add(price, amount);
 			}
@@ -716,7 +727,7 @@ namespace pririto.storage {
 			PlayerPrefs.SetString("player_max_item_purchased", max_item_purchased);
 			PlayerPrefs.SetFloat("player_total_purchased", total_purchased);
 			PlayerPrefs.SetInt("player_num_purchase", num_purchase);
-			PlayerPrefs.SetString("player_purchase_log", Json.Serialize(PurchaseLog));
+			PlayerPrefs.SetString("player_purchase_log", Json.Serialize(encodePurchaseLog()));
 			PlayerPrefs.SetString("player_scrapbooks", Json.Serialize(encodeScrapbooks()));
 			PlayerPrefs.SetString("player_eggs", Json.Serialize(encodeEggs()));
 			PlayerPrefs.SetInt("player_openCoop", openCoop);
