@@ -89,40 +89,31 @@ public class CouponTests
 	}
 
 	[Fact]
-	public void ACouponAmountIsTheSameUnderACommaLocale()
+	public void UnderACommaLocaleARowShowsItsAmountAndRedeemsAsAPlainPurchaseOnceItsCouponIsGone()
 	{
 		CultureInfo culture = CultureInfo.CurrentCulture;
 		try
 		{
 			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 			Launch.Start();
+			StoreTests.NoHappyHour();
 			Launch.Player.level = 50;
-			App.DataHandler.addCouponToPlayer();
-			Assert.Contains("(17500 ", CouponList().totalAmounLabel.text);
+			Coupon coupon = App.DataHandler.addCouponToPlayer();
+			CouponInfo row = CouponList();
+			Assert.Contains("(17500 ", row.totalAmounLabel.text);
+
+			// The coupon is gone (used or expired elsewhere) while the list still shows it: pack 2 is bought as it is.
+			int credits = Launch.Player.credits;
+			Launch.Player.deleteCoupon(coupon.Id);
+			StoreService.PaysPurchases = true;
+			row.Redeem();
+			Assert.Equal("vpoker_credits2", Launch.Player.MaxItemPurchased);
+			Assert.Equal(credits + 2500 + 250, Launch.Player.credits);
 		}
 		finally
 		{
 			CultureInfo.CurrentCulture = culture;
 		}
-	}
-
-	[Fact]
-	public void ARowWhoseCouponIsGoneRedeemsAsAPlainPurchase()
-	{
-		Launch.Start();
-		StoreTests.NoHappyHour();
-		PlayerData player = Launch.Player;
-		player.level = 50;
-		Coupon coupon = App.DataHandler.addCouponToPlayer();
-		CouponInfo row = CouponList();
-		int credits = player.credits;
-
-		// The coupon is gone (used or expired elsewhere) while the list still shows it: pack 2 is bought as it is.
-		player.deleteCoupon(coupon.Id);
-		StoreService.PaysPurchases = true;
-		row.Redeem();
-		Assert.Equal("vpoker_credits2", player.MaxItemPurchased);
-		Assert.Equal(credits + 2500 + 250, player.credits);
 	}
 
 	// The reminder with its popup panel, checking one second after it starts.
