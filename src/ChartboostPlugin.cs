@@ -106,6 +106,7 @@ public class ChartboostPlugin
       return;
     }
     showZone("prestitial");
+    callback = null;
   }
 
   public static void showPrestitial(Action callbackFunc)
@@ -125,6 +126,7 @@ public class ChartboostPlugin
       return;
     }
     showZone("interstitial");
+    callback = null;
   }
 
   public static void showInterstitial(Action callbackFunc)

@@ -66,6 +66,23 @@ public class AdsTests
 		Assert.Equal(LeavingAppState.UPDATE_PLAYER_DATA, AdsWrapper.leavingAppState);
 	}
 
+	[Fact]
+	public void AChartboostCloseCallbackRunsOnlyForItsOwnAd()
+	{
+		Launch.Start();
+		EngineHost.Step();
+		int calls = 0;
+		ChartboostPlugin.showInterstitial(() => calls++);
+		EngineHost.Step();
+		Assert.Equal(1, calls);
+
+		// The next prestitial, shown without a callback, closes without running the earlier one.
+		AdsWrapper.ShowPrestitial();
+		EngineHost.Step();
+		Assert.Equal(new[] { "prestitial", "interstitial", "prestitial" }, CBBinding.Shown);
+		Assert.Equal(1, calls);
+	}
+
 	static FieldInfo Field(string name)
 	{
 		return typeof(EarnMoreWindow).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
