@@ -9,7 +9,7 @@ using UnityEngine;
 /// Device files live under persistentDataPath + "/config_files/" and are named file + ".txt".
 /// </summary>
 public class DataStoring {
-    string resourcesPath = "/Resources/data";
+    string resourcesPath = "/Resources/data/";
     string localDataPath = "/config_files/";
     string dataExtension = ".txt";
 

@@ -24,9 +24,9 @@ public static class GameCirclePlugin {
 		Debug.Log( "GameCircle.ServiceReadyHandler()" );
 		Debug.Log( "GameCirclePlugin not on Kindle, not initializing" );
 		Debug.Log( "There are " + afterInitCallbacks.Count + " afterInitCallbacks!" );
-		// Callbacks are not removed after running, so another ready event runs them again. A
-		// callback that finds inited false sees itself already listed and adds nothing, which
-		// avoids changing the list during this loop (that would throw).
+		inited = true;
+		// Callbacks are not removed after running, so another ready event runs them again. Each
+		// now finds inited true and adds nothing to the list during this loop (that would throw).
 		foreach( Action callback in afterInitCallbacks ) {
 			callback();
 		}

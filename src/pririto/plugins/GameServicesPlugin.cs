@@ -26,8 +26,9 @@ namespace pririto.plugins
 
 		public static void DisplayAchievements()
 		{
-			// The Java object is created on first use.
+			// The Java object is created on first use; without one (in the editor) nothing is shown.
 			if (plugin == null) Init();
+			if (plugin == null) return;
 			plugin.Call("gsDisplayAchievements");
 		}
 
@@ -35,6 +36,7 @@ namespace pririto.plugins
 		public static void UnlockAchievement(string achievementId)
 		{
 			if (plugin == null) Init();
+			if (plugin == null) return;
 			// The achievement id is the only argument passed to the Java method.
 			object[] param = new object[1] { achievementId };
 			plugin.Call("gsUnlockAchievement", param);

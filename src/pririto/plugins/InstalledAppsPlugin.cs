@@ -29,6 +29,8 @@ namespace pririto.plugins
 		{
 			Dictionary<string,bool> retVal = new Dictionary<string, bool>();
 			if (plugin == null) Init();
+			// Without the Java object (in the editor) no app counts as installed.
+			if (plugin == null) return retVal;
 
 			// Raw JNI is used so the Java side can take a String[] and return a boolean[].
 			IntPtr array = AndroidJNIHelper.ConvertToJNIArray(packagesToCheck);

@@ -170,13 +170,12 @@ namespace pririto.storage {
 		}
 
 		public String[] GetBundlesIds() {
-			// This reads bundleData, which is initialised to null and never assigned in this
-			// class, so it depends on a subclass or other code setting it first.
-			IList bundles = ( bundleData[ "bundles" ] as IList );
+			// The bundles come from PackagesManager, like the other bundle lookups here.
+			IList bundles = PackagesManager.GetPackages( PackagesManager.BUNDLES );
 			String[] result = new String[ bundles.Count ];
 			int index = 0;
 			foreach ( object b in bundles ) {
-				IDictionary bun = ( b as IDictionary );
+				IDictionary bun = ( b as JsonDictionary ).getData();
 				result[ index ] = bun[ "id" ].ToString();
 				index = index + 1;
 			}

@@ -421,10 +421,12 @@ namespace pririto.storage {
 		
 		/// <summary>
 		/// A scrapbook runs for 7 days after it becomes available; the result goes negative once
-		/// that has passed. GetCurrentScrapbook() can return null, and indexing with it throws.
+		/// that has passed. With no available scrapbook, e.g. for a new player, no time is left.
 		/// </summary>
 		public TimeSpan GetRemainingTimeForScrapbook() {
-			Dictionary<string, object> scrapbook = Scrapbooks[GetCurrentScrapbook()];
+			string current = GetCurrentScrapbook();
+			if (current == null) return TimeSpan.Zero;
+			Dictionary<string, object> scrapbook = Scrapbooks[current];
 			DateTime availableBy = ((DateTime)scrapbook["available"]).AddDays(7);
 			TimeSpan difference = availableBy - DateTime.UtcNow;
 			return difference;

@@ -48,11 +48,11 @@ namespace pririto.storage {
 		
 		/// <summary>
 		/// Runs over the catalogue in random passes, picking each entry with a chance of 4 in 10,
-		/// so ids can repeat. With count above 0 and no entries besides "version", the loop never
-		/// ends.
+		/// so ids can repeat. With no entries besides "version" the sample is empty.
 		/// </summary>
 		public IList getSample(int count) {
 			List<string> list = new List<string>();
+			if (getTypes().Count == 0) return list;
 			
 			int i = 0;
 			while (i < count) {
