@@ -13,9 +13,12 @@ public class LoadingDialogPlugin
 		if( Application.platform != RuntimePlatform.Android )
 			return;
 
-		// The Java instance is fetched again on every call.
-		AndroidJavaClass pluginClass = new AndroidJavaClass( "com.pririto.plugins.LoadingDialogPlugin" );
-		plugin = pluginClass.CallStatic<AndroidJavaObject>( "instance", new object[0] );
+		// The Java instance is fetched once and kept.
+		if( plugin == null )
+		{
+			AndroidJavaClass pluginClass = new AndroidJavaClass( "com.pririto.plugins.LoadingDialogPlugin" );
+			plugin = pluginClass.CallStatic<AndroidJavaObject>( "instance", new object[0] );
+		}
 		
 		if( plugin == null )
 		{
@@ -36,8 +39,11 @@ public class LoadingDialogPlugin
 		if( Application.platform != RuntimePlatform.Android )
 			return taps;
 
-		AndroidJavaClass pluginClass = new AndroidJavaClass( "com.pririto.plugins.LoadingDialogPlugin" );
-		plugin = pluginClass.CallStatic<AndroidJavaObject>( "instance", new object[0] );
+		if( plugin == null )
+		{
+			AndroidJavaClass pluginClass = new AndroidJavaClass( "com.pririto.plugins.LoadingDialogPlugin" );
+			plugin = pluginClass.CallStatic<AndroidJavaObject>( "instance", new object[0] );
+		}
 		
 		if( plugin == null )
 		{

@@ -80,6 +80,12 @@ namespace UnityEngine
 			return references[handle.ToInt32() - 1];
 		}
 
+		// Frees a local reference: its handle no longer refers to the Java value.
+		public static void DeleteLocalRef(IntPtr obj)
+		{
+			references[obj.ToInt32() - 1] = null;
+		}
+
 		// The plugins' only object method reached through raw JNI: checkInstalledApps(String[]) gives a boolean[].
 		public static IntPtr CallObjectMethod(IntPtr obj, IntPtr methodID, jvalue[] args)
 		{

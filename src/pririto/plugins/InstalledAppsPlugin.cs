@@ -40,6 +40,8 @@ namespace pririto.plugins
 
 			IntPtr returnVal = AndroidJNI.CallObjectMethod(plugin.GetRawObject(),methodId,param);
 			bool[] isInstalled = AndroidJNIHelper.ConvertFromJNIArray<bool[]>(returnVal);
+			AndroidJNI.DeleteLocalRef(array);
+			AndroidJNI.DeleteLocalRef(returnVal);
 
 			// Results are matched by position, e.g. ["a","b"] with [true,false] gives a→true,
 			// b→false. A duplicate package name makes Add throw, and a shorter returned array

@@ -393,17 +393,14 @@ namespace pririto.storage {
 					break;
 				}
 				case "player_credits": {
-					float val = getPlayer().credits;
+					// Credits that are still pending in the UI are subtracted from the display.
+					float val = getPlayer().credits - PlayerStatsUIDeductibles.credits;
 
 					if( index != null ) {
 						// index divides the credits, for example 1000 for thousands. The value
 						// must parse as a non-zero integer.
 						val /= int.Parse( index );
 					}
-                    // Credits that are still pending in the UI are subtracted from the display.
-                    // The subtraction happens after the division, so the deduction is in display
-                    // units.
-                    val -= PlayerStatsUIDeductibles.credits;
 					if( innerIndex != null ) {
 						// innerIndex is used as a numeric format string, such as "n0".
 						ret = val.ToString( innerIndex );
