@@ -29,6 +29,8 @@ namespace pririto.plugins
 		{
 			Dictionary<string,bool> retVal = new Dictionary<string, bool>();
 			if (plugin == null) Init();
+			// Without the Java object (in the editor) no app counts as installed.
+			if (plugin == null) return retVal;
 
 			// Raw JNI is used so the Java side can take a String[] and return a boolean[].
 			IntPtr array = AndroidJNIHelper.ConvertToJNIArray(packagesToCheck);
@@ -38,6 +40,8 @@ namespace pririto.plugins
 
 			IntPtr returnVal = AndroidJNI.CallObjectMethod(plugin.GetRawObject(),methodId,param);
 			bool[] isInstalled = AndroidJNIHelper.ConvertFromJNIArray<bool[]>(returnVal);
+			AndroidJNI.DeleteLocalRef(array);
+			AndroidJNI.DeleteLocalRef(returnVal);
 
 			// Results are matched by position, e.g. ["a","b"] with [true,false] gives a→true,
 			// b→false. A duplicate package name makes Add throw, and a shorter returned array

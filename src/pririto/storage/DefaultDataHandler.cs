@@ -170,13 +170,12 @@ namespace pririto.storage {
 		}
 
 		public String[] GetBundlesIds() {
-			// This reads bundleData, which is initialised to null and never assigned in this
-			// class, so it depends on a subclass or other code setting it first.
-			IList bundles = ( bundleData[ "bundles" ] as IList );
+			// The bundles come from PackagesManager, like the other bundle lookups here.
+			IList bundles = PackagesManager.GetPackages( PackagesManager.BUNDLES );
 			String[] result = new String[ bundles.Count ];
 			int index = 0;
 			foreach ( object b in bundles ) {
-				IDictionary bun = ( b as IDictionary );
+				IDictionary bun = ( b as JsonDictionary ).getData();
 				result[ index ] = bun[ "id" ].ToString();
 				index = index + 1;
 			}
@@ -394,17 +393,14 @@ namespace pririto.storage {
 					break;
 				}
 				case "player_credits": {
-					float val = getPlayer().credits;
+					// Credits that are still pending in the UI are subtracted from the display.
+					float val = getPlayer().credits - PlayerStatsUIDeductibles.credits;
 
 					if( index != null ) {
 						// index divides the credits, for example 1000 for thousands. The value
 						// must parse as a non-zero integer.
 						val /= int.Parse( index );
 					}
-                    // Credits that are still pending in the UI are subtracted from the display.
-                    // The subtraction happens after the division, so the deduction is in display
-                    // units.
-                    val -= PlayerStatsUIDeductibles.credits;
 					if( innerIndex != null ) {
 						// innerIndex is used as a numeric format string, such as "n0".
 						ret = val.ToString( innerIndex );
@@ -816,8 +812,11 @@ namespace pririto.storage {
 				Debug.Log("New current coupon is " + coup.Id);
 			}
 			currentCoupon = new CurrentCoupon();
-			// coup is used here even when findCoupon returned null; only the log line above checks
-			// for null.
+			// A coupon the player no longer has leaves no current coupon, so the purchase is a
+			// regular one.
+			if ( coup == null ) {
+				return;
+			}
 			currentCoupon.CouponId = coup.Id;
 			currentCoupon.ExpirationTime = coup.ExpirationDate;
 			currentCoupon.usgTime = DateTime.UtcNow;
@@ -1216,7 +1215,7 @@ namespace pririto.storage {
 					couponIndex = targetPackage - 1;
 
 					int cCaller = int.Parse(caller);
-					int discountPercentage = ( int )Math.Round( ( float.Parse( getPackage( cCaller - 1 ).getString( "price", string.Empty ) ) / float.Parse( getPackage( targetPackage - 1 ).getString( "price", string.Empty ) ) * 100 ) );
+					int discountPercentage = ( int )Math.Round( ( float.Parse( getPackage( cCaller - 1 ).getString( "price", string.Empty ), System.Globalization.CultureInfo.InvariantCulture ) / float.Parse( getPackage( targetPackage - 1 ).getString( "price", string.Empty ), System.Globalization.CultureInfo.InvariantCulture ) * 100 ) );
 					couponDescription = string.Format( couponByType.getString( "description", string.Empty ), discountPercentage, getPackage( targetPackage - 1 ).getString( "price", string.Empty ) );
 					break;
 				}
@@ -1291,7 +1290,7 @@ namespace pririto.storage {
 					break;
 				}
 				case COUPON_DISCOUNT: {
-					perc =  ( ( int )Math.Round( ( float.Parse( getPackage( int.Parse( coup.Caller ) - 1 ).getString( "price", string.Empty ) ) / float.Parse( getPackage( int.Parse( coup.Target ) - 1 ).getString( "price", string.Empty ) ) * 100 ) ) ).ToString();
+					perc =  ( ( int )Math.Round( ( float.Parse( getPackage( int.Parse( coup.Caller ) - 1 ).getString( "price", string.Empty ), System.Globalization.CultureInfo.InvariantCulture ) / float.Parse( getPackage( int.Parse( coup.Target ) - 1 ).getString( "price", string.Empty ), System.Globalization.CultureInfo.InvariantCulture ) * 100 ) ) ).ToString();
 					amount = getPackage( int.Parse( coup.Target ) - 1 ).getString( "price", string.Empty );
 					break;
 				}
@@ -1317,7 +1316,7 @@ namespace pririto.storage {
 				bonus = "0" + bonus;
 			}
 			
-			float bon = float.Parse(  "1." + bonus );
+			float bon = float.Parse(  "1." + bonus, System.Globalization.CultureInfo.InvariantCulture );
 			// Rounds amount * multiplier to the nearest whole number. A package with no "amount"
 			// counts as 100.
 			return ( int )Math.Round( package.getInt( "amount", 100 ) * bon );
