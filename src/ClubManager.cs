@@ -13,10 +13,11 @@ public static class ClubManager
 	private static DateTime syncTime;
 	private static bool synching = false;
 	/// <summary>
-	/// Reset to 0 only after a successful response, so failed or skipped syncs keep accumulating
-	/// and are resent on the next successful PUT.
+	/// Lowered by the amount sent only after a successful response, so failed or skipped syncs keep
+	/// accumulating and are resent on the next successful PUT.
 	/// </summary>
 	private static int contributionToSync = 0; // accrued internal contribution over 20-second cooldown
+	private static int contributionSent = 0; // part of contributionToSync in the request in flight
 	private static bool ClubsReadyForLive = true;
 
 	private static string _clubName;
@@ -220,6 +221,7 @@ public static class ClubManager
 		opts.Add("name", player.profile_name);
 		opts.Add("avatar", player.profile_avatar_id);
 
+		contributionSent = contributionToSync;
 		if(contributionToSync > 0) {
 			opts.Add("contribution", contributionToSync); // if we have contributed, send it
 		}
@@ -322,9 +324,9 @@ public static class ClubManager
 		int lastD = int.Parse(lastRankedOnRaw[2]);
 
 		if(rankedY != lastY || rankedM != lastM || rankedD != lastD) {
-			// Only counts as yesterday when the day rises by one within the same month, so a
-			// change of month or year zeroes yesterday's collected amount.
-			bool lastDateWasYesterday = (rankedY == lastY && rankedM == lastM && rankedD == lastD + 1);
+			// Counts as yesterday when the stored date is one calendar day before, across a change of
+			// month or year too; no stored date (first run) never does.
+			bool lastDateWasYesterday = (lastY != 0 && new DateTime(rankedY, rankedM, rankedD) == new DateTime(lastY, lastM, lastD).AddDays(1));
 			rollover(lastDateWasYesterday);
 		}
 		// No stored date means first run. Today's milestone bonus is marked as collected, so a new
@@ -343,7 +345,9 @@ public static class ClubManager
 			calculateServerOffsetTime((int)clubData["server_epoch"]);
 		}
 
-		contributionToSync = 0;
+		// Points earned while the request was pending stay for the next sync.
+		contributionToSync -= contributionSent;
+		contributionSent = 0;
         // Called before _clubRank is read below, so the UI still shows the rank from the earlier
         // response.
         if(_uiCallback != null) {

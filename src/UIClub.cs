@@ -353,7 +353,7 @@ public class UIClub : MonoBehaviour {
             ActivateClubReward();
             clubReward.SetInfo("MVP Bonus!", ClubManager.availableClubMvpBonus, this, ClubRewardType.MVP);
         }
-        else {
+        else if(ClubManager.availableYesterdayClubMilestoneBonus <= 0) {
             ActivateNextReward();
         }
     }

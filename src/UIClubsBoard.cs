@@ -50,9 +50,9 @@ public class UIClubsBoard : MonoBehaviour
 
 	void OnEnable()
 	{
-		if ( plateList.Count <= 0  )
+		if ( plateList.Count < ClubManager.rankedClubUsers.Count )
 		{
-			CreatePlates(ClubManager.rankedClubUsers.Count);
+			CreatePlates(ClubManager.rankedClubUsers.Count - plateList.Count);
 		}
 		else
 		{

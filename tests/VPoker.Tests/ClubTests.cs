@@ -38,12 +38,15 @@ public class ClubTests
 		int score = ClubManager.clubScore, points = ClubManager.nextThreshold - score, reward = ClubManager.nextReward;
 		ClubManager.contribute(points, ContributionCondition.BONUS_COLLECT);
 		Assert.Contains(points.ToString(), notes.GetComponentsInChildren<UILabel>(true).First(l => l.name == "clubPointsAmount").text);
+		// A point earned while that request is pending goes with the next sync.
+		ClubManager.contribute(1, ContributionCondition.BONUS_COLLECT);
 		Assert.True(EngineHost.RunUntil(() => ClubManager.clubScore >= score + points));
 
 		// Reopened, the screen offers the milestone bonus; its plate pays it once.
 		club.gameObject.SetActive(false);
 		club.gameObject.SetActive(true);
 		Assert.True(EngineHost.RunUntil(() => club.clubReward.gameObject.activeSelf && club.clubReward.amountLabel.text == "+" + reward.ToString("#,##0")));
+		Assert.Equal(score + points + 1, ClubManager.clubScore);
 		credits = Launch.Player.credits;
 		club.clubReward.CollectBonus();
 		club.clubReward.CollectBonus();
