@@ -11,9 +11,9 @@ using pririto.storage;
 public static class LeaderboardLogic
 {
     /// <summary>
-    /// Parsed with the current culture, so the month and day order depend on the device locale.
+    /// Parsed with the invariant culture (month first), so every device counts from 1 June 2013.
     /// </summary>
-    public static DateTime DAWN_OF_TIME = DateTime.Parse("06/01/2013 06:00:00");
+    public static DateTime DAWN_OF_TIME = DateTime.Parse("06/01/2013 06:00:00", System.Globalization.CultureInfo.InvariantCulture);
 
     public const string HOURLY = "hourly";
     public const string DAILY = "daily";
@@ -142,8 +142,8 @@ public static class LeaderboardLogic
                 return false;
             }
             
-            // The fraction of a minute is dropped. Resetting _lastUpdate below throws away that
-            // remainder.
+            // The fraction of a minute is left for a later update: _lastUpdate below moves on by
+            // the whole minutes only.
             int minutes = (int)Math.Floor(minutesDif.TotalMinutes);
             Dictionary<string, bool> periodUpdates = new Dictionary<string, bool>();
             
@@ -183,12 +183,15 @@ public static class LeaderboardLogic
                     }
 
                     // Replaces the finished leaderboard; its winner was already awarded inside
-                    // update.
+                    // update, so its saved period is dropped and NewLeaderboard starts the new one
+                    // without playing the old one out again.
+                    App.DataHandler.getPlayer().PLAYER_STATS.Remove(pair.Key + "_leaderboard_index");
+                    App.DataHandler.getPlayer().PLAYER_STATS.Remove(pair.Key + "_leaderboard_amount");
                     NewLeaderboard(pair.Key);
                 }
             }
 
-            _lastUpdate = DateTime.UtcNow;
+            _lastUpdate = _lastUpdate.AddMinutes(minutes);
             
             Hashtable note = new Hashtable();
             note.Add("PlayerHourlyRank", getPlayerRank(HOURLY));
@@ -313,7 +316,8 @@ public static class LeaderboardLogic
         } 
         else 
         {
-            // First run for this board: the current period is recorded with zero credits.
+            // First run for this board, or a period that Update has just closed: the current
+            // period is recorded with zero credits.
             player.PLAYER_STATS.Add(name + "_leaderboard_index", currentTimePeriod);
             player.PLAYER_STATS.Add(name + "_leaderboard_amount", 0);
         }
