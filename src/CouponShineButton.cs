@@ -18,7 +18,7 @@ public class CouponShineButton : MonoBehaviour
 	
     void Update ()
     {
-		if(firstCheck)
+		if(firstCheck && App.DataHandler.getPlayer().coupons != null)
 		{
 			firstCheck = false;
 			valor = App.DataHandler.getPlayer().coupons.Count;

@@ -36,6 +36,9 @@ public class NewCouponWindow : MonoBehaviour
         }
 		
 		frameSkipper = 0;
+		// A window reused after an expired coupon starts again as not expired, with its redeem shown.
+		expired = false;
+		NGUITools.SetActive(redeemButton, true);
 		
 		//Usually this would be a switch, but there's only one kind of new coupon sent
 		couponTitleLabel.GetComponent<UILabel>().text = Localization.Localize(currentCoupon.Name);

@@ -114,10 +114,48 @@ public class CouponTests
 		Assert.False(popup.activeSelf);
 
 		// A coupon with 10 hours left is reminded of.
-		player.addCoupon(new Coupon(new Dictionary<string, object> { { "id", "bogo_3" }, { "type", "bogo" }, { "caller", "3" }, { "targetPackage", "2" }, { "expiration", "10" } }));
+		player.addCoupon(Bogo("bogo_3", "10"));
 		GameObject popup2 = Checker("popup2");
 		EngineHost.Run(2f);
 		Assert.True(popup2.activeSelf);
+	}
+
+	static Coupon Bogo(string id, string hours)
+	{
+		return new Coupon(new Dictionary<string, object> { { "id", id }, { "type", "bogo" }, { "caller", "3" }, { "targetPackage", "2" }, { "expiration", hours } });
+	}
+
+	[Fact]
+	public void TheNewCouponWindowTrashesAnExpiredCouponAndThenOffersTheNextOne()
+	{
+		Launch.Start();
+		PlayerData player = Launch.Player;
+		Coupon expired = Bogo("bogo_2", "0"), valid = Bogo("bogo_3", "10");
+		player.addCoupon(expired);
+		player.addCoupon(valid);
+		// The window as the scene holds it: its labels, and the save button's background and caption.
+		NewCouponWindow window = EngineHost.Load<NewCouponWindow>(w =>
+		{
+			w.currentCoupon = expired;
+			w.couponTitleLabel = Label("title");
+			w.descriptionLabel = Label("description");
+			w.expirationLabel = Label("expiration");
+			w.totalAmountLabel = Label("total");
+			new GameObject("background").AddComponent<UISprite>().transform.parent = w.saveButton.transform;
+			new GameObject("x").AddComponent<UILabel>().transform.parent = w.saveButton.transform;
+		});
+		EngineHost.Run(1.5f);
+		Assert.False(window.redeemButton.activeSelf);
+		window.SendMessage("Save");
+		Assert.Equal(new[] { valid }, player.Coupons);
+
+		// Shown again for the valid coupon, it offers the redeem and its save keeps the coupon.
+		window.currentCoupon = valid;
+		window.gameObject.SetActive(true);
+		EngineHost.Run(1.5f);
+		Assert.True(window.redeemButton.activeSelf);
+		window.SendMessage("Save");
+		Assert.Equal(new[] { valid }, player.Coupons);
 	}
 
 	[Fact]
