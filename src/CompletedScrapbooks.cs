@@ -76,7 +76,9 @@ public class CompletedScrapbooks : MonoBehaviour {
 		if(textura != null)
 			Debug.Log("textura no nula");
 
-		scrapbookTexture.mainTexture = textura;
+		// A late answer for a book paged away from is not the current request's, so it is dropped.
+		if(_imageRequest.completed && _imageRequest.imageTexture == textura)
+			scrapbookTexture.mainTexture = textura;
 	}
 
 	private void bindArrowButtons () {

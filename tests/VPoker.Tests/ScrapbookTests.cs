@@ -105,6 +105,29 @@ public class ScrapbookTests
 	}
 
 	[Fact]
+	public void PagingBackBeforeTheNextCompletedBooksImageArrivesKeepsTheShownBook()
+	{
+		Launch.Start(serverUrl: Launch.Server);
+		Assert.True(EngineHost.RunUntil(() => Launch.Player.Scrapbooks.Count == 2));
+		string[] books = Launch.Player.Scrapbooks.Keys.ToArray();
+		foreach (string book in books)
+			for (int piece = 1; piece <= 8; piece++)
+				Launch.Player.addScrapPiece(book, piece);
+		CompletedScrapbooks completed = EngineHost.Load<CompletedScrapbooks>();
+		Assert.True(EngineHost.RunUntil(() => completed.scrapbookTexture.mainTexture != null));
+		EngineHost.Step();
+		Texture shown = completed.scrapbookTexture.mainTexture;
+
+		// Forward then straight back: the second book's image arrives late and is not shown.
+		EngineHost.Tap(completed.forwardButton.gameObject);
+		EngineHost.Tap(completed.backButton.gameObject);
+		Assert.True(EngineHost.RunUntil(() => ImageRequest.ImageInLocal(books[1] + "v0.png")));
+		EngineHost.Step();
+		Assert.Equal("1", completed.currentLabel.text);
+		Assert.Same(shown, completed.scrapbookTexture.mainTexture);
+	}
+
+	[Fact]
 	public void WithoutItsImageThePageClosesAndWithoutKeysAChestOpensTheStore()
 	{
 		Launch.Start(serverUrl: Launch.Server);
