@@ -36,6 +36,7 @@ public class CurrencyTracker : Tracker  {
 		ECONOMY_VERSION = economyVersion;
 		if(lastEconomyVersion != ECONOMY_VERSION){
 			tracking.Clear();
+			dataStoring.SaveData(tracking, fileName);
 			saveEconomyVersion();
 		}
 	}
@@ -143,6 +144,8 @@ public class CurrencyTracker : Tracker  {
         synching = true;	
 		Dictionary<string, object> data = new Dictionary<string, object>();
 		data.Add("data", tracking);
+		// Events tracked while the post is on its way go to a new table, so the response drops only what was sent.
+		tracking = new Dictionary<string, object>();
 		data.Add("bucket", App.Storage.Player.playerBucket);
 		
 		// The economy field is left out while the version is unset (-1) or 0.
@@ -154,7 +157,7 @@ public class CurrencyTracker : Tracker  {
     }
 
 	/// <summary>
-	/// Totals are cleared on any response passed here; its content is not checked.
+	/// The totals sent are dropped on any response passed here; its content is not checked.
 	/// </summary>
 	void onRequestResponse(string method, Dictionary<string, object> response){	
 			synching = false;
@@ -169,14 +172,13 @@ public class CurrencyTracker : Tracker  {
         // sent.
         lastUpdate = System.DateTime.UtcNow;
         PlayerPrefs.SetString("CurrencyTrackerLastUpdate", lastUpdate.ToString());
-        tracking.Clear();
         try
         {
             dataStoring.SaveData(tracking, fileName);
         }
         catch (Exception ex)
         {
-            // By now the in-memory totals are already empty even if the saved file is not.
+            // By now the in-memory totals hold only what was tracked after the post, even if the saved file does not.
             Debug.LogException(ex);
         }
     }

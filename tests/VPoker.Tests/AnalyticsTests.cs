@@ -62,11 +62,14 @@ public class AnalyticsTests
 		string file = Path.Combine(folder, "config_files", "CurrencyTracker.txt");
 		Assert.Contains("\"Key Used\":3", File.ReadAllText(file));
 
-		// Next launch, 10 minutes later: the kept totals and the new event go to the server, and the device copy is cleared.
+		// Next launch, 10 minutes later: the kept totals and the new event go to the server, and the device copy keeps
+		// only what was tracked while the post was on its way.
 		Launch.Start(serverUrl: Launch.Server, folder: folder,
 			scene: () => PlayerPrefs.SetString("CurrencyTrackerLastUpdate", DateTime.UtcNow.AddMinutes(-10).ToString()));
 		App.Tracker.track(Events.KEY_USED, "Amount", 4);
-		Assert.True(EngineHost.RunUntil(() => File.ReadAllText(file).Trim() == "{}"));
+		App.Tracker.track(Events.KEY_USED, "Amount", 5);
+		Assert.True(EngineHost.RunUntil(() => !File.ReadAllText(file).Contains(":12")));
+		Assert.Equal("{\"Key Used\":5}", File.ReadAllText(file).Trim());
 		Assert.Equal(before + 7, ServerTotal(bucket, Events.KEY_USED));
 	}
 }
