@@ -231,8 +231,10 @@ public class SpecialsManager {
                 PostNotification(hhDefinition);
             }
         } else {
-            // A queue built for the other tier is replaced outright, along with its notifications.
+            // A queue built for the other tier is replaced outright, along with its notifications;
+            // the replacement is already saved.
             ScheduleAdvanceHappyHours();
+            return;
         }
 
         PlayerPrefs.SetString("happy_hour_queue", Json.Serialize(happyHours));

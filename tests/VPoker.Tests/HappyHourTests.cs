@@ -64,6 +64,28 @@ public class HappyHourTests
 	}
 
 	[Fact]
+	public void AQueueKeptFromBeforeTheFirstPurchaseIsReplacedWithItsNotifications()
+	{
+		// Today's entry fits both tiers, tomorrow's only a player who never paid.
+		List<object> kept = new List<object>
+		{
+			new Dictionary<string, object> { { "id", "3x_xp" }, { "starting", DateTime.Now.ToString() } },
+			new Dictionary<string, object> { { "id", RegularOnly[0] }, { "starting", DateTime.Now.AddDays(1).ToString() } },
+		};
+		Launch.Start(scene: () =>
+		{
+			PlayerPrefs.SetString("happy_hour_queue", Json.Serialize(kept));
+			Launch.Player.TotalPurchase = 4.99f;
+		});
+		List<string> week = SpecialsManager.GetAllHappyHours();
+		Assert.Equal("3x_xp", week[0]);
+		Assert.Equal(8, week.Count);
+		Assert.Empty(week.Intersect(RegularOnly));
+		// The kept queue and the posted notifications agree.
+		Assert.Equal(week.Skip(1).Select(Localization.Localize), HappyHourNotes.OrderBy(n => n.fireUtc).Select(n => n.message));
+	}
+
+	[Fact]
 	public void TheCalendarLabelsSevenDaysFromTodayWithTheirHappyHours()
 	{
 		Launch.Start();
