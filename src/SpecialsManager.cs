@@ -116,6 +116,11 @@ public class SpecialsManager {
         // the queued ids in order.
         SpecialsManager.IsActive("none");
 
+        // While the feature is locked there is no current happy hour, so none is listed.
+        if (currentHappyHour == null) {
+            return eventIds;
+        }
+
         eventIds.Add(currentHappyHour["id"].ToString());
 
         List<object> upcoming = Json.Deserialize(PlayerPrefs.GetString("happy_hour_queue", "[]")) as List<object>;

@@ -104,6 +104,16 @@ public class HappyHourTests
 		}
 	}
 
+	[Fact]
+	public void WhileHappyHourIsLockedTheCalendarOpensWithNoneListed()
+	{
+		Launch.Start(scene: () => FeatureLocker.Instance.GetFeatureFromName("HAPPY HOUR").unlockLevel = 5);
+		UICalendarDay prefab = EngineHost.Load<UICalendarDay>();
+		UICalendar calendar = EngineHost.Load<UICalendar>(c => c.dayPrefab = prefab.gameObject);
+		Assert.Empty(SpecialsManager.GetAllHappyHours());
+		Assert.All(calendar.table.GetComponentsInChildren<UICalendarDay>(true), d => Assert.Equal(Localization.Localize("-----"), d.detailLabel.text));
+	}
+
 	// The stored dates, as if the game were opened that many days later.
 	static string ShiftDays(string json, int days)
 	{
