@@ -95,8 +95,17 @@ public class FeatureCreeper : MonoBehaviour {
 
 	private void FeatureCheck(bool init = false){
 
+		// Without a FeatureLocker in the scene there is no unlock table, so the object stays as it is.
+		if(FeatureLocker.Instance == null){
+			return;
+		}
 		if(init){
-			SetUp(FeatureLocker.Instance.GetFeatureFromName(featureName));
+			FeatureLocker.LockedFeature feature = FeatureLocker.Instance.GetFeatureFromName(featureName);
+			SetUp(feature);
+			// SetUp has removed this creeper; its object stays as it is.
+			if(feature == null){
+				return;
+			}
 		}
 		CheckLock ();
 	}
