@@ -93,7 +93,8 @@ public class AuditTracker : MonoBehaviour
 			GUILayout.EndHorizontal();
 			GUI.color = Color.white;
 
-			// Scroll positions are kept for the first four trackers only.
+			// Scroll positions are kept for the first four trackers only; the rest are listed without
+			// a scroll view.
 			switch (tracker) 
 			{
 				case 0: scrollPosition0 = GUILayout.BeginScrollView(scrollPosition0); break;
@@ -119,7 +120,10 @@ public class AuditTracker : MonoBehaviour
 				GUILayout.Label(value.ToString(), counterStyle);
 				GUILayout.EndHorizontal();
 			}
-			GUILayout.EndScrollView();
+			if (tracker < 4) 
+			{
+				GUILayout.EndScrollView();
+			}
 			GUILayout.EndVertical();
 		}
 	}

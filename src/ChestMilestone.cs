@@ -10,10 +10,6 @@ public class ChestMilestone : MonoBehaviour {
 
 	private int rewardAmount;
 
-	/// <summary>
-	/// The closed sprite is applied before closedSpriteName is reassigned, so a second SetUp call
-	/// shows the reassigned name rather than the inspector value.
-	/// </summary>
 	public void SetUp(int reward){
 
 		rewardAmount = reward;
@@ -21,7 +17,6 @@ public class ChestMilestone : MonoBehaviour {
 		chestIcon.atlas = atlas;
 		chestIcon.spriteName = closedSpriteName;
 		chestIcon.MakePixelPerfect();
-		closedSpriteName = openSpriteName + GeneralPurchaseWindow.Instance.CurrencySpriteSuffix();
 
 	}
 
@@ -38,7 +33,7 @@ public class ChestMilestone : MonoBehaviour {
 
 	public void ShowOpen(){
 
-		chestIcon.spriteName = openSpriteName;
+		chestIcon.spriteName = openSpriteName + GeneralPurchaseWindow.Instance.CurrencySpriteSuffix();
 		chestIcon.MakePixelPerfect();
 	}
 }

@@ -183,8 +183,7 @@ public class Scrapbook : MonoBehaviour {
 		PlayerData player = App.DataHandler.getPlayer();
 		current = App.DataHandler.getPlayer().GetCurrentScrapbook();
 		var now = current;
-		// An empty name still enables the button here, but the next check hides its target.
-		treasureButton.collider.enabled = !(current==null);
+		treasureButton.collider.enabled = !string.IsNullOrEmpty(current);
 
 		if(current == null || current == string.Empty) {
 			NGUITools.SetActive(treasureButton.GetComponent<UIButtonActivate>().target, false);
