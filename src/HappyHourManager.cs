@@ -8,7 +8,8 @@ public class HappyHourManager : MonoBehaviour {
 	
 	private void UpdateDisplay(){
 
-		if(miniDisplay != null){
+		// While happy hour is locked there is no current one, so the label is left as it is.
+		if(miniDisplay != null && SpecialsManager.GetCurrentHappyHour() != null){
 			miniDisplay.text = Localization.Localize(SpecialsManager.GetCurrentHappyHour()["id"].ToString());
 		}
 		

@@ -112,6 +112,7 @@ public class HappyHourTests
 		UICalendar calendar = EngineHost.Load<UICalendar>(c => c.dayPrefab = prefab.gameObject);
 		Assert.Empty(SpecialsManager.GetAllHappyHours());
 		Assert.All(calendar.table.GetComponentsInChildren<UICalendarDay>(true), d => Assert.Equal(Localization.Localize("-----"), d.detailLabel.text));
+		Assert.DoesNotContain("Exception", Launch.Logged(() => { EngineHost.Load<HappyHourManager>(); EngineHost.Step(); }));
 	}
 
 	// The stored dates, as if the game were opened that many days later.
