@@ -98,10 +98,10 @@ public class CurrencyTracker : Tracker  {
         if (str == string.Empty)
         {
             // Storing the current time on first run makes the first sync wait the full interval.
-            PlayerPrefs.SetString("CurrencyTrackerLastUpdate", _ret.ToString());
+            PlayerPrefs.SetString("CurrencyTrackerLastUpdate", _ret.ToString(System.Globalization.CultureInfo.InvariantCulture));
             return _ret;
         }
-        _ret = DateTime.Parse(str);
+        _ret = DateTime.Parse(str, System.Globalization.CultureInfo.InvariantCulture);
         return _ret;
 	}
 	
@@ -171,7 +171,7 @@ public class CurrencyTracker : Tracker  {
         // The next interval counts from when the response arrived, not from when the request was
         // sent.
         lastUpdate = System.DateTime.UtcNow;
-        PlayerPrefs.SetString("CurrencyTrackerLastUpdate", lastUpdate.ToString());
+        PlayerPrefs.SetString("CurrencyTrackerLastUpdate", lastUpdate.ToString(System.Globalization.CultureInfo.InvariantCulture));
         try
         {
             dataStoring.SaveData(tracking, fileName);

@@ -171,14 +171,14 @@ public class RatingsFlow : MonoBehaviour {
             if (string.IsNullOrEmpty(lastPromptDateString)) {
                 return DateTime.UtcNow.AddDays(-15);
             } else {
-                // The value is stored with the current culture's ToString and read back with
-                // Parse. Changing the device culture between the two can make Parse throw.
-                DateTime date = DateTime.Parse(lastPromptDateString);
+                // The value is stored and read back in the invariant culture, so a change of
+                // device locale between the two still reads it.
+                DateTime date = DateTime.Parse(lastPromptDateString, System.Globalization.CultureInfo.InvariantCulture);
                 return date;
             }
         }
         set {
-            PlayerPrefs.SetString("ratings_last_prompted", value.ToString());
+            PlayerPrefs.SetString("ratings_last_prompted", value.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 
@@ -189,12 +189,12 @@ public class RatingsFlow : MonoBehaviour {
             if (string.IsNullOrEmpty(lastPromptDateString)) {
                 return DateTime.UtcNow.AddDays(-15);
             } else {
-                DateTime date = DateTime.Parse(lastPromptDateString);
+                DateTime date = DateTime.Parse(lastPromptDateString, System.Globalization.CultureInfo.InvariantCulture);
                 return date;
             }
         }
         set {
-            PlayerPrefs.SetString("inviter_last_prompted", value.ToString());
+            PlayerPrefs.SetString("inviter_last_prompted", value.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 
@@ -205,12 +205,12 @@ public class RatingsFlow : MonoBehaviour {
 			if (string.IsNullOrEmpty(lastPromptDateString)) {
 				return DateTime.UtcNow.AddDays(-15);
 			} else {
-				DateTime date = DateTime.Parse(lastPromptDateString);
+				DateTime date = DateTime.Parse(lastPromptDateString, System.Globalization.CultureInfo.InvariantCulture);
 				return date;
 			}
 		}
 		set {
-			PlayerPrefs.SetString("plusOne_last_prompted", value.ToString());
+			PlayerPrefs.SetString("plusOne_last_prompted", value.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		}
 	}
 

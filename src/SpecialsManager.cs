@@ -1,6 +1,7 @@
 using MiniJSON;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using pririto.plugins;
 using UnityEngine;
 
@@ -99,7 +100,7 @@ public class SpecialsManager {
                 ProgressQueue();
                 return IsActive(hhId);
             }else {
-                current["starting"] = DateTime.Parse(current["starting"].ToString());
+                current["starting"] = DateTime.Parse(current["starting"].ToString(), CultureInfo.InvariantCulture);
                 currentHappyHour = current;
 
                 return IsActive(hhId);
@@ -153,9 +154,9 @@ public class SpecialsManager {
                 Dictionary<string, object> next = queueHappyHour[0] as Dictionary<string, object>;
                 queueHappyHour.RemoveAt(0);
 
-                if (TimesMatch(DateTime.Parse(next["starting"].ToString()), DateTime.Now) && BelongsToQueue(next["id"].ToString())) {
+                if (TimesMatch(DateTime.Parse(next["starting"].ToString(), CultureInfo.InvariantCulture), DateTime.Now) && BelongsToQueue(next["id"].ToString())) {
                     nextHappyHour = next;
-                    nextHappyHour["starting"] = DateTime.Parse(nextHappyHour["starting"].ToString());
+                    nextHappyHour["starting"] = DateTime.Parse(nextHappyHour["starting"].ToString(), CultureInfo.InvariantCulture);
                 }
 
             } while(nextHappyHour == null && queueHappyHour.Count > 0);
@@ -167,7 +168,7 @@ public class SpecialsManager {
             } else {
                 currentHappyHour = nextHappyHour;
 
-                PlayerPrefs.SetString("current_happy_hour", Json.Serialize(currentHappyHour));
+                PlayerPrefs.SetString("current_happy_hour", Serialize(currentHappyHour));
 
                 if (queueHappyHour.Count == 0) {
                     ScheduleAdvanceHappyHours();
@@ -228,7 +229,7 @@ public class SpecialsManager {
             for (int i = 0; i < missing; i++) {
                 Dictionary<string, object> hhDefinition = new Dictionary<string, object> () {
                     { "id", GetRandomHH() },
-                    { "starting", DateTime.Parse(lastInTheQueue["starting"].ToString()).AddDays(i + 1) }
+                    { "starting", DateTime.Parse(lastInTheQueue["starting"].ToString(), CultureInfo.InvariantCulture).AddDays(i + 1) }
                 };
 
                 happyHours.Add(hhDefinition);
@@ -242,7 +243,7 @@ public class SpecialsManager {
             return;
         }
 
-        PlayerPrefs.SetString("happy_hour_queue", Json.Serialize(happyHours));
+        PlayerPrefs.SetString("happy_hour_queue", Serialize(happyHours));
     }
 
     /**
@@ -267,7 +268,7 @@ public class SpecialsManager {
             PostNotification(hhDefinition);
         }
 
-        PlayerPrefs.SetString("happy_hour_queue", Json.Serialize(hhInQueue));
+        PlayerPrefs.SetString("happy_hour_queue", Serialize(hhInQueue));
         PlayerPrefs.Save();
     }
 
@@ -293,10 +294,24 @@ public class SpecialsManager {
             PostNotification(hhDefinition);
         }
 
-        PlayerPrefs.SetString("happy_hour_queue", Json.Serialize(hhInQueue));
+        PlayerPrefs.SetString("happy_hour_queue", Serialize(hhInQueue));
         PlayerPrefs.Save();
 
         ProgressQueue();
+    }
+
+    /**
+     * Writes happy hours with their starting dates in the invariant culture, so they still read
+     * after the device locale changes.
+     **/
+    private static string Serialize(object happyHours) {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        try {
+            return Json.Serialize(happyHours);
+        } finally {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     /**

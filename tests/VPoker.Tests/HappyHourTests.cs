@@ -1,6 +1,7 @@
 // Jobs 20 and 21: happy hour (SpecialsManager, HappyHourManager) and its calendar (UICalendar, UICalendarDay, UICalendarBlock, UICalendarEvent).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using MiniJSON;
@@ -121,7 +122,7 @@ public class HappyHourTests
 		object data = Json.Deserialize(json);
 		List<object> list = data as List<object> ?? new List<object> { data };
 		foreach (Dictionary<string, object> hh in list)
-			hh["starting"] = DateTime.Parse(hh["starting"].ToString()).AddDays(days).ToString();
+			hh["starting"] = DateTime.Parse(hh["starting"].ToString(), CultureInfo.InvariantCulture).AddDays(days).ToString(CultureInfo.InvariantCulture);
 		return Json.Serialize(data);
 	}
 }

@@ -1,5 +1,6 @@
 // Job 1: the start and the bundled data, both editions.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -59,7 +60,7 @@ public class StartTests
 	}
 
 	[Fact]
-	public void TheProfileLoadsAfterTheDeviceLocaleChanged()
+	public void TheProfileAndScheduleLoadAfterTheDeviceLocaleChanged()
 	{
 		string folder = Path.Combine(Path.GetTempPath(), "vpoker-tests", Guid.NewGuid().ToString("N"));
 		CultureInfo culture = CultureInfo.CurrentCulture;
@@ -71,8 +72,10 @@ public class StartTests
 			App.Purchases.Purchase("vpoker_credits2");
 			DateTime created = Launch.Player.created_at, daily = Launch.Player.last_daily_credits, egg = Launch.Player.Eggs.Values.Single();
 
+			List<string> week = SpecialsManager.GetAllHappyHours();
 			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-			Launch.Start(folder: folder);
+			Assert.DoesNotContain("Exception", Launch.Logged(() => Launch.Start(folder: folder)));
+			Assert.Equal(week, SpecialsManager.GetAllHappyHours());
 			Assert.Equal(created, Launch.Player.created_at, TimeSpan.FromSeconds(1));
 			Assert.Equal(daily, Launch.Player.last_daily_credits, TimeSpan.FromSeconds(1));
 			Assert.Equal(egg, Launch.Player.Eggs.Values.Single(), TimeSpan.FromSeconds(1));

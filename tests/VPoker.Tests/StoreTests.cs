@@ -23,7 +23,7 @@ public class StoreTests
 	// Today's happy hour (stored as the game stores it) is none, so no purchase special doubles or adds.
 	public static void NoHappyHour()
 	{
-		PlayerPrefs.SetString("current_happy_hour", MiniJSON.Json.Serialize(new System.Collections.Generic.Dictionary<string, object> { { "id", "none" }, { "starting", System.DateTime.Now.ToString() } }));
+		PlayerPrefs.SetString("current_happy_hour", MiniJSON.Json.Serialize(new System.Collections.Generic.Dictionary<string, object> { { "id", "none" }, { "starting", System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture) } }));
 	}
 
 	[Fact]
