@@ -65,7 +65,7 @@ public class AnalyticsTests
 		// Next launch, 10 minutes later: the kept totals and the new event go to the server, and the device copy keeps
 		// only what was tracked while the post was on its way.
 		Launch.Start(serverUrl: Launch.Server, folder: folder,
-			scene: () => PlayerPrefs.SetString("CurrencyTrackerLastUpdate", DateTime.UtcNow.AddMinutes(-10).ToString()));
+			scene: () => PlayerPrefs.SetString("CurrencyTrackerLastUpdate", DateTime.UtcNow.AddMinutes(-10).ToString(System.Globalization.CultureInfo.InvariantCulture)));
 		App.Tracker.track(Events.KEY_USED, "Amount", 4);
 		App.Tracker.track(Events.KEY_USED, "Amount", 5);
 		Assert.True(EngineHost.RunUntil(() => !File.ReadAllText(file).Contains(":12")));

@@ -70,8 +70,8 @@ public class HappyHourTests
 		// Today's entry fits both tiers, tomorrow's only a player who never paid.
 		List<object> kept = new List<object>
 		{
-			new Dictionary<string, object> { { "id", "3x_xp" }, { "starting", DateTime.Now.ToString() } },
-			new Dictionary<string, object> { { "id", RegularOnly[0] }, { "starting", DateTime.Now.AddDays(1).ToString() } },
+			new Dictionary<string, object> { { "id", "3x_xp" }, { "starting", DateTime.Now.ToString(CultureInfo.InvariantCulture) } },
+			new Dictionary<string, object> { { "id", RegularOnly[0] }, { "starting", DateTime.Now.AddDays(1).ToString(CultureInfo.InvariantCulture) } },
 		};
 		Launch.Start(scene: () =>
 		{

@@ -50,15 +50,15 @@ public class RatingsTests
 		Assert.Equal(1, PlayerPrefs.GetInt("inviter_has_rated"));
 
 		// Four days later the rating prompt is back; after the third cancel it never returns.
-		PlayerPrefs.SetString("ratings_last_prompted", DateTime.UtcNow.AddDays(-4).ToString());
+		PlayerPrefs.SetString("ratings_last_prompted", DateTime.UtcNow.AddDays(-4).ToString(System.Globalization.CultureInfo.InvariantCulture));
 		Open(flow);
 		Assert.True(enjoying.activeSelf);
 		flow.SendMessage("cancel");
-		PlayerPrefs.SetString("ratings_last_prompted", DateTime.UtcNow.AddDays(-4).ToString());
+		PlayerPrefs.SetString("ratings_last_prompted", DateTime.UtcNow.AddDays(-4).ToString(System.Globalization.CultureInfo.InvariantCulture));
 		Open(flow);
 		flow.SendMessage("cancel");
 		NGUITools.SetActive(enjoying, false);
-		PlayerPrefs.SetString("ratings_last_prompted", DateTime.UtcNow.AddDays(-4).ToString());
+		PlayerPrefs.SetString("ratings_last_prompted", DateTime.UtcNow.AddDays(-4).ToString(System.Globalization.CultureInfo.InvariantCulture));
 		Open(flow);
 		Assert.False(enjoying.activeSelf);
 		Assert.Equal(3, PlayerPrefs.GetInt("ratings_times_canceled"));
