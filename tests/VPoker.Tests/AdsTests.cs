@@ -1,4 +1,4 @@
-// Job 11: ads and rewarded video (AdsWrapper over AppLovinWrapper and ChartboostPlugin, EarnMoreWindow, VideoWindow).
+// Ads and rewarded video (AdsWrapper over AppLovinWrapper and ChartboostPlugin, EarnMoreWindow, VideoWindow).
 using System.Reflection;
 using Chartboost;
 using UnityEngine;

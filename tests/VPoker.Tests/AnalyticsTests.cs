@@ -1,4 +1,4 @@
-// Job 24: analytics (TrackerManager, Tracker, CurrencyTracker, AmplitudeTracker, VPokerTrackingComponent, UIButtonLog(Manager), PropertyLogManager).
+// Analytics (TrackerManager, Tracker, CurrencyTracker, AmplitudeTracker, VPokerTrackingComponent, UIButtonLog(Manager), PropertyLogManager).
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Job 5: partner-install bonus (UIBonusBonus, UIGameTitle).
+// Partner-install bonus (UIBonusBonus, UIGameTitle).
 using System.Linq;
 using UnityEngine;
 

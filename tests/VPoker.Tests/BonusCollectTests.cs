@@ -1,4 +1,4 @@
-// Job 4: periodic bonus collect (MegaBonusCollect, BonusCollectCountdown).
+// Periodic bonus collect (MegaBonusCollect, BonusCollectCountdown).
 using System;
 using System.Linq;
 using pririto.plugins;

@@ -1,4 +1,4 @@
-// Job 22: the VIP prize cycle (BribeCycle, Bribe, VipRecognitionFriday), run on each server answer.
+// The VIP prize cycle (BribeCycle, Bribe, VipRecognitionFriday), run on each server answer.
 using System;
 using System.Linq;
 using pririto.plugins;

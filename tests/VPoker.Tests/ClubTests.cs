@@ -1,4 +1,4 @@
-// Job 15: clubs (ClubManager, UIClub, UIClubsBoard, UIClubCompetitiveRanking, ClubBonusPlate, ClubScoreNotificationManager).
+// Clubs (ClubManager, UIClub, UIClubsBoard, UIClubCompetitiveRanking, ClubBonusPlate, ClubScoreNotificationManager).
 using System.Linq;
 using System.Reflection;
 using UnityEngine;

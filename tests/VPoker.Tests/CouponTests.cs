@@ -1,4 +1,4 @@
-// Jobs 6 and 7: coupons (grant, list, expiry, reminder, redeem) and server awards (award coupons and their window).
+// Coupons (grant, list, expiry, reminder, redeem) and server awards (award coupons and their window).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

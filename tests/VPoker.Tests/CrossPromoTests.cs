@@ -1,4 +1,4 @@
-// Job 32: cross-promotion ("more games"): the promotions become tiles cut from one sprite sheet; a tile opens its link.
+// Cross-promotion ("more games"): the promotions become tiles cut from one sprite sheet; a tile opens its link.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -20,7 +20,7 @@ public class CrossPromoTests
 		List<Dictionary<string, object>> promotions = new List<Dictionary<string, object>>();
 		for (int i = 0; i < 6; i++)
 			promotions.Add(new Dictionary<string, object> { { "tag", "Game " + i }, { "urls", new Dictionary<string, string> { { "ios", "ios/" + i }, { "android", "market://details?id=game" + i } } } });
-		// Nothing in the program calls loadRemoteAsset or fills data (jobs.md B-C6): the test plays that part.
+		// Nothing in the program calls loadRemoteAsset or fills data: the test plays that part.
 		typeof(MoreGamesWindow).GetField("data", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(window, promotions);
 		typeof(MoreGamesWindow).GetMethod("loadRemoteAsset", BindingFlags.Instance | BindingFlags.NonPublic)
 			.Invoke(window, new object[] { Launch.Server + "/system/scrapbooks/promotions.png", "3" });

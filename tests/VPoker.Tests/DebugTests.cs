@@ -1,4 +1,4 @@
-// Job 29: debug panels, shown only on the company's devices; their buttons change the player as labelled.
+// Debug panels, shown only on the company's devices; their buttons change the player as labelled.
 using System.Linq;
 using pririto.storage;
 using UnityEngine;

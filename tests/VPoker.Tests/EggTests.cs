@@ -1,4 +1,4 @@
-// Job 14: eggs (UIEggTable, UIEgg, StoreEggs).
+// Eggs (UIEggTable, UIEgg, StoreEggs).
 using UnityEngine;
 
 public class EggTests

@@ -1,4 +1,4 @@
-// Job 35: tweens and fades (FadeInOnActivate, FadeOutWhenTriggered, HideSelfAfterTweens, OnDisableResetTween(s), WelcomeEffect, SaveAlpha).
+// Tweens and fades (FadeInOnActivate, FadeOutWhenTriggered, HideSelfAfterTweens, OnDisableResetTween(s), WelcomeEffect, SaveAlpha).
 using UnityEngine;
 
 public class FadeTests

@@ -1,4 +1,4 @@
-// Job 17: feature unlocks by level (FeatureLocker, FeatureCreeper, FeaturePopUp, FeatureTimeLine, TimelineItem).
+// Feature unlocks by level (FeatureLocker, FeatureCreeper, FeaturePopUp, FeatureTimeLine, TimelineItem).
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

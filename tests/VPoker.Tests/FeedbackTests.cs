@@ -1,4 +1,4 @@
-// Job 18: result and level-up feedback (FeedbackOverlay, ItemsGrantedWindow, Level5Award, PlayerStatsUIDeductibles).
+// Result and level-up feedback (FeedbackOverlay, ItemsGrantedWindow, Level5Award, PlayerStatsUIDeductibles).
 using System.Reflection;
 using UnityEngine;
 

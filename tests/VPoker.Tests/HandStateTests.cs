@@ -1,4 +1,4 @@
-// Job 34: the hand state machine goes through the phases in order and wraps round to a fresh hand.
+// The hand state machine goes through the phases in order and wraps round to a fresh hand.
 public class HandStateTests
 {
 	[Fact]

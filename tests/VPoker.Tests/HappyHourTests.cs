@@ -1,4 +1,4 @@
-// Jobs 20 and 21: happy hour (SpecialsManager, HappyHourManager) and its calendar (UICalendar, UICalendarDay, UICalendarBlock, UICalendarEvent).
+// Happy hour (SpecialsManager, HappyHourManager) and its calendar (UICalendar, UICalendarDay, UICalendarBlock, UICalendarEvent).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// Job 33: the NGUI inventory example scripts: items from the database are equipped, at random, and swapped by slot.
+// The NGUI inventory example scripts: items from the database are equipped, at random, and swapped by slot.
 using System.Collections.Generic;
 using UnityEngine;
 

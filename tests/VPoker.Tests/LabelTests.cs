@@ -1,4 +1,4 @@
-// Job 35: labels and counters (TickerLabel, CountUpLabel, TweenSlider).
+// Labels and counters (TickerLabel, CountUpLabel, TweenSlider).
 using UnityEngine;
 
 public class LabelTests

@@ -1,4 +1,4 @@
-// Job 27: the language set at start and by a choice; labels show the localized text and the player's data.
+// The language set at start and by a choice; labels show the localized text and the player's data.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;

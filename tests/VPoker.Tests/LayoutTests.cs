@@ -1,4 +1,4 @@
-// Job 28: a change of screen shape applies each saved portrait/landscape preset.
+// A change of screen shape applies each saved portrait/landscape preset.
 using UnityEngine;
 
 public class LayoutTests

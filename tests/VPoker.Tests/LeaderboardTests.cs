@@ -1,4 +1,4 @@
-// Job 16: leaderboards (LeaderboardLogic, LeaderboardData, LeaderboardPlayer, UILeaderboard, UIRankPlate, UIPrizeboard, UIRankNotification, UIRankWin).
+// Leaderboards (LeaderboardLogic, LeaderboardData, LeaderboardPlayer, UILeaderboard, UIRankPlate, UIPrizeboard, UIRankNotification, UIRankWin).
 using System;
 using System.Linq;
 using UnityEngine;

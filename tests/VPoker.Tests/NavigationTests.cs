@@ -1,4 +1,4 @@
-// Job 35: scene navigation, quit, the drop-down list and a fired message (LoadSceneButton, QuitGameButton,
+// Scene navigation, quit, the drop-down list and a fired message (LoadSceneButton, QuitGameButton,
 // DropDownButtonList, GenericMessageScript).
 using System.Reflection;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 10: the remove-ads purchase (NoAdsPopupButton, NoAdsPurchaseManager, DisableOnNoAds/EnableOnNoAds, RemoveAdsReceipt).
+// The remove-ads purchase (NoAdsPopupButton, NoAdsPurchaseManager, DisableOnNoAds/EnableOnNoAds, RemoveAdsReceipt).
 using pririto.storage;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Job 25: local notifications and their settings (LocalNotificationsComponent, LocalNotificationsPlugin, PushNotificationSliders, UIPushSlider, ToggleableButton, PushNotifier).
+// Local notifications and their settings (LocalNotificationsComponent, LocalNotificationsPlugin, PushNotificationSliders, UIPushSlider, ToggleableButton, PushNotifier).
 using System;
 using System.IO;
 using System.Linq;

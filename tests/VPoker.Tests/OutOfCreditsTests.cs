@@ -1,4 +1,4 @@
-// Job 12: out of credits (OutOfCreditsMessage opens the store for OutOfCredits; OOCFlow's whale reward pays).
+// Out of credits (OutOfCreditsMessage opens the store for OutOfCredits; OOCFlow's whale reward pays).
 using System.Reflection;
 using pririto.storage;
 using UnityEngine;

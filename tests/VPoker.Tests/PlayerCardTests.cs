@@ -1,4 +1,4 @@
-// Job 9: the player card (UIPlayerCard, BonusImpulseWindow) follows total purchases and the playercard knob.
+// The player card (UIPlayerCard, BonusImpulseWindow) follows total purchases and the playercard knob.
 using UnityEngine;
 
 public class PlayerCardTests

@@ -1,4 +1,4 @@
-// Job 3: profile name and avatar (UIProfile, AvatarManager, AvatarSlot).
+// Profile name and avatar (UIProfile, AvatarManager, AvatarSlot).
 using UnityEngine;
 
 public class ProfileTests

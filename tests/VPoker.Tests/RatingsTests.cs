@@ -1,4 +1,4 @@
-// Job 23: ratings, recommend and update prompts (RatingsFlow, AppRaterComponent, VPokerAppRaterComponent, UpdatePrompt, UpdateAppPrompt).
+// Ratings, recommend and update prompts (RatingsFlow, AppRaterComponent, VPokerAppRaterComponent, UpdatePrompt, UpdateAppPrompt).
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 13: scrapbooks and chests (Scrapbook, Scrap, Chest, ChestMilestone, CompletedScrapbooks).
+// Scrapbooks and chests (Scrapbook, Scrap, Chest, ChestMilestone, CompletedScrapbooks).
 using System.Collections.Generic;
 using System.Linq;
 using pririto.net;

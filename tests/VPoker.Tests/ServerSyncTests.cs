@@ -1,4 +1,4 @@
-// Job 2: server sync of the player with the stand-in server (users API, knobs, scrapbooks and their image, pause and resume).
+// Server sync of the player with the stand-in server (users API, knobs, scrapbooks and their image, pause and resume).
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Job 26: social and game services (FacebookComponent, UIInviteFriendsSocialViralButton, UIAchievementButton, AchievementsManager, NativeLeaderboardsComponent).
+// Social and game services (FacebookComponent, UIInviteFriendsSocialViralButton, UIAchievementButton, AchievementsManager, NativeLeaderboardsComponent).
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Job 31: the sound setting switches the sound and is kept; a clip plays.
+// The sound setting switches the sound and is kept; a clip plays.
 using System.IO;
 using System.Reflection;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 35: particles and sprites (EmitParticleScript, OnDisableDestroyParticles, SpriteChange, VariableGameBasedSprite, UseCurrenySprite).
+// Particles and sprites (EmitParticleScript, OnDisableDestroyParticles, SpriteChange, VariableGameBasedSprite, UseCurrenySprite).
 using UnityEngine;
 
 public class SpriteTests

@@ -1,4 +1,4 @@
-// Job 1: the start and the bundled data, both editions.
+// The start and the bundled data, both editions.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// Job 8: store and purchases (InAppPurchasesManager, GeneralPurchaseWindow, ScalePurchaseOnShow, BuyItem, PackagesManager).
+// Store and purchases (InAppPurchasesManager, GeneralPurchaseWindow, ScalePurchaseOnShow, BuyItem, PackagesManager).
 using System.Linq;
 using pririto.storage;
 using UnityEngine;

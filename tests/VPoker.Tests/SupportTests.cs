@@ -1,4 +1,4 @@
-// Job 30: support email and help (OpenEmailButton, EmailSupport, ButtonOpenHelpShift).
+// Support email and help (OpenEmailButton, EmailSupport, ButtonOpenHelpShift).
 using System;
 using System.IO;
 using UnityEngine;

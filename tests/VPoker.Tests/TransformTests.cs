@@ -1,4 +1,4 @@
-// Job 35: transforms and scrolling (FreezeLocalPosition, FreezeRotation, shake, rotate, ResetScrollBar, UICenterOnTarget).
+// Transforms and scrolling (FreezeLocalPosition, FreezeRotation, shake, rotate, ResetScrollBar, UICenterOnTarget).
 using UnityEngine;
 
 public class TransformTests

@@ -1,4 +1,4 @@
-// Job 35: visibility by platform and by children (HideByPlatform, DisableObjectOnPlatform, DisableItems, DeactivateParentWhenAllChildrenAreInactive).
+// Visibility by platform and by children (HideByPlatform, DisableObjectOnPlatform, DisableItems, DeactivateParentWhenAllChildrenAreInactive).
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Job 19: the window queue (WindowsManager, AbstractWindowsManager, ConnectionlessPopupManager, CameraManager, CameraOperator, CameraButtonActivate, TabWindowManager).
+// The window queue (WindowsManager, AbstractWindowsManager, ConnectionlessPopupManager, CameraManager, CameraOperator, CameraButtonActivate, TabWindowManager).
 using System.Linq;
 using UnityEngine;
 
