@@ -72,9 +72,9 @@ public static class PropertyLogManager
 
         // string version of above dictionary
         string str = string.Empty;
-        foreach (var property2 in properties)
+        foreach (var entry in properties)
         {
-            str += property2.Key + ": " + property2.Value + ", ";
+            str += entry.Key + ": " + entry.Value + ", ";
         }
         // Strips the trailing ", "; the dictionary always holds at least two entries, so the
         // string is never too short.
