@@ -135,8 +135,7 @@ public class DataStoring {
      * Stringifies the data. It's the delegate for ParseAndStringify
      **/
     private string stringify(object data) {
-        string stringified = Json.Serialize(data);
-        return stringified;
+        return Json.Serialize(data);
     }
 
 	/**
