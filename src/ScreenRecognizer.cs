@@ -83,7 +83,7 @@ public class ScreenRecognizer : MonoBehaviour {
 		{
 			// Example: 1920x1080 gives a diagonal of about 2203 pixels; at 326 dpi that is about
 			// 6.76 inches.
-			float diagonalSize = (float) Mathf.Sqrt(Screen.width * Screen.width + Screen.height * Screen.height);
+			float diagonalSize = Mathf.Sqrt(Screen.width * Screen.width + Screen.height * Screen.height);
 			size = diagonalSize / DPI;
 		}
 		Debug.Log("Screen size calculated to be " + size);
@@ -105,10 +105,10 @@ public class ScreenRecognizer : MonoBehaviour {
 
 
 	
-	private void ControlAutoRotation(Orientation O){
+	private void ControlAutoRotation(Orientation orientation){
 		
 		// Portrait
-		if (O == Orientation.PORTRAIT) {
+		if (orientation == Orientation.PORTRAIT) {
 			Screen.autorotateToLandscapeLeft = false;
 			Screen.autorotateToLandscapeRight = false;
 			Screen.autorotateToPortrait = true;
@@ -118,7 +118,7 @@ public class ScreenRecognizer : MonoBehaviour {
 		}
 		
 		// Landscape
-		if (O == Orientation.LANDSCAPE) {
+		if (orientation == Orientation.LANDSCAPE) {
 			Screen.autorotateToLandscapeLeft = true;
 			Screen.autorotateToLandscapeRight = true;
 			Screen.autorotateToPortrait = false;
@@ -128,7 +128,7 @@ public class ScreenRecognizer : MonoBehaviour {
 		}
 		
 		// Both landscape and portrait
-		if (O == Orientation.BOTH) {
+		if (orientation == Orientation.BOTH) {
 			Screen.autorotateToLandscapeLeft = true;
 			Screen.autorotateToLandscapeRight = true;
 			Screen.autorotateToPortrait = true;
@@ -138,7 +138,7 @@ public class ScreenRecognizer : MonoBehaviour {
 		}
 		
 		// Portrait style for iPhone
-		if (O == Orientation.IPHONE) {
+		if (orientation == Orientation.IPHONE) {
 			Screen.autorotateToPortrait = true;
 			Screen.autorotateToPortraitUpsideDown = true;
 			
