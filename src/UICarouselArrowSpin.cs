@@ -14,15 +14,14 @@ public class UICarouselArrowSpin : MonoBehaviour
 	/// Continuous motor spin. OnClick uses a single torque impulse instead.
 	/// </summary>
 	public void SpinHinge() {
-		var mHinge = hinge;
-		mHinge.useMotor = true;
+		hinge.useMotor = true;
 		
 		JointMotor motor = new JointMotor();
 		motor.force = mForce;
 		motor.targetVelocity = mTargetVelocity;
 		motor.freeSpin = true;
 		
-		mHinge.motor = motor;
+		hinge.motor = motor;
 	}
 	public void TorqueHinge(){
 		hinge.rigidbody.AddRelativeTorque(0,mForce,0);
