@@ -27,30 +27,30 @@ public class ScalePurchasesWindow : MonoBehaviour
 		
 		DefaultDataBind[] dataBinds = this.GetComponentsInChildren<DefaultDataBind>();
 		
-		foreach(DefaultDataBind temp in dataBinds)
+		foreach(DefaultDataBind dataBind in dataBinds)
 		{
 			// Each data-bound index moves up one slot, so tier 2 shows the same things as tier 1
 			// but one step higher.
-			int n = int.Parse(temp.index);
+			int n = int.Parse(dataBind.index);
 			n ++;
-			temp.index = n.ToString();
+			dataBind.index = n.ToString();
 		}
 		
 		UIButtonMessage[] messages = this.GetComponentsInChildren<UIButtonMessage>();
 		
-		foreach(UIButtonMessage temp in messages)
+		foreach(UIButtonMessage message in messages)
 		{
-			if(temp.functionName.IndexOf("SetChoice") < 0)
+			if(message.functionName.IndexOf("SetChoice") < 0)
 				continue;
 			
-			string good = temp.functionName;
+			string functionName = message.functionName;
 			// Only the last digit of the function name is bumped, so SetChoice9 becomes
 			// SetChoice10 and its message name changes.
-			string m = good.Substring(good.Length-1, 1);
-			int n = int.Parse(m);
+			string lastDigit = functionName.Substring(functionName.Length-1, 1);
+			int n = int.Parse(lastDigit);
 			n ++;
 			
-			temp.functionName = temp.functionName.Substring(0, temp.functionName.Length-1) + n;
+			message.functionName = message.functionName.Substring(0, message.functionName.Length-1) + n;
 		}
 		
 		// ScaleChoice is sent only after the bindings and buttons have been renumbered.
