@@ -45,8 +45,8 @@ public class PushNotificationSliders : MonoBehaviour {
 		// UIPushSlider relies on this.
 		for(int i = 0; i < pushList.Count; i++)
 		{
-			GameObject temp = NGUITools.AddChild(grid.gameObject , prefab);
-			UIPushSlider pushSlider = temp.GetComponent<UIPushSlider>();
+			GameObject sliderObject = NGUITools.AddChild(grid.gameObject , prefab);
+			UIPushSlider pushSlider = sliderObject.GetComponent<UIPushSlider>();
 			pushSlider.SetParams(GetNameFromType(pushList[i]), pushList[i]);
 			sliderList.Add(pushSlider);
 		}
