@@ -190,8 +190,7 @@ public class UIPlayerCard : MonoBehaviour
     private int GetIndexFromSliderValue(float val)
     {
         //The value of the slider when the player gets the next raise
-        int currentIndex = Mathf.Min(Mathf.FloorToInt(val * 10), bonusPercents.Length - 1);
-        return currentIndex;
+        return Mathf.Min(Mathf.FloorToInt(val * 10), bonusPercents.Length - 1);
     }
     
     private void UpdateTotalSpent(float val)
@@ -203,20 +202,20 @@ public class UIPlayerCard : MonoBehaviour
         
         if(progressBar2 != null) progressBar2.sliderValue = Mathf.Max(barVal, 0.01f);
         
-        float temp;
+        float dollars;
 		if(isSmall){
 			// The label counts up from the level start in 100-dollar steps, matching the 100f
 			// divisor in TweenSlider.
-			if(dollarsSpent<1000) temp = totalAmounts[0] + 100 * val;
-			else temp = totalAmounts[1] *  val;
+			if(dollarsSpent<1000) dollars = totalAmounts[0] + 100 * val;
+			else dollars = totalAmounts[1] *  val;
 		}else{
-			temp=totalAmounts[totalAmounts.Length -1] * val;
+			dollars=totalAmounts[totalAmounts.Length -1] * val;
 		}
-		int floatval = Mathf.FloorToInt(temp);
+		int dollarsShown = Mathf.FloorToInt(dollars);
         
         if(null != totalSpentLabel)
         {
-            totalSpentLabel.text = "$" + floatval.ToString();
+            totalSpentLabel.text = "$" + dollarsShown.ToString();
         }
         
         //HANFLE MATCHING BACKGROUND
