@@ -313,7 +313,7 @@ public static class ClubManager
 		_milestoneRewards.Add(25000);
 
 		///// rollover /////
-		string[] rankedOnRaw = ((string)clubData["ranked_on"].ToString()).Split("-".ToCharArray());
+		string[] rankedOnRaw = clubData["ranked_on"].ToString().Split("-".ToCharArray());
 		int rankedY = int.Parse(rankedOnRaw[0]);
 		int rankedM = int.Parse(rankedOnRaw[1]);
 		int rankedD = int.Parse(rankedOnRaw[2]);

@@ -65,7 +65,7 @@ public class CouponTable : MonoBehaviour
 	{
 		for (int i = 0; i < num; i++) 
 		{
-			GameObject go = (GameObject)NGUITools.AddChild(transform.gameObject, couponPrefab);
+			GameObject go = NGUITools.AddChild(transform.gameObject, couponPrefab);
 			CouponInfo CCI = go.GetComponent<CouponInfo>();
 			couponList.Add(CCI);
 			

@@ -136,7 +136,7 @@ public class CurrencyTracker : Tracker  {
         TimeSpan timeSinceSync = DateTime.UtcNow - lastUpdate;
         // With 3 minutes set, 3.5 minutes since the last sync gives 0.5 and posts; exactly 3 gives
         // 0 and waits.
-        double numMin = timeSinceSync.TotalMinutes - (double)minutesToUpdate;		
+        double numMin = timeSinceSync.TotalMinutes - minutesToUpdate;		
         if (numMin <= 0)
         {
             return;
