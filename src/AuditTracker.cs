@@ -116,8 +116,7 @@ public class AuditTracker : MonoBehaviour
 					GUI.color = Color.white;
 				}
 				GUILayout.Label(pair.Key, listStyle);
-				int value = pair.Value;
-				GUILayout.Label(value.ToString(), counterStyle);
+				GUILayout.Label(pair.Value.ToString(), counterStyle);
 				GUILayout.EndHorizontal();
 			}
 			if (tracker < 4) 
