@@ -431,9 +431,9 @@ public static class ClubManager
 	private static void calculateServerOffsetTime(int serverEpoch)
 	{
 		// Unix epoch seconds converted to a UTC DateTime.
-		DateTime dummy = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(serverEpoch);
+		DateTime serverDayEnd = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(serverEpoch);
 		// Positive when the server's end of day is ahead of local UTC now.
-		_serverOffsetTime = dummy - DateTime.UtcNow;
+		_serverOffsetTime = serverDayEnd - DateTime.UtcNow;
 	}
 
 	// get midnight, add 24 hours, subtract UtcNow, add server offset
@@ -507,8 +507,8 @@ public static class ClubManager
 			int reward = rank <= 9 ? rewardByRank[rank] : 0;
 			rank++;
 			Dictionary<string, object> stats = (Dictionary<string, object>)thing;
-			ClubStat ocsStats = new ClubStat(rank, (string)stats["name"], (int)stats["score"], rank == _clubRank, reward);
-			_leaderboard.Add(ocsStats);
+			ClubStat clubStat = new ClubStat(rank, (string)stats["name"], (int)stats["score"], rank == _clubRank, reward);
+			_leaderboard.Add(clubStat);
 		}
 
 		List<object> leaderboardTopList = (List<object>)leaderboardData["leaderboard_top"];
@@ -518,8 +518,8 @@ public static class ClubManager
 			int reward = rank <= 9 ? rewardByRank[rank] : 0;
 			rank++;
 			Dictionary<string, object> stats = (Dictionary<string, object>)thing;
-			ClubStat ocsStats = new ClubStat(rank, (string)stats["name"], (int)stats["score"], rank == _clubRank, reward);
-			_leaderboardTop.Add(ocsStats);
+			ClubStat clubStat = new ClubStat(rank, (string)stats["name"], (int)stats["score"], rank == _clubRank, reward);
+			_leaderboardTop.Add(clubStat);
 		}
 
 		// one callback for leaderboards, one for scores (so we can nab club score on leaderboard load)
