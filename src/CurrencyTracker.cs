@@ -63,14 +63,14 @@ public class CurrencyTracker : Tracker  {
 	void add(string eventName, string delta){
 		// Throws before anything is stored if the value is null or not numeric in the current
 		// culture; negative values lower the total.
-		decimal myDecimal = decimal.Parse(delta);
+		decimal amount = decimal.Parse(delta);
 		if (tracking.ContainsKey(eventName)){
 			// The stored value goes through its text so any number type read back from the device
 			// adds in, e.g. 10 then "-2.5" gives 7.5.
 			decimal alreadyCount = decimal.Parse(tracking[eventName].ToString());
-			tracking[eventName]= alreadyCount + myDecimal;
+			tracking[eventName]= alreadyCount + amount;
 		} else {
-			tracking.Add(eventName, myDecimal);
+			tracking.Add(eventName, amount);
 		}
 		// Saving on every add keeps totals across a restart that comes before the next sync.
 		dataStoring.SaveData(tracking, fileName);
