@@ -65,31 +65,31 @@ public class AvatarManager : MonoBehaviour
 	
 	public string GetSpriteFromIndex(int index)
 	{
-		string temp = string.Empty;
+		string sprite = string.Empty;
 		// Returns an empty string for any out-of-range index instead of throwing.
 		if(index >= (avatarList.Count) || index < 0)
 		{
-			return temp;
+			return sprite;
 		}
 		
-		temp = avatarList[index];
+		sprite = avatarList[index];
 		
-		return temp;
+		return sprite;
 	}
 	
 	public int GetIndexFromSprite(string spriteName)
 	{
-		int temp = 0;
+		int index = 0;
 		for(int i=0; i < avatarList.Count; i++)
 		{
 			if(avatarList[i] == spriteName)
 			{
-				temp = i;
+				index = i;
 				break;
 			}
 		}
 		
-		return temp;
+		return index;
 	}
 	
 	private void SetProfileIcon(string SpriteName)
