@@ -38,7 +38,7 @@ public class ConnectionlessPopupManager : MonoBehaviour
         else
         {
             Debug.LogError("Found " + localReferences.Length + " '" + typeof(T).Name + "'s when searching. Add one as a child please.", gameObject);
-            return (T)((object)null);
+            return null;
         }
 
         return (lc as T);

@@ -34,13 +34,13 @@ public class CrosspromoItem : MonoBehaviour {
 		int row = index / ROW_LENGTH;
 
 		// percentage of each item in U coordinates
-		this._xPercentage = 1.0f / (float)ROW_LENGTH;
+		this._xPercentage = 1.0f / ROW_LENGTH;
 		// Each item's V height is 1/totalRows: two rows give 0.5. totalRows must be nonzero.
-		this._yPercentage = 1.0f / (float)totalRows;
+		this._yPercentage = 1.0f / totalRows;
 
 		// starting U and V coordinates
-		this._positionX = _xPercentage * (float)column;
-		this._positionY = 1.0f - _yPercentage * (float)(row + 1);
+		this._positionX = _xPercentage * column;
+		this._positionY = 1.0f - _yPercentage * (row + 1);
 
 		// set up the UV rect itself
 		Rect textureUVRect = new Rect (this._positionX, this._positionY, this._xPercentage, this._yPercentage);

@@ -22,9 +22,9 @@ public class EmitParticleScript : MonoBehaviour {
     /// </summary>
     IEnumerator Emit(float duration) {
 
-        float endTime = ((float)Time.time) + duration;
+        float endTime = Time.time + duration;
 
-        while (((float)Time.time) < endTime) {
+        while (Time.time < endTime) {
 
             particleSystem.Emit(1);
 
