@@ -27,13 +27,13 @@ public class ConnectionlessPopupManager : MonoBehaviour
     private T DoGetWindow<T>() where T : Component
     {
         Component[] localReferences = gameObject.GetComponentsInChildren(typeof(T), true);
-        Component lc = null;
+        Component window = null;
 
         // Exactly one matching child, active or inactive, is required; zero or several logs an
         // error and returns null.
         if (localReferences.Length == 1)
         {
-            lc = localReferences[0];
+            window = localReferences[0];
         }
         else
         {
@@ -41,7 +41,7 @@ public class ConnectionlessPopupManager : MonoBehaviour
             return null;
         }
 
-        return (lc as T);
+        return (window as T);
     }
 
     public static void EnableWindow<T>() where T : Component
@@ -51,9 +51,9 @@ public class ConnectionlessPopupManager : MonoBehaviour
 
     private void DoEnableWindow<T>() where T : Component
     {
-        T go = DoGetWindow<T>();
+        T window = DoGetWindow<T>();
         // The window is queued instead of being shown directly, so display order follows the
         // windows manager queue.
-        AbstractWindowsManager.Instance.AddToQueue( go.gameObject );
+        AbstractWindowsManager.Instance.AddToQueue( window.gameObject );
      }
 }
