@@ -25,10 +25,10 @@ public class DropDownButtonList : MonoBehaviour
 
         // Only children active at this moment are listed, so buttons toggled later need
         // FitBackground to run again.
-        int num = table.transform.GetChildCount();
-        if (num > 0)
+        int childCount = table.transform.GetChildCount();
+        if (childCount > 0)
         {
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < childCount; i++)
             {
                 GameObject go = table.transform.GetChild(i).gameObject;
                 if (go.activeSelf)
