@@ -12,16 +12,16 @@ public class OnDisableResetTween : MonoBehaviour {
 	
 	public void ResetEffectRecursively(Transform t)
 	{
-		UITweener[] tween = t.GetComponents<UITweener>();
-		if (tween.Length > 0)
+		UITweener[] tweens = t.GetComponents<UITweener>();
+		if (tweens.Length > 0)
 		{
-			for (int i = 0; i<tween.Length; ++i)
+			for (int i = 0; i<tweens.Length; ++i)
 			{
-				tween[i].Reset();
+				tweens[i].Reset();
 				// Re-enabling makes each tween play again when the object is shown.
-				tween[i].enabled = true;
+				tweens[i].enabled = true;
 			}
 		}
-		foreach (Transform t2 in t) { ResetEffectRecursively(t2); }
+		foreach (Transform child in t) { ResetEffectRecursively(child); }
 	}
 }
