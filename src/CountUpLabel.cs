@@ -39,9 +39,9 @@ public class CountUpLabel : MonoBehaviour
 		LabelScoreCounter (val);
 	}
 
-	void UpdateCoinLabel(float startValue)
+	void UpdateCoinLabel(float value)
 	{
-		uiLabel.text =  prefixString + startValue.ToString( formatString ) + suffixString;
+		uiLabel.text =  prefixString + value.ToString( formatString ) + suffixString;
 	}
  
 	void LabelScoreCounter (float targetValue)
