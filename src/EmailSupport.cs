@@ -18,7 +18,7 @@ public class EmailSupport
             return;
 		}
         string subject = WWW.EscapeURL("[" + App.Config.Free_Android.appName + "] " + subjectDetail);
-        string body1 = WWW.EscapeURL(body);
+        string escapedBody = WWW.EscapeURL(body);
 
         // Three encoded line-break pairs set the diagnostic block apart from the user's text.
         string line = "%0D%0A%0D%0A%0D%0A";
@@ -27,7 +27,7 @@ public class EmailSupport
         string line3 = WWW.EscapeURL("\n Version:" + DeviceIdPlugin.GetClientVersion());
         string line4 = WWW.EscapeURL("\nSupport ID: " + App.DataHandler.getPlayer().support);
         // The support address depends on the player's total purchases, truncated to an int.
-        string emailURL = "mailto:" + App.Config.GetSupportEmail((int)App.Storage.Player.TotalPurchase) + "?subject=" + subject + "&body=" + body1 + line + line1 + line2 + line3 + line4 + line;
+        string emailURL = "mailto:" + App.Config.GetSupportEmail((int)App.Storage.Player.TotalPurchase) + "?subject=" + subject + "&body=" + escapedBody + line + line1 + line2 + line3 + line4 + line;
         // EscapeURL turns spaces into '+', which mail clients show as-is. A literal '+' is already
         // %2B, so only spaces change.
         emailURL = emailURL.Replace("+","%20");
