@@ -196,9 +196,9 @@ namespace pririto.storage {
 		private List<Coupon> createCoupons(string encodedCoupons) {
 			List<Coupon> output = new List<Coupon>();
 			IList couponData = Json.Deserialize(encodedCoupons) as IList;
-			foreach (Dictionary<string, object> kitty in couponData) {
+			foreach (Dictionary<string, object> couponEntry in couponData) {
 				Coupon tmp = new Coupon();
-				tmp.Decode(kitty);
+				tmp.Decode(couponEntry);
 				output.Add(tmp);
 			}
 			return output;
@@ -398,8 +398,8 @@ namespace pririto.storage {
 		}
 		
 		/// <summary>
-		/// Scans the available scrapbooks, keeping the one with the latest "available" time despite
-		/// the variable name. Returns null when none is available yet.
+		/// Scans the available scrapbooks, keeping the one with the latest "available" time.
+		/// Returns null when none is available yet.
 		/// </summary>
 		public string GetCurrentScrapbook() {
 			// find all available scrapbooks
@@ -408,15 +408,15 @@ namespace pririto.storage {
 			
 			IEnumerator enumer = availableScrapbooks.Keys.GetEnumerator();
 			enumer.MoveNext();
-			string oldest = enumer.Current as string;
+			string latest = enumer.Current as string;
 			foreach (KeyValuePair<string, object> scrapbook in availableScrapbooks as Dictionary<string, object>) {
 				Dictionary<string, object> newScrap = scrapbook.Value as Dictionary<string, object>;
-				Dictionary<string, object> oldScrap = availableScrapbooks[oldest] as Dictionary<string, object>;
+				Dictionary<string, object> oldScrap = availableScrapbooks[latest] as Dictionary<string, object>;
 				if ((DateTime)newScrap["available"] > (DateTime)oldScrap["available"]) {
-					oldest = scrapbook.Key;
+					latest = scrapbook.Key;
 				}
 			}
-			return oldest;
+			return latest;
 		}
 		
 		/// <summary>
@@ -489,7 +489,7 @@ namespace pririto.storage {
 		public void addEgg(int quantity, bool openNow = false) {
 			DateTime soonest = DateTime.UtcNow.AddDays(7.0);
 			for (int i = 0; i < quantity; i++) {
-				DateTime tmp = addEggRecursive(openNow);
+				DateTime tmp = addSingleEgg(openNow);
 				if (tmp < soonest) soonest = tmp;
 			}
 			LocalNotificationsPlugin.PostNotification(NotificationType.EGG_HATCH, soonest.AddSeconds(-10), null);
@@ -512,7 +512,7 @@ namespace pririto.storage {
 		}
 		
 		
-		private DateTime addEggRecursive(bool openNow = false) {
+		private DateTime addSingleEgg(bool openNow = false) {
 			int newId = getMaxId(eggs);
 			newId++;
 			if (openNow) {
