@@ -502,7 +502,7 @@ namespace pririto.storage {
 		public void addEgg() {
 			int newId = getMaxId(eggs);
 			newId++;
-			eggs.Add(newId, DateTime.UtcNow.AddSeconds((double)getRandomSeconds() ));
+			eggs.Add(newId, DateTime.UtcNow.AddSeconds(getRandomSeconds() ));
 		}
 		public void AddCredits(int amount) {
 			_credits += amount;
@@ -520,7 +520,7 @@ namespace pririto.storage {
 				eggs.Add(newId, tmp);
 				return tmp;
 			} else {
-				DateTime tmp = DateTime.UtcNow.AddSeconds( (double)getRandomSeconds() );
+				DateTime tmp = DateTime.UtcNow.AddSeconds( getRandomSeconds() );
 				eggs.Add(newId, tmp);
 				return tmp;
 			}
@@ -858,7 +858,7 @@ namespace pririto.storage {
 			get {
 				float total = 0;
 				foreach (KeyValuePair<float, int> pair in PurchaseLog) {
-					total += (pair.Key * (float)pair.Value);
+					total += (pair.Key * pair.Value);
 				}
 				return total;
 			}
