@@ -195,11 +195,11 @@ namespace pririto.storage
             }
         }
 
-        private void onRequestResponse(string method, Dictionary<string, object> response)
+        private void onRequestResponse(string url, Dictionary<string, object> response)
         {
-            string[] cases = method.Split('/');
-            string initialCase = cases[4];
-            switch (initialCase){
+            string[] urlParts = url.Split('/');
+            string resource = urlParts[4];
+            switch (resource){
                 case "users":
                     onResponseUpdateData(response);
                     break;
