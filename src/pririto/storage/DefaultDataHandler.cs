@@ -254,7 +254,7 @@ namespace pririto.storage {
 			
 			// Lifetime spend of 90 or more, including any first-purchase bonus points, switches to
 			// the VIP address.
-			if(getPlayer().TotalPurchase >= 90){ //Premium player
+			if(getPlayer().TotalPurchase >= VPokerApp.WHALE_AMOUNT){ //Premium player
 				return getKnobs().getVipEmailAddress();
 			}
 
@@ -1327,7 +1327,7 @@ namespace pririto.storage {
 		}
 
 		public JsonDictionary getCouponDefinition( string type ) {
-			IDictionary jsonDefinitions = ( IDictionary )storer.LoadFromResources( "vpoker/coupons");
+			IDictionary jsonDefinitions = storer.LoadFromResources( "vpoker/coupons");
 			return new JsonDictionary( ( jsonDefinitions[ "coupons" ] as IDictionary )[ type ] as IDictionary );
 		}
 		
