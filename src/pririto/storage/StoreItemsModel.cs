@@ -65,7 +65,7 @@ namespace pririto.storage {
             for (var i = 0; i < objects.Count; i++)
             {
                 var pack = objects[i] as IDictionary;
-                var temp = new JsonDictionary();
+                var item = new JsonDictionary();
 
                 string name;
                 if (itemType != DAUBERS)
@@ -73,21 +73,21 @@ namespace pririto.storage {
                     // Non-dauber names are the type plus a 1-based position, e.g. the third coin
                     // pack is "Coin Packs_3", so reordering the server list renames packs.
                     name = itemType + "_" + (i + 1);
-                    temp.Add("price", int.Parse(pack["price"].ToString()));
-                    temp.Add("amount", int.Parse(pack["count"].ToString()));
+                    item.Add("price", int.Parse(pack["price"].ToString()));
+                    item.Add("amount", int.Parse(pack["count"].ToString()));
                 }
                 else
                 {
                     // A dauber entry stores its price under the key that getDataName returns, and
                     // that key is also its name.
                     name = getDataName(pack);
-                    temp.Add("price", int.Parse(pack[name].ToString()));
+                    item.Add("price", int.Parse(pack[name].ToString()));
                 }
 
-                temp.Add("name", name);
-                temp.Add("sprite", getImageforItem(itemType, name));
+                item.Add("name", name);
+                item.Add("sprite", getImageforItem(itemType, name));
 
-                items.Add(temp);
+                items.Add(item);
             }
 
             return items;
