@@ -21,7 +21,7 @@ namespace pririto.storage
         /// Only ids in RequiredUpdatedKnobs can have a stored server value. Any other id gives
         /// null, so callers use the bundled section.
         /// </summary>
-        private object IsDynamicKnob(string knobId){
+        private object FindDynamicKnob(string knobId){
             if(StorageManager.RequiredUpdatedKnobs.Contains(knobId)){
                 return GetDynamicKnob(knobId);
             }
@@ -67,7 +67,7 @@ namespace pririto.storage
         /// non-null.
         /// </summary>
         public JsonDictionary getLeaderboardConfiguration(){
-            var maybeLeaderboardKnob = IsDynamicKnob("leaderboard");
+            var maybeLeaderboardKnob = FindDynamicKnob("leaderboard");
             if(maybeLeaderboardKnob != null){
                 return new JsonDictionary(maybeLeaderboardKnob as IDictionary);
             }
@@ -97,7 +97,7 @@ namespace pririto.storage
         }
 
         public JsonDictionary getUpdatePromptConfiguration(){
-            var maybeUpdatePromptKnob = IsDynamicKnob("update_prompt");
+            var maybeUpdatePromptKnob = FindDynamicKnob("update_prompt");
             if(maybeUpdatePromptKnob != null){
                 return new JsonDictionary(maybeUpdatePromptKnob as IDictionary);
             }
