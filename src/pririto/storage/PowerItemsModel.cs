@@ -58,8 +58,8 @@ namespace pririto.storage {
 			while (i < count) {
 				foreach (KeyValuePair<string, object> pair in mainDataSource as Dictionary<string, object>) {
 					if (pair.Key == "version") continue;
-					int val = UnityEngine.Random.Range(0, 10);
-					if (val > 5 && i < count) {
+					int roll = UnityEngine.Random.Range(0, 10);
+					if (roll > 5 && i < count) {
 						list.Add(pair.Key);
 						i++;
 					}
