@@ -246,8 +246,8 @@ namespace pririto.storage
                     // Non-dictionary values are wrapped under their own key. For example, "coins":
                     // 500 becomes {"coins": 500}.
                     if(!isDictionary(entry.Value)){
-                        newData = (IDictionary)new Dictionary<string, object>();
-                        (newData).Add(entry.Key, entry.Value);
+                        newData = new Dictionary<string, object>();
+                        newData.Add(entry.Key, entry.Value);
                     }else{
                         newData = entry.Value as IDictionary;
                     }
