@@ -195,11 +195,11 @@ namespace pririto.storage
             }
         }
 
-        private void onRequestResponse(string method, Dictionary<string, object> response)
+        private void onRequestResponse(string url, Dictionary<string, object> response)
         {
-            string[] cases = method.Split('/');
-            string initialCase = cases[4];
-            switch (initialCase){
+            string[] urlParts = url.Split('/');
+            string resource = urlParts[4];
+            switch (resource){
                 case "users":
                     onResponseUpdateData(response);
                     break;
@@ -246,8 +246,8 @@ namespace pririto.storage
                     // Non-dictionary values are wrapped under their own key. For example, "coins":
                     // 500 becomes {"coins": 500}.
                     if(!isDictionary(entry.Value)){
-                        newData = (IDictionary)new Dictionary<string, object>();
-                        (newData).Add(entry.Key, entry.Value);
+                        newData = new Dictionary<string, object>();
+                        newData.Add(entry.Key, entry.Value);
                     }else{
                         newData = entry.Value as IDictionary;
                     }
