@@ -55,7 +55,7 @@ public class Scrap : MonoBehaviour {
 
 	public void pickScrap() {
 		// find the player to modify.
-		PlayerData player = (PlayerData)(App.DataHandler.getPlayer());
+		PlayerData player = App.DataHandler.getPlayer();
 
 		// which is the current scrapbook being played?
 		string current = App.DataHandler.getPlayer().GetCurrentScrapbook();

@@ -22,7 +22,7 @@ public class Upsell : MonoBehaviour
 	{
 		if (!hasInitialized)
 		{
-			OmniPurchaseGroup = ((ScalePurchaseOnShow)GetComponentInChildren<ScalePurchaseOnShow>()).gameObject;
+			OmniPurchaseGroup = GetComponentInChildren<ScalePurchaseOnShow>().gameObject;
 			// Subscribes once; hasInitialized also stops OnEnable from reshowing the panel before
 			// setup is done.
 			OmniPurchaseGroup.GetComponent<ScalePurchaseOnShow>().ItemCollected += HandleItemCollected;
