@@ -94,7 +94,7 @@ public class RatingsFlow : MonoBehaviour {
 
 	public static bool CanShowPlusOnePrompt {
 		get {
-			// Never shown in the editor, likely because the +1 plugin runs only on device.
+			// Never shown in the editor; the +1 plugin runs only on device.
 			if(Application.isEditor)
 			{
 				return false;
@@ -173,8 +173,7 @@ public class RatingsFlow : MonoBehaviour {
             } else {
                 // The value is stored and read back in the invariant culture, so a change of
                 // device locale between the two still reads it.
-                DateTime date = DateTime.Parse(lastPromptDateString, System.Globalization.CultureInfo.InvariantCulture);
-                return date;
+                return DateTime.Parse(lastPromptDateString, System.Globalization.CultureInfo.InvariantCulture);
             }
         }
         set {
@@ -189,8 +188,7 @@ public class RatingsFlow : MonoBehaviour {
             if (string.IsNullOrEmpty(lastPromptDateString)) {
                 return DateTime.UtcNow.AddDays(-15);
             } else {
-                DateTime date = DateTime.Parse(lastPromptDateString, System.Globalization.CultureInfo.InvariantCulture);
-                return date;
+                return DateTime.Parse(lastPromptDateString, System.Globalization.CultureInfo.InvariantCulture);
             }
         }
         set {
@@ -205,8 +203,7 @@ public class RatingsFlow : MonoBehaviour {
 			if (string.IsNullOrEmpty(lastPromptDateString)) {
 				return DateTime.UtcNow.AddDays(-15);
 			} else {
-				DateTime date = DateTime.Parse(lastPromptDateString, System.Globalization.CultureInfo.InvariantCulture);
-				return date;
+				return DateTime.Parse(lastPromptDateString, System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 		set {
@@ -367,7 +364,7 @@ public class RatingsFlow : MonoBehaviour {
     }
 
 	/// <summary>
-	/// Called from the +1 plugin, likely by message name, so the signature must stay compatible.
+	/// Called from the +1 plugin by message name, so the signature must stay compatible.
 	/// </summary>
 	public void ClickedGooglePlusOne(string message = "") {
 		Debug.LogWarning("PLUS ONE CLICKED! - " + message);

@@ -67,8 +67,7 @@ public class UIRankWin : MonoBehaviour
 	{
 		// Rank 1 maps to index 0, and ranks of 4 or more all share index 3, so each prize array
 		// needs at least four entries.
-		int index_ = Mathf.Clamp(rank - 1, 0, 3);
-		return index_;
+		return Mathf.Clamp(rank - 1, 0, 3);
 	}
 
     /// <summary>
