@@ -36,8 +36,8 @@ public class LeaderboardPlayer
         }
         else if (leaderboard.name == LeaderboardLogic.WEEKLY)
 		{
-            int daysSince = LeaderboardLogic.weeksSinceDawn;
-			_seed = (daysSince * 20) + index;
+            int weeksSince = LeaderboardLogic.weeksSinceDawn;
+			_seed = (weeksSince * 20) + index;
 		}
         
         _rand = new System.Random(_seed);

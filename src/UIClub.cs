@@ -253,8 +253,8 @@ public class UIClub : MonoBehaviour {
     private void UpdateInfo()
     {
         // set values from ClubManager
-        string stupidString = ClubManager.clubUserRank.ToString() + GetOrdinal(ClubManager.clubUserRank);
-        rankLabel.text = string.Format(Localization.Localize("clubs_place"), stupidString, ClubManager.clubUserContribution);
+        string rankText = ClubManager.clubUserRank.ToString() + GetOrdinal(ClubManager.clubUserRank);
+        rankLabel.text = string.Format(Localization.Localize("clubs_place"), rankText, ClubManager.clubUserContribution);
 
         clubNameLabel.text = ClubManager.clubName;
 
