@@ -53,25 +53,25 @@ public class StoreEggs : MonoBehaviour{
 		eggList.Add(tempEgg);
 	}
 	
-	public void ChangeEggMass(GameObject k){
-		Transform[] temp = new Transform[k.transform.GetChildCount()];
+	public void ChangeEggMass(GameObject egg){
+		Transform[] children = new Transform[egg.transform.GetChildCount()];
 		
-		for(int i = 0; i < temp.Length; i ++)
+		for(int i = 0; i < children.Length; i ++)
 		{
-			temp[i] = k.transform.GetChild(i);
+			children[i] = egg.transform.GetChild(i);
 		}
 
-		foreach(Transform temp2 in temp)
+		foreach(Transform child in children)
 		{
 			// Every child except the one named Ring must have a Rigidbody, or the cast and mass
 			// change fail.
-			if(temp2.name != "Ring")
+			if(child.name != "Ring")
 			{
-				Rigidbody templeaf = (Rigidbody)temp2.GetComponent(typeof(Rigidbody));
-				templeaf.mass = UnityEngine.Random.Range(0.5f,1.0f);
+				Rigidbody body = (Rigidbody)child.GetComponent(typeof(Rigidbody));
+				body.mass = UnityEngine.Random.Range(0.5f,1.0f);
 				// The force is a random whole number from -5 to 4, because the integer overload of
 				// Range excludes the upper bound.
-				templeaf.AddForce(UnityEngine.Random.Range(-5,5),0,0);
+				body.AddForce(UnityEngine.Random.Range(-5,5),0,0);
 			}
 		}	
 	}
@@ -81,9 +81,9 @@ public class StoreEggs : MonoBehaviour{
 		// Also stops spawns still queued, so no egg appears after the clear.
 		this.CancelInvoke();
 		
-		foreach(GameObject temp in eggList)
+		foreach(GameObject egg in eggList)
 		{
-			Destroy(temp);
+			Destroy(egg);
 		}
 		
 		eggList.Clear();
