@@ -29,121 +29,121 @@ public class storeKeys : MonoBehaviour
 		// any other value six plus particles.
 		if(input == 1){
 			
-			GameObject tempMiddle = SpawnKeyInPosition(positionMiddle.transform.position, positionMiddle.transform.rotation);
+			GameObject middleKey = SpawnKeyInPosition(positionMiddle.transform.position, positionMiddle.transform.rotation);
 			// The key ring prefab must contain a SpringPosition, or the cast result is null and
 			// setting strength throws.
-			SpringPosition spring = (SpringPosition)tempMiddle.GetComponentInChildren(typeof(SpringPosition));
+			SpringPosition spring = (SpringPosition)middleKey.GetComponentInChildren(typeof(SpringPosition));
 			// Each spring gets a random strength from 4 to 7, so the keys settle at different
 			// speeds.
 			spring.strength = UnityEngine.Random.Range(4f,7f);
-			ChangeKeyMass(tempMiddle);
-			currentKeys.Add(tempMiddle);
+			ChangeKeyMass(middleKey);
+			currentKeys.Add(middleKey);
 		}
 		else if (input == 2){
 			
-			GameObject tempLeft = SpawnKeyInPosition(positionLeft.transform.position, positionLeft.transform.rotation);			
-			GameObject tempMiddle = SpawnKeyInPosition(positionMiddle.transform.position, positionMiddle.transform.rotation);			
-			GameObject tempRight = SpawnKeyInPosition(positionRight.transform.position, positionRight.transform.rotation);			
+			GameObject leftKey = SpawnKeyInPosition(positionLeft.transform.position, positionLeft.transform.rotation);			
+			GameObject middleKey = SpawnKeyInPosition(positionMiddle.transform.position, positionMiddle.transform.rotation);			
+			GameObject rightKey = SpawnKeyInPosition(positionRight.transform.position, positionRight.transform.rotation);			
 
-			SpringPosition spring = (SpringPosition)tempLeft.GetComponentInChildren(typeof(SpringPosition));
+			SpringPosition spring = (SpringPosition)leftKey.GetComponentInChildren(typeof(SpringPosition));
 			spring.strength = UnityEngine.Random.Range(4f,7f);
-			spring = (SpringPosition)tempMiddle.GetComponentInChildren(typeof(SpringPosition));
+			spring = (SpringPosition)middleKey.GetComponentInChildren(typeof(SpringPosition));
 			spring.strength = UnityEngine.Random.Range(4f,7f);
-			spring = (SpringPosition)tempRight.GetComponentInChildren(typeof(SpringPosition));
+			spring = (SpringPosition)rightKey.GetComponentInChildren(typeof(SpringPosition));
 			spring.strength = UnityEngine.Random.Range(4f,7f);
 			
-			ChangeKeyMass(tempLeft);
-			ChangeKeyMass(tempMiddle);
-			ChangeKeyMass(tempRight);
+			ChangeKeyMass(leftKey);
+			ChangeKeyMass(middleKey);
+			ChangeKeyMass(rightKey);
 			
-			currentKeys.Add(tempLeft);
-			currentKeys.Add(tempMiddle);
-			currentKeys.Add(tempRight);
+			currentKeys.Add(leftKey);
+			currentKeys.Add(middleKey);
+			currentKeys.Add(rightKey);
 		}
 		else if (input == 3){
 			
 			// The second row's offset is the left point's height minus 1.05 times the middle
 			// point's height. For example, if both are at 10, the offset is -0.5 and the second
 			// row sits at 9.5.
-			float temp = positionLeft.transform.position.y - positionMiddle.transform.position.y*1.05f;
-			Vector3 posTempLeft = new Vector3(positionLeft.transform.position.x, positionLeft.transform.position.y + temp, positionLeft.transform.position.z);
-			Vector3 posTempMiddle = new Vector3(positionMiddle.transform.position.x, positionMiddle.transform.position.y + temp, positionMiddle.transform.position.z);
-			Vector3 posTempRight = new Vector3(positionRight.transform.position.x, positionRight.transform.position.y + temp, positionRight.transform.position.z);
+			float secondRowOffset = positionLeft.transform.position.y - positionMiddle.transform.position.y*1.05f;
+			Vector3 secondLeftPos = new Vector3(positionLeft.transform.position.x, positionLeft.transform.position.y + secondRowOffset, positionLeft.transform.position.z);
+			Vector3 secondMiddlePos = new Vector3(positionMiddle.transform.position.x, positionMiddle.transform.position.y + secondRowOffset, positionMiddle.transform.position.z);
+			Vector3 secondRightPos = new Vector3(positionRight.transform.position.x, positionRight.transform.position.y + secondRowOffset, positionRight.transform.position.z);
 						
-			GameObject tempLeft = SpawnKeyInPosition(positionLeft.transform.position, positionLeft.transform.rotation);
-			GameObject tempMiddle = SpawnKeyInPosition(positionMiddle.transform.position, positionMiddle.transform.rotation);
-			GameObject tempRight = SpawnKeyInPosition(positionRight.transform.position, positionRight.transform.rotation);
-			GameObject tempLeft2 = SpawnKeyInPosition(posTempLeft, positionLeft.transform.rotation);
-			GameObject tempMiddle2 = SpawnKeyInPosition(posTempMiddle, positionMiddle.transform.rotation);
-			GameObject tempRight2 = SpawnKeyInPosition(posTempRight, positionRight.transform.rotation);
+			GameObject leftKey = SpawnKeyInPosition(positionLeft.transform.position, positionLeft.transform.rotation);
+			GameObject middleKey = SpawnKeyInPosition(positionMiddle.transform.position, positionMiddle.transform.rotation);
+			GameObject rightKey = SpawnKeyInPosition(positionRight.transform.position, positionRight.transform.rotation);
+			GameObject secondLeftKey = SpawnKeyInPosition(secondLeftPos, positionLeft.transform.rotation);
+			GameObject secondMiddleKey = SpawnKeyInPosition(secondMiddlePos, positionMiddle.transform.rotation);
+			GameObject secondRightKey = SpawnKeyInPosition(secondRightPos, positionRight.transform.rotation);
 			
-			SpringPosition spring = (SpringPosition)tempLeft.GetComponentInChildren(typeof(SpringPosition));
+			SpringPosition spring = (SpringPosition)leftKey.GetComponentInChildren(typeof(SpringPosition));
 			spring.strength = UnityEngine.Random.Range(4f,7f);
-			spring = (SpringPosition)tempMiddle.GetComponentInChildren(typeof(SpringPosition));
+			spring = (SpringPosition)middleKey.GetComponentInChildren(typeof(SpringPosition));
 			spring.strength = UnityEngine.Random.Range(4f,7f);
-			spring = (SpringPosition)tempRight.GetComponentInChildren(typeof(SpringPosition));
+			spring = (SpringPosition)rightKey.GetComponentInChildren(typeof(SpringPosition));
 			spring.strength = UnityEngine.Random.Range(4f,7f);
-			spring = (SpringPosition)tempLeft2.GetComponentInChildren(typeof(SpringPosition));
+			spring = (SpringPosition)secondLeftKey.GetComponentInChildren(typeof(SpringPosition));
 			spring.strength = UnityEngine.Random.Range(4f,7f);
-			spring = (SpringPosition)tempMiddle2.GetComponentInChildren(typeof(SpringPosition));
+			spring = (SpringPosition)secondMiddleKey.GetComponentInChildren(typeof(SpringPosition));
 			spring.strength = UnityEngine.Random.Range(4f,7f);
-			spring = (SpringPosition)tempRight2.GetComponentInChildren(typeof(SpringPosition));
+			spring = (SpringPosition)secondRightKey.GetComponentInChildren(typeof(SpringPosition));
 			spring.strength = UnityEngine.Random.Range(4f,7f);
 			
-			ChangeKeyMass(tempLeft);
-			ChangeKeyMass(tempMiddle);
-			ChangeKeyMass(tempRight);
-			ChangeKeyMass(tempLeft2);
-			ChangeKeyMass(tempMiddle2);
-			ChangeKeyMass(tempRight2);
+			ChangeKeyMass(leftKey);
+			ChangeKeyMass(middleKey);
+			ChangeKeyMass(rightKey);
+			ChangeKeyMass(secondLeftKey);
+			ChangeKeyMass(secondMiddleKey);
+			ChangeKeyMass(secondRightKey);
 			
-			currentKeys.Add(tempLeft);
-			currentKeys.Add(tempMiddle);
-			currentKeys.Add(tempRight);
-			currentKeys.Add(tempLeft2);
-			currentKeys.Add(tempMiddle2);
-			currentKeys.Add(tempRight2);
+			currentKeys.Add(leftKey);
+			currentKeys.Add(middleKey);
+			currentKeys.Add(rightKey);
+			currentKeys.Add(secondLeftKey);
+			currentKeys.Add(secondMiddleKey);
+			currentKeys.Add(secondRightKey);
 		}
 		else
 		{
-			float temp = positionLeft.transform.position.y - positionMiddle.transform.position.y*1.05f;
-			Vector3 posTempLeft = new Vector3(positionLeft.transform.position.x, positionLeft.transform.position.y + temp, positionLeft.transform.position.z);
-			Vector3 posTempMiddle = new Vector3(positionMiddle.transform.position.x, positionMiddle.transform.position.y + temp, positionMiddle.transform.position.z);
-			Vector3 posTempRight = new Vector3(positionRight.transform.position.x, positionRight.transform.position.y + temp, positionRight.transform.position.z);
+			float secondRowOffset = positionLeft.transform.position.y - positionMiddle.transform.position.y*1.05f;
+			Vector3 secondLeftPos = new Vector3(positionLeft.transform.position.x, positionLeft.transform.position.y + secondRowOffset, positionLeft.transform.position.z);
+			Vector3 secondMiddlePos = new Vector3(positionMiddle.transform.position.x, positionMiddle.transform.position.y + secondRowOffset, positionMiddle.transform.position.z);
+			Vector3 secondRightPos = new Vector3(positionRight.transform.position.x, positionRight.transform.position.y + secondRowOffset, positionRight.transform.position.z);
 						
-			GameObject tempLeft = SpawnKeyInPosition(positionLeft.transform.position, positionLeft.transform.rotation);
-			GameObject tempMiddle = SpawnKeyInPosition(positionMiddle.transform.position, positionMiddle.transform.rotation);
-			GameObject tempRight = SpawnKeyInPosition(positionRight.transform.position, positionRight.transform.rotation);
-			GameObject tempLeft2 = SpawnKeyInPosition(posTempLeft, positionLeft.transform.rotation);
-			GameObject tempMiddle2 = SpawnKeyInPosition(posTempMiddle, positionMiddle.transform.rotation);
-			GameObject tempRight2 = SpawnKeyInPosition(posTempRight, positionRight.transform.rotation);
+			GameObject leftKey = SpawnKeyInPosition(positionLeft.transform.position, positionLeft.transform.rotation);
+			GameObject middleKey = SpawnKeyInPosition(positionMiddle.transform.position, positionMiddle.transform.rotation);
+			GameObject rightKey = SpawnKeyInPosition(positionRight.transform.position, positionRight.transform.rotation);
+			GameObject secondLeftKey = SpawnKeyInPosition(secondLeftPos, positionLeft.transform.rotation);
+			GameObject secondMiddleKey = SpawnKeyInPosition(secondMiddlePos, positionMiddle.transform.rotation);
+			GameObject secondRightKey = SpawnKeyInPosition(secondRightPos, positionRight.transform.rotation);
 			
-			SpringPosition spring = (SpringPosition)tempLeft.GetComponentInChildren(typeof(SpringPosition));
+			SpringPosition spring = (SpringPosition)leftKey.GetComponentInChildren(typeof(SpringPosition));
 			spring.strength = UnityEngine.Random.Range(4f,7f);
-			spring = (SpringPosition)tempMiddle.GetComponentInChildren(typeof(SpringPosition));
+			spring = (SpringPosition)middleKey.GetComponentInChildren(typeof(SpringPosition));
 			spring.strength = UnityEngine.Random.Range(4f,7f);
-			spring = (SpringPosition)tempRight.GetComponentInChildren(typeof(SpringPosition));
+			spring = (SpringPosition)rightKey.GetComponentInChildren(typeof(SpringPosition));
 			spring.strength = UnityEngine.Random.Range(4f,7f);
-			spring = (SpringPosition)tempLeft2.GetComponentInChildren(typeof(SpringPosition));
+			spring = (SpringPosition)secondLeftKey.GetComponentInChildren(typeof(SpringPosition));
 			spring.strength = UnityEngine.Random.Range(4f,7f);
-			spring = (SpringPosition)tempMiddle2.GetComponentInChildren(typeof(SpringPosition));
+			spring = (SpringPosition)secondMiddleKey.GetComponentInChildren(typeof(SpringPosition));
 			spring.strength = UnityEngine.Random.Range(4f,7f);
-			spring = (SpringPosition)tempRight2.GetComponentInChildren(typeof(SpringPosition));
+			spring = (SpringPosition)secondRightKey.GetComponentInChildren(typeof(SpringPosition));
 			spring.strength = UnityEngine.Random.Range(4f,7f);
 			
-			ChangeKeyMass(tempLeft);
-			ChangeKeyMass(tempMiddle);
-			ChangeKeyMass(tempRight);
-			ChangeKeyMass(tempLeft2);
-			ChangeKeyMass(tempMiddle2);
-			ChangeKeyMass(tempRight2);
+			ChangeKeyMass(leftKey);
+			ChangeKeyMass(middleKey);
+			ChangeKeyMass(rightKey);
+			ChangeKeyMass(secondLeftKey);
+			ChangeKeyMass(secondMiddleKey);
+			ChangeKeyMass(secondRightKey);
 			
-			currentKeys.Add(tempLeft);
-			currentKeys.Add(tempMiddle);
-			currentKeys.Add(tempRight);
-			currentKeys.Add(tempLeft2);
-			currentKeys.Add(tempMiddle2);
-			currentKeys.Add(tempRight2);
+			currentKeys.Add(leftKey);
+			currentKeys.Add(middleKey);
+			currentKeys.Add(rightKey);
+			currentKeys.Add(secondLeftKey);
+			currentKeys.Add(secondMiddleKey);
+			currentKeys.Add(secondRightKey);
 			
 			keyParticles.Play();
 			
@@ -157,31 +157,31 @@ public class storeKeys : MonoBehaviour
 	public IEnumerator DelayedSpawnKeys()
 	{
 		yield return new WaitForSeconds(0.5f);
-		GameObject tempMiddle = SpawnKeyInPosition(positionMiddle.transform.position, positionMiddle.transform.rotation);
+		GameObject middleKey = SpawnKeyInPosition(positionMiddle.transform.position, positionMiddle.transform.rotation);
 		
-		SpringPosition spring = (SpringPosition)tempMiddle.GetComponentInChildren(typeof(SpringPosition));
+		SpringPosition spring = (SpringPosition)middleKey.GetComponentInChildren(typeof(SpringPosition));
 		spring.strength = UnityEngine.Random.Range(4f,7f);
 		
-		ChangeKeyMass(tempMiddle);
-		currentKeys.Add(tempMiddle);
+		ChangeKeyMass(middleKey);
+		currentKeys.Add(middleKey);
 	}
 	
-	public void ChangeKeyMass(GameObject k){
-		Transform[] temp = new Transform[k.transform.GetChildCount()];
+	public void ChangeKeyMass(GameObject key){
+		Transform[] children = new Transform[key.transform.GetChildCount()];
 		
-		for(int i = 0; i < temp.Length; i ++)
+		for(int i = 0; i < children.Length; i ++)
 		{
-			temp[i] = k.transform.GetChild(i);
+			children[i] = key.transform.GetChild(i);
 		}
 
-		foreach(Transform temp2 in temp)
+		foreach(Transform child in children)
 		{
 			// Every child except the one named Ring needs a Rigidbody. Unlike eggs, keys get no
 			// sideways push.
-			if(temp2.name != "Ring")
+			if(child.name != "Ring")
 			{
-				Rigidbody templeaf = (Rigidbody)temp2.GetComponent(typeof(Rigidbody));
-				templeaf.mass = UnityEngine.Random.Range(0.5f,1.0f);
+				Rigidbody body = (Rigidbody)child.GetComponent(typeof(Rigidbody));
+				body.mass = UnityEngine.Random.Range(0.5f,1.0f);
 			}
 		}	
 	}
@@ -192,9 +192,9 @@ public class storeKeys : MonoBehaviour
 		keyParticles.Stop();
 		keyParticles.Clear();
 		
-		foreach(GameObject temp in currentKeys)
+		foreach(GameObject key in currentKeys)
 		{
-			Destroy(temp);
+			Destroy(key);
 		}
 		
 		currentKeys.Clear();
