@@ -17,8 +17,8 @@ public class storePowerUps : MonoBehaviour
 		{
 			for(int i = 0; i < quantity; i ++)
 			{
-				GameObject temp = NGUITools.AddChild(grid.gameObject,powerUp);
-				list.Add(temp);
+				GameObject item = NGUITools.AddChild(grid.gameObject,powerUp);
+				list.Add(item);
 			}
 		}
 	}
@@ -29,8 +29,7 @@ public class storePowerUps : MonoBehaviour
 		{
 			for(int i = 0; i < list.Count; i++)
 			{
-				GameObject temp = list[i];
-				Destroy(temp);
+				Destroy(list[i]);
 			}
 			
 			list.Clear();
@@ -41,8 +40,7 @@ public class storePowerUps : MonoBehaviour
 	{
 		// Four are added, then the count is clamped to 1 to 9. Package 2 gives 6, package 5 or
 		// more gives 9, and -5 or less gives 1.
-		int temp = count + 4;
-		quantity = Mathf.Clamp(temp, 1, 9);
+		quantity = Mathf.Clamp(count + 4, 1, 9);
 		
 		// When the object is inactive, only quantity changes, and the power-ups are not rebuilt
 		// until some other call does it.
