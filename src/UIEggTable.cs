@@ -69,23 +69,23 @@ public class UIEggTable : MonoBehaviour
     public void CheckEggs()
     {
 		totalCracked=0;
-        int c = 0;
-        int f = 0;
+        int cracked = 0;
+        int full = 0;
 
         foreach (UIEgg e in eggList)
         {
             if (e.crackEgg.activeSelf == true)
             {
-                c++;
+                cracked++;
             }
             if (e.fullEgg.activeSelf == true)
             {
-                f++;
+                full++;
             }
         }
         // With fewer than 7 visible eggs dragging is turned off, the panel is shifted to centre,
         // and the scrollbar is hidden.
-        if ( f + c < 7 ) // shows not enough items, centers
+        if ( full + cracked < 7 ) // shows not enough items, centers
         {
             dragPanel.scale = new Vector3(0, 0, 0);
             dragPanel.transform.localPosition = new Vector3(-30, 0, 0);
@@ -208,25 +208,25 @@ public class UIEggTable : MonoBehaviour
 
     public void RenderEggAmountLabel()
     {
-        int c = 0;
-        int f = 0;
+        int cracked = 0;
+        int full = 0;
 
         foreach (UIEgg e in eggList)
         {
             if (e.crackEgg.activeSelf == true)
             {
-                c++;
+                cracked++;
             }
             if (e.fullEgg.activeSelf == true)
             {
-                f++;
+                full++;
             }
         }
 
-        if (f + c > 0)
+        if (full + cracked > 0)
         {
             // Reads as ready/total, so 2 cracked and 3 full show "2/5 Eggs Ready".
-            eggCountLabel.text = c + "/" + (f + c) + " Eggs Ready";
+            eggCountLabel.text = cracked + "/" + (full + cracked) + " Eggs Ready";
             NGUITools.SetActive(noEggsArrow.gameObject, false);
             scrollbarSlider.SetActive(true);
         }
@@ -256,9 +256,9 @@ public class UIEggTable : MonoBehaviour
         int tmp = 0;
         while (tmp != num)
         {
-            UIEgg ce = eggList[0];
-            eggList.Remove(ce);
-            NGUITools.Destroy(ce.gameObject);
+            UIEgg uiEgg = eggList[0];
+            eggList.Remove(uiEgg);
+            NGUITools.Destroy(uiEgg.gameObject);
             tmp++;
         }
         Refresh();
@@ -266,8 +266,8 @@ public class UIEggTable : MonoBehaviour
 
     public void DestroyImmediate(GameObject egg)
     {
-        UIEgg ue = egg.GetComponent<UIEgg>();
-        eggList.Remove(ue);
+        UIEgg uiEgg = egg.GetComponent<UIEgg>();
+        eggList.Remove(uiEgg);
         egg.SetActive(false);
         NGUITools.Destroy(egg);
         StartCoroutine(YieldReposition());
@@ -277,9 +277,9 @@ public class UIEggTable : MonoBehaviour
     {
         Debug.Log("Removing egg...");
 
-        UIEgg UIE = egg.GetComponent<UIEgg>();
+        UIEgg uiEgg = egg.GetComponent<UIEgg>();
 
-        eggList.Remove(UIE);
+        eggList.Remove(uiEgg);
 
         // Removed from the list at once but destroyed only after 3 seconds so the break effect can
         // play.
