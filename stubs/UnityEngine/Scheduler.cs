@@ -70,25 +70,25 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.cancelled);
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour engineObject, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
 		{
 			if (routine == null) return null;
-			if (engineObject.engineDestroyed || !engineObject.gameObject.activeInHierarchy)
+			if (owner.engineDestroyed || !owner.gameObject.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be engineStarted because the game object '" + engineObject.name + "' is inactive!");
+				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine(engineObject, routine, methodName);
+			Coroutine c = new Coroutine(owner, routine, methodName);
 			coroutines.Add(c);
 			Advance(c);
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour engineObject, string methodName, IEnumerator routine)
+		internal static void StopCoroutines(MonoBehaviour owner, string methodName, IEnumerator routine)
 		{
 			foreach (Coroutine c in coroutines)
 			{
-				if (c.engineObject != engineObject) continue;
+				if (c.owner != owner) continue;
 				if (methodName != null && c.methodName != methodName) continue;
 				if (routine != null && c.root != routine) continue;
 				c.Stop();
@@ -108,7 +108,7 @@ namespace UnityEngine
 		{
 			while (!c.done)
 			{
-				if (c.engineObject.engineDestroyed || !c.engineObject.gameObject.activeInHierarchy)
+				if (c.owner.engineDestroyed || !c.owner.gameObject.activeInHierarchy)
 				{
 					c.Stop();
 					return;
@@ -171,7 +171,7 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToArray())
 			{
 				if (c.done) continue;
-				if (c.engineObject.engineDestroyed || !c.engineObject.gameObject.activeInHierarchy)
+				if (c.owner.engineDestroyed || !c.owner.gameObject.activeInHierarchy)
 				{
 					c.Stop();
 					continue;

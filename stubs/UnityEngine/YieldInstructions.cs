@@ -23,7 +23,7 @@ namespace UnityEngine
 
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal readonly MonoBehaviour engineObject;
+		internal readonly MonoBehaviour owner;
 		internal readonly string methodName;
 		internal readonly IEnumerator root;
 		internal readonly System.Collections.Generic.Stack<IEnumerator> stack = new System.Collections.Generic.Stack<IEnumerator>();
@@ -32,9 +32,9 @@ namespace UnityEngine
 		internal float resumeAt;
 		internal int frame;
 
-		internal Coroutine(MonoBehaviour engineObject, IEnumerator routine, string methodName)
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
 		{
-			this.engineObject = engineObject;
+			this.owner = owner;
 			this.methodName = methodName;
 			root = routine;
 			stack.Push(routine);
