@@ -243,14 +243,14 @@ namespace UnityEngine
 			return o as GameObject ?? ((Component)o).gameObject;
 		}
 
-		static Object Placeholder(Component engineObject, string fieldName, Type type)
+		static Object Placeholder(Component owner, string fieldName, Type type)
 		{
-			bool transformWill = type.IsAssignableFrom(typeof(Transform));
-			if (type != typeof(GameObject) && !transformWill && type.IsAbstract) return null;
+			bool transformFits = type.IsAssignableFrom(typeof(Transform));
+			if (type != typeof(GameObject) && !transformFits && type.IsAbstract) return null;
 			GameObject go = new GameObject(fieldName);
-			go.transform.SetParent(engineObject.transform, false);
+			go.transform.SetParent(owner.transform, false);
 			if (type == typeof(GameObject)) return go;
-			if (transformWill) return go.transform;
+			if (transformFits) return go.transform;
 			return Runtime.AddComponent(go, type, false);
 		}
 	}
