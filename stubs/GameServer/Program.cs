@@ -89,9 +89,8 @@ namespace GameServer
 
 				if (parts.Length == 3 && parts[0] == "system" && parts[1] == "scrapbooks" && parts[2].EndsWith(".png") && method == "GET")
 				{
-					byte[] png = BlankPng.Bytes;
 					note = "blank png " + parts[2];
-					WriteBytes(context.Response, 200, "image/png", png);
+					WriteBytes(context.Response, 200, "image/png", BlankPng.Bytes);
 					Console.WriteLine(method + " " + path + " -> 200 " + note);
 					return;
 				}

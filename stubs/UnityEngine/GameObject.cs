@@ -116,7 +116,7 @@ namespace UnityEngine
 		{
 			List<T> list = new List<T>();
 			foreach (Component c in engineComponents)
-				if (!c.engineDestroyed && c is T) list.Add((T)(object)c);
+				if (!c.engineDestroyed && c is T) list.Add((T)c);
 			return list.ToArray();
 		}
 
@@ -174,7 +174,7 @@ namespace UnityEngine
 			List<Component> list = new List<Component>();
 			CollectInChildren(typeof(T), includeInactive, list);
 			T[] result = new T[list.Count];
-			for (int i = 0; i < list.Count; i++) result[i] = (T)(object)list[i];
+			for (int i = 0; i < list.Count; i++) result[i] = (T)list[i];
 			return result;
 		}
 

@@ -61,8 +61,7 @@ namespace UnityEngine
 			{
 				using (HttpResponseMessage response = await client.SendAsync(request).ConfigureAwait(false))
 				{
-					byte[] data = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-					body = data;
+					body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
 					if (!response.IsSuccessStatusCode) failure = (int)response.StatusCode + " " + response.ReasonPhrase;
 				}
 			}
